@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+
+public class MolochPorshen : MonoBehaviour
+{
+	public void Start()
+	{
+		this.thisCollider = base.GetComponent<BoxCollider2D>();
+		this.sorit = base.GetComponent<AudioSource>();
+		// Fall sounds go through the hero's push/pull source, not the piston's own.
+		this.sor = Hero.instance.sorPushPull;
+		this.sr.sortingOrder = this.order;
+	}
+
+	/// <summary>
+	/// Touching the trigger with the player drops the blocking collider and plays the pull sound
+	/// plus a random fall sound.
+	/// </summary>
+	public void OnTriggerEnter2D(Collider2D col)
+	{
+		if (col.CompareTag("Player"))
+		{
+			this.boxcol.enabled = false;
+			this.sorit.PlayOneShot(this.sndPull);
+			int num = UnityEngine.Random.Range(0, this.sndFall.Length);
+			this.sor.PlayOneShot(this.sndFall[num]);
+		}
+	}
+
+	public void OnCollisionEnter2D(Collision2D collision)
+	{
+		if (collision.gameObject.layer == 10)
+		{
+			this.playerCollider = collision.gameObject.GetComponent<Collider2D>();
+			// Falls only when the player's collider lies within 0.6 units of this piston's
+			// horizontal edges on both sides, so a glancing touch at the side does nothing.
+			if (this.playerCollider.bounds.min.x > this.thisCollider.bounds.min.x - 0.6f && this.playerCollider.bounds.max.x < this.thisCollider.bounds.max.x + 0.6f)
+			{
+				// Turns solid into trigger so the player is not pushed by the falling piston;
+				// IsNotTrigger restores it.
+				this.thisCollider.isTrigger = true;
+				this.boxcol.enabled = false;
+				this.sorit.PlayOneShot(this.sndPull);
+				int num = UnityEngine.Random.Range(0, this.sndFall.Length);
+				this.sor.PlayOneShot(this.sndFall[num]);
+			}
+		}
+	}
+
+	public void IsNotTrigger()
+	{
+		this.thisCollider.isTrigger = false;
+	}
+
+	public Animator anim;
+
+	public float speed;
+
+	public int order;
+
+	public AudioSource sor;
+
+	public AudioSource sorit;
+
+	public AudioClip[] sndFall;
+
+	public BoxCollider2D boxcol;
+
+	public AudioClip sndPull;
+
+	public UnityEngine.Rendering.SortingGroup sr;
+
+	private BoxCollider2D thisCollider;
+
+	private Collider2D playerCollider;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ShipMover : MonoBehaviour
+{
+    private Vector3 _primaryPosition = Vector3.zero;
+
+    // Use this for initialization
+    void Start () {
+        _primaryPosition = transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // Bobs ±0.2 units and tilts ±5 degrees around the start position, each with a period of π
+        // seconds.
+        transform.position = _primaryPosition + new Vector3(0.0f, Mathf.Sin(Time.time * 2.0f) * 0.2f, 0.0f);
+        transform.eulerAngles = new Vector3(0.0f, 0.0f, Mathf.Cos(-Time.time * 2.0f) * 5.0f);
+	}
+}
