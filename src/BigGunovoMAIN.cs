@@ -1,8 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
-using Dreamteck.Splines;
-using Spine.Unity.Examples;
-using Spine;
 
 /// <summary>
 /// Drives the three-stage machine puzzle as a numbered state machine: odd states 1, 3, 5 wait for a

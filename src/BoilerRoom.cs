@@ -1,8 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
-using Dreamteck.Splines;
-using Spine.Unity.Examples;
-using Spine;
 
 /// <summary>
 /// Pressure puzzle: solved when every nnum entry is zero at a check. Each button writes its own

@@ -1,7 +1,3 @@
-using Dreamteck.Splines;
-using Spine;
-using Spine.Unity;
-using Spine.Unity.Examples;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using MoreMountains.NiceVibrations;
-using UnityEngine.UIElements;
 using UnityEngine.UI;
 
 /// <summary>

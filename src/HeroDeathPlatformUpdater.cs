@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
-using Spine.Unity;
 
 public class HeroDeathPlatformUpdater : MonoBehaviour
 {

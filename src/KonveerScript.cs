@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Conveyor belt built on a SurfaceEffector2D. Pult presses change its speed in steps. A fixed

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;
-using DG.Tweening;
 
 /// <summary>
 /// Elevator that the hero calls with a button; the lift then takes him up for a short stay, with a

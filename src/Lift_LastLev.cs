@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Rendering;
-using DG.Tweening;
 
 /// <summary>
 /// Lift on the last level: hides the hero, plays a fixed-length ride, then drops him at the other

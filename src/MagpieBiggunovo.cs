@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Magpie that breaks a wire and holds a letter; the states are 0 idle, 1 wire breaking, 2 waiting

@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine: audio (AudioSource, AudioClip, AudioListener). No sound output:
+// a source keeps its settings and whether it is playing, and records the clips PlayOneShot played.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>Sound data. The stand-in holds no samples; a clip is known by its name.</summary>
+    public sealed class AudioClip : Object { }
+
+    public sealed class AudioSource : Behaviour
+    {
+        AudioClip current;
+        float vol = 1f, pit = 1f;
+        bool playing, paused;
+
+        /// <summary>Stand-in only, for tests: each clip PlayOneShot played, in order (the engine would sound them).</summary>
+        public readonly List<AudioClip> OneShots = new List<AudioClip>();
+
+        public AudioClip clip
+        {
+            get { return current; }
+            set
+            {
+                // Changing the clip stops what the source was playing.
+                if (value != current) { playing = paused = false; time = 0f; }
+                current = value;
+            }
+        }
+
+        public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
+        public float pitch { get { return pit; } set { pit = Mathf.Clamp(value, -3f, 3f); } }
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public float time { get; set; }
+        public float maxDistance { get; set; } = 500f;
+
+        /// <summary>From Play until Stop (or Pause); a source on an inactive object or disabled is silent.</summary>
+        public bool isPlaying { get { return playing && !paused && isActiveAndEnabled; } }
+
+        public void Play() { playing = true; paused = false; }
+        public void Stop() { playing = paused = false; time = 0f; }
+        public void Pause() { if (playing) paused = true; }
+        public void UnPause() { paused = false; }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            if (ReferenceEquals(clip, null)) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
+            if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
+            OneShots.Add(clip);
+        }
+    }
+
+    /// <summary>The ears of the scene; its static volume and pause apply to every source.</summary>
+    public sealed class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+
+        /// <summary>Stand-in only: Host.Reset puts the global audio settings back.</summary>
+        internal static void ResetStandIn() { volume = 1f; pause = false; }
+    }
+}

@@ -1,0 +1,132 @@
+// Stand-in for the Unity engine's rendering side, plain: renderers, sprites, materials, lights,
+// cameras and GUI keep what the scripts set and give it back; nothing is drawn.
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Sprite : Object
+    {
+        Bounds box;
+
+        /// <summary>The sprite's extent in local units, as the engine derives it from rect, pivot and pixels per unit.</summary>
+        public Bounds bounds { get { return box; } }
+
+        /// <summary>A sprite of part of a texture; pivot is normalised (0..1) within the rect, as in the engine.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+        {
+            var size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
+            var centre = new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0f);
+            return new Sprite { box = new Bounds(centre, size) };
+        }
+    }
+
+    public class Material : Object
+    {
+        public Vector2 mainTextureOffset { get; set; }
+
+        public Material() { }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            mainTextureOffset = source.mainTextureOffset;
+        }
+    }
+
+    // A Component, not a Behaviour, as in the engine: `enabled` only says whether it would be drawn.
+    public class Renderer : Component
+    {
+        Material instance;
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public Material sharedMaterial { get; set; }
+
+        /// <summary>The renderer's own copy of its shared material, made on first use and kept, as the engine does.</summary>
+        public Material material
+        {
+            get
+            {
+                if (instance == null || !ReferenceEquals(sharedMaterial, instance))
+                {
+                    instance = sharedMaterial != null ? new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" } : new Material();
+                    sharedMaterial = instance;
+                }
+                return instance;
+            }
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipY { get; set; }
+        public Vector2 size { get; set; } = new Vector2(1f, 1f);
+    }
+
+    public class SpriteMask : Renderer
+    {
+        public int frontSortingOrder { get; set; }
+        public int backSortingOrder { get; set; }
+    }
+
+    public class Light : Behaviour
+    {
+        public float range { get; set; } = 10f;
+        public float intensity { get; set; } = 1f;
+    }
+
+    public class Camera : Behaviour
+    {
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.471f, 0.02f);
+
+        /// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
+        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+
+        // Half the view's height at distance z from the camera, in world units.
+        float HalfHeight(float z) { return orthographic ? orthographicSize : (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
+
+        /// <summary>Screen pixels (z = distance in front of the camera) to a world point; the view fills the screen.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float half = HalfHeight(position.z), h = Screen.height;
+            var local = new Vector3((position.x - Screen.width * 0.5f) / (h * 0.5f) * half, (position.y - h * 0.5f) / (h * 0.5f) * half, position.z);
+            return transform.position + transform.rotation * local;
+        }
+
+        /// <summary>A world point to screen pixels; z is its distance in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float half = HalfHeight(local.z), h = Screen.height;
+            if (half == 0f) return new Vector3(Screen.width * 0.5f, h * 0.5f, local.z);
+            return new Vector3(local.x / half * h * 0.5f + Screen.width * 0.5f, local.y / half * h * 0.5f + h * 0.5f, local.z);
+        }
+    }
+
+    public static class GUI
+    {
+        /// <summary>Draws nothing: there is no screen.</summary>
+        public static void Label(Rect position, string text) { }
+    }
+}

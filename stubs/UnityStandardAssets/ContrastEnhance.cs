@@ -1,0 +1,10 @@
+// Stand-in for Unity's Standard Assets image effect ContrastEnhance (camera contrast).
+// Renderer-side and plain: the scripts only turn it on and off through `enabled`.
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    public class ContrastEnhance : MonoBehaviour
+    {
+    }
+}
