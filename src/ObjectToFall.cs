@@ -40,8 +40,9 @@ public class ObjectToFall : MonoBehaviour
     {
         if (collision.CompareTag("Player") && !getted && !notrig)
         {
-            // The direction is mirrored from the side the player hit it on. These sign flips
-            // persist to the next trigger, since nothing resets them.
+            // The direction is mirrored from the side the player hit it on, for this hit only.
+            float t = torg;
+            Vector2 f = force;
             if (collision.transform.position.x < transform.position.x)
             {
                 torg *= -1;
@@ -49,6 +50,8 @@ public class ObjectToFall : MonoBehaviour
             else force = new Vector2(-force.x, force.y);
 
             Boom();
+            torg = t;
+            force = f;
         }
         if (collision.CompareTag("deathcol"))
         {
