@@ -3,9 +3,6 @@
 using System;
 using System.Reflection;
 using UnityEngine;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public static class Kit
 {
