@@ -1054,7 +1054,8 @@ public class MenuScript : MonoBehaviour
                         scr_but_cur.SendPushing();
                     }
 
-                    ButPushing(scr_but_cur.num);
+                    // A demo button that cannot be played only gives its "not available" sound.
+                    if (!scr_but_cur.demo || scr_but_cur.canplay) ButPushing(scr_but_cur.num);
 
 
                     if (panelSetgsActive)

@@ -1,0 +1,261 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Group1Tests
+{
+    static GameObject[] Objs(int n) => Enumerable.Range(0, n).Select(i => new GameObject("o" + i)).ToArray();
+
+    [Fact]
+    public void TrainStopperCatchesTrainAndReleasesIt()
+    {
+        Host.Reset();
+        var war = Kit.Make<WarTrainMain>(active: false);
+        var lift = Kit.Make<Lift_LastLev>();
+        var train = Kit.Body("train", 0, false, "train");
+        var rb = train.gameObject.AddComponent<Rigidbody2D>();
+        rb.velocity = new Vector2(5, 0);
+        war.canEnterStopper = true;
+        var stop = Kit.Make<A_7_Stopper>(s => { s.train = train.gameObject; s.rbTrain = rb; s.scrWarTrain = war; s.scrLift = lift; });
+        var trig = stop.gameObject.AddComponent<BoxCollider2D>();
+        trig.isTrigger = true;
+        Host.Touch(trig, train);
+        Host.Frame();
+        Assert.Equal(RigidbodyType2D.Kinematic, rb.bodyType);
+        Assert.Equal(Vector2.zero, rb.velocity);
+        Assert.False(war.canEnterStopper);
+        Assert.False(lift.locked);
+        stop.SetFree();
+        Assert.Equal(RigidbodyType2D.Dynamic, rb.bodyType);
+        Assert.True(stop.done && war.canEnterStopper);
+        Assert.False(stop.collForw.enabled);
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+    }
+
+    [Fact]
+    public void TutorialAlarmTogglesAndAdvancesTutorialOnce()
+    {
+        Host.Reset();
+        Hero.instHint = Kit.Make<Hint>(active: false);
+        Cat1scene.inst = Kit.Make<Cat1scene>(c => c.tutorsClouds = Objs(4), active: false);
+        Cat1scene.inst.tutorstate = 0;
+        var alarm = Kit.Make<Alarm>();
+        var col = alarm.gameObject.AddComponent<BoxCollider2D>();
+        col.isTrigger = true;
+        alarm.florcol.enabled = false;
+        var hand = Kit.Body("hand", 0, true);
+        Host.Touch(col, hand); Host.Frame();
+        Assert.True(alarm.anim.GetBool("on"));
+        Assert.True(alarm.florcol.enabled);
+        Assert.Equal(1, Cat1scene.inst.tutorstate);
+        Host.Part(col, hand); Host.Frame();
+        Host.Touch(col, hand); Host.Frame();
+        Assert.False(alarm.anim.GetBool("on"));
+        Assert.False(alarm.florcol.enabled);
+        Assert.Equal(1, Cat1scene.inst.tutorstate);
+    }
+
+    [Fact]
+    public void AlarmIgnoresHandWhileTutorialNotStarted()
+    {
+        Host.Reset();
+        Cat1scene.inst = Kit.Make<Cat1scene>(active: false);
+        Cat1scene.inst.tutorstate = -1;
+        var alarm = Kit.Make<Alarm>();
+        var col = alarm.gameObject.AddComponent<BoxCollider2D>();
+        Host.Touch(col, Kit.Body("hand", 0, true)); Host.Frame();
+        Assert.False(alarm.anim.GetBool("on"));
+    }
+
+    [Fact]
+    public void TriggerOneShotsFireOnceAndVolleyStopsAfterCountShots()
+    {
+        Host.Reset();
+        var bomb = Kit.Make<Bombovoz>();
+        var col = bomb.gameObject.AddComponent<BoxCollider2D>();
+        var player = Kit.Body("Player", 0, true);
+        Host.Touch(col, player); Host.Frame();
+        Assert.True(bomb.anim.GetBool("go"));
+        bomb.anim.ResetTrigger("go");
+        Host.Part(col, player); Host.Frame();
+        Host.Touch(col, player); Host.Frame();
+        Assert.False(bomb.anim.GetBool("go"));
+
+        var gun = Kit.Make<BigGunZavodFire>(g => g.countshot = 3);
+        gun.StartShooting();
+        Assert.True(gun.anim.GetBool("fire"));
+        gun.Shoot(); gun.Shoot();
+        Assert.True(gun.anim.GetBool("fire"));
+        gun.Shoot();
+        Assert.False(gun.anim.GetBool("fire"));
+    }
+
+    [Fact]
+    public void AnimActivatorEnablesOnEntryAndSwitchesAllOffOnExit()
+    {
+        Host.Reset();
+        var act = Kit.Make<AnimActivator>(a => { a.anims = new[] { new GameObject().AddComponent<Animator>() }; a.lights = new[] { new GameObject().AddComponent<Light>() }; });
+        act.anims[0].enabled = false;
+        var col = act.gameObject.AddComponent<BoxCollider2D>();
+        var helic = Kit.Body("helic", 0, true);
+        Host.Touch(col, helic); Host.Frame();
+        Assert.True(act.anims[0].enabled);
+        Host.Part(col, helic); Host.Frame();
+        Assert.False(act.anims[0].enabled);
+        Assert.False(act.lights[0].enabled);
+    }
+
+    [Fact]
+    public void AprilKeepsExactlyOneMouthActive()
+    {
+        Host.Reset();
+        var april = Kit.Make<April>();
+        var mouths = new[] { april.mouth1, april.mouth2, april.mouth3 };
+        for (int i = 0; i < 30; i++)
+        {
+            Host.Frame();
+            Assert.Equal(1, mouths.Count(m => m.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void SteamVentsPauseOneAtATime()
+    {
+        Host.Reset();
+        var vents = Enumerable.Range(0, 3).Select(i =>
+        {
+            var go = new GameObject("vent" + i);
+            go.AddComponent<AudioSource>(); go.AddComponent<ParticleSystem>(); go.AddComponent<BoxCollider2D>();
+            go.AddComponent<BlinkSteam>();
+            return go;
+        }).ToArray();
+        Kit.Make<BlinkSteamController>(c => { c.steamsArr = vents; c._timePause = 1f; });
+        Host.Frame();
+        Assert.True(vents[1].GetComponent<BoxCollider2D>().enabled);
+        Assert.True(vents[2].GetComponent<ParticleSystem>().isPlaying);
+        Assert.False(vents[0].GetComponent<ParticleSystem>().isPlaying);
+        Host.Run(1.05f);
+        Assert.False(vents[1].GetComponent<BoxCollider2D>().enabled);
+        Assert.True(vents[0].GetComponent<BoxCollider2D>().enabled);
+        Assert.True(vents[2].GetComponent<BoxCollider2D>().enabled);
+    }
+
+    [Fact]
+    public void OrderedButtonsCompleteOnceWithRobotAndSound()
+    {
+        Host.Reset();
+        var buttons = Enumerable.Range(0, 2).Select(i => Kit.Make<SimpleButtonScript>()).ToArray();
+        var robot = Kit.Make<RobotInWindow>();
+        var queue = Kit.Make<ButtonQueueList>(q => { q.arrButton = buttons; q.scrRob = robot; });
+        var sound = Kit.Make<BLPuzzleSoundScript>(s => { s.bqList = queue; s.gameObject.AddComponent<AudioSource>(); });
+        buttons[0].isPushed = true;
+        Host.Frame();
+        Assert.False(queue.isQueueCompleted);
+        foreach (var b in buttons) b.isPushed = true;
+        Host.Frame();
+        Assert.True(queue.isQueueCompleted && robot.angry);
+        Host.Frame();
+        Assert.True(sound.GetComponent<AudioSource>().isPlaying);
+        Assert.True(sound.anim.GetBool("move"));
+    }
+
+    [Fact]
+    public void ConveyorFeedsBoxesAndTakesThemBackOnLayer12()
+    {
+        Host.Reset();
+        var boxes = Enumerable.Range(0, 2).Select(i => Kit.Body("box", 12, false, "box" + i)).ToArray();
+        foreach (var b in boxes) b.gameObject.AddComponent<Rigidbody2D>();
+        var feeder = Kit.Make<BoxKonveerQueueController>(f => { f.gObjArr = boxes.Select(b => b.gameObject).ToArray(); f.time = 1f; f.startPoint.transform.position = new Vector3(3, 4, 0); });
+        Assert.True(boxes[0].gameObject.activeSelf);
+        Assert.False(boxes[1].gameObject.activeSelf);
+        Assert.Equal(new Vector3(3, 4, 0), boxes[0].transform.position);
+        Host.Run(1.01f);
+        Assert.True(boxes[1].gameObject.activeSelf);
+        var col = feeder.gameObject.AddComponent<BoxCollider2D>();
+        col.isTrigger = true;
+        Host.Touch(col, boxes[0]); Host.Frame();
+        Assert.False(boxes[0].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BoilerIsSolvedOnlyWhenAllTubesAreZeroAtCheck()
+    {
+        Host.Reset();
+        var room = Kit.Make<BoilerRoom>(r => r.nnum = new int[2]);
+        var tubes = Enumerable.Range(0, 2).Select(i => Kit.Make<BoilerRoomButton>(b => { b.scrBoilermain = room; b.num = i; })).ToArray();
+        var check = Kit.Make<BoilerRoomButton>(b => { b.scrBoilermain = room; b.check = true; });
+        var hand = Kit.Body("hand", 0, true);
+        void Press(BoilerRoomButton b)
+        {
+            var c = b.GetComponent<BoxCollider2D>() ?? b.gameObject.AddComponent<BoxCollider2D>();
+            Host.Touch(c, hand); Host.Frame(); Host.Part(c, hand); Host.Frame();
+        }
+        Press(tubes[0]);
+        Press(check);
+        Assert.False(room.col.enabled);
+        Host.Run(0.5f);
+        Assert.False(room.done);
+        Assert.True(room.col.enabled);
+        foreach (var t in tubes) while (t.count != 0) Press(t);
+        Press(check);
+        Host.Run(0.5f);
+        Assert.True(room.done);
+        Assert.False(room.col.enabled);
+    }
+
+    static MenuScript Menu()
+    {
+        var menu = Kit.Make<MenuScript>(m =>
+        {
+            m.gameObject.AddComponent<Animator>();
+            m.levelsBTNS = Objs(2);
+            m.spsLevels = new Sprite[10];
+            m.sndNA = new[] { new AudioClip() };
+        });
+        menu.SetCanPush(1);
+        return menu;
+    }
+
+    static Button_Title Button(MenuScript menu, bool demo, bool canplay, int num) => Kit.Make<Button_Title>(b =>
+    {
+        b.gameObject.AddComponent<SpriteRenderer>();
+        b.scrMenu = menu; b.demo = demo; b.canplay = canplay; b.num = num;
+    });
+
+    [Fact]
+    public void LockedDemoButtonIsDimmedAndOnlyGivesNotAvailableSound()
+    {
+        Host.Reset();
+        var menu = Menu();
+        var locked = Button(menu, true, false, 5);
+        Assert.Equal(new Color(0.1f, 0.05f, 0.05f), locked.GetComponent<SpriteRenderer>().color);
+        locked.OnMouseEnter();
+        Assert.Same(locked, menu.scr_but_cur);
+        Assert.True(locked.psEnter.isPlaying);
+        locked.SendPushing();
+        Assert.Contains(menu.sndNA[0], menu.sor.OneShots);
+        Assert.False(locked.psDown.isPlaying);
+        var open = Button(menu, true, true, 6);
+        open.SendPushing();
+        Assert.True(open.psDown.isPlaying);
+    }
+
+    [Fact]
+    public void MenuDoesNotStartALockedDemoLevel()
+    {
+        Host.Reset();
+        var menu = Menu();
+        var locked = Button(menu, true, false, 5);
+        locked.OnMouseEnter();
+        Host.Hold("Action"); Host.Frame(2);
+        Assert.Contains(menu.sndNA[0], menu.sor.OneShots);
+        Assert.False(menu.GetComponent<Animator>().GetBool("start"));
+        Assert.True(menu.canPush);
+        Host.Let("Action"); Host.Frame();
+        var open = Button(menu, true, true, 6);
+        open.OnMouseEnter();
+        Host.Hold("Action"); Host.Frame(2);
+        Assert.True(menu.GetComponent<Animator>().GetBool("start"));
+        Assert.Equal(6, menu.animNum);
+    }
+}
