@@ -47,7 +47,7 @@ public class LadderWalkThrough : MonoBehaviour
     void OnTriggerStay2D(Collider2D collision)
     {
         // Holding down inside the trigger lets the player drop through the floor.
-        if (collision.CompareTag("pull"))
+        if (collision.CompareTag("Player"))
         {
             if (Input.GetAxis("Vertical") < 0)
             {

@@ -349,6 +349,8 @@ namespace UnityEngine
         public static void Let(KeyCode key) { Let("key:" + key); }
         public static void Axis(string name, float value) { axes[name] = value; }
         public static void Mouse(Vector3 position) { Input.mousePosition = position; }
+        /// <summary>The names Input.GetJoystickNames answers (a pad that was unplugged stays as "").</summary>
+        public static void Joysticks(params string[] names) { Input.joysticks = names; }
 
         // ---- contacts ----
 

@@ -1,0 +1,377 @@
+// Group 4: HeroDeathPlatformUpdater.cs to LiftScript.cs (jobs 4.1-4.21 of JOBS.md).
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Group4Tests
+{
+    /// <summary>A trigger collider on the script's own object, as the scene gives it.</summary>
+    static BoxCollider2D Trig(Component c)
+    {
+        var col = c.gameObject.AddComponent<BoxCollider2D>();
+        col.isTrigger = true;
+        return col;
+    }
+
+    static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(_ => new AudioClip()).ToArray(); }
+
+    // 4.1
+    [Fact]
+    public void DollLandingOnPlatformHandsOverToHeroAfterThreeSeconds()
+    {
+        Host.Reset();
+        var cam = Kit.Make<CameraNovem>();
+        BoxCollider2D col = null;
+        var doll = Kit.Make<HeroDollFalling>(d =>
+        {
+            d.gameObject.AddComponent<AudioSource>();
+            col = Trig(d);
+            d.snd_voice = Clips(1); d.snd_hit = Clips(1);
+            d.e1pos = new Vector2[1]; d.e2pos = new Vector2[1];
+            d.goHero.SetActive(false);
+            d.transform.position = new Vector3(3, -7, 0);
+        });
+        Host.Frame();
+        Host.Touch(col, Kit.Body("platform"));
+        Host.Frame();
+        Assert.True(doll.goCrow.activeSelf && !doll.hj_1.enabled && !doll.hj_2.enabled);
+        Assert.Equal(0.7f, cam.damping);
+        Assert.Equal(2, doll.sor.OneShots.Count);
+        Host.Run(2.9f);
+        Assert.False(doll.goHero.activeSelf);
+        Host.Run(0.1f);
+        Assert.True(doll.goHero.activeSelf && !doll.gameObject.activeSelf);
+        Assert.Equal(new Vector3(3, -7, 0), doll.goHero.transform.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    static HeroGirl Girl(bool noAct)
+    {
+        return Kit.Make<HeroGirl>(g =>
+        {
+            g.no_act = noAct; g.speed = 4;
+            g.eyes = new Sprite[1];
+            g.psesFire = Enumerable.Range(0, 6).Select(_ => new GameObject().AddComponent<ParticleSystem>()).ToArray();
+            g.sorFire = Enumerable.Range(0, 6).Select(_ => new GameObject().AddComponent<AudioSource>()).ToArray();
+        });
+    }
+
+    // 4.2
+    [Fact]
+    public void GirlVolleyFiresSixShotsOneSecondApartThenGivesControlBack()
+    {
+        Host.Reset();
+        Kit.MainCamera();
+        var g = Girl(true);
+        Host.Hold(KeyCode.P);
+        Host.Run(2f);
+        Assert.Equal(2, g.count);
+        Assert.True(g.objAttack.activeSelf && g.animGun.GetBool("fire") && g.no_act);
+        Host.Run(5f);
+        Assert.True(g.count == 6 && !g.no_act);
+        Assert.True(g.psesFire.All(p => p.isPlaying) && g.sorFire.All(s => s.isPlaying));
+        Assert.NotNull(Camera.main.GetComponent<CameraShake>());
+    }
+
+    [Fact]
+    public void GirlWalksAtAxisTimesSpeedRunsFasterAndFlipsToTheLeft()
+    {
+        Host.Reset();
+        var g = Girl(false);
+        Host.Axis("Horizontal", -1f);
+        Host.Frame();
+        Assert.Equal(-4f, g.rb.velocity.x);
+        Assert.True(g.transform.localScale.x < 0);
+        Host.Hold("Run");
+        Host.Frame();
+        Assert.Equal(-6f, g.rb.velocity.x);
+        Host.Let("Run");
+        Host.Frame();
+        Assert.Equal(-4f, g.rb.velocity.x);
+    }
+
+    // 4.5
+    [Fact]
+    public void RingMyBellPlaysTheBell()
+    {
+        Host.Reset();
+        var s = Kit.Make<HeroSound>(h => h.volBell = 0.8f);
+        Assert.Same(s, HeroSound.instHeroSound);
+        s.RingMyBell();
+        Assert.Equal(new[] { s.sndBell }, s.sor.OneShots);
+    }
+
+    /// <summary>The level's UI script, unwoken: its sound and story members as the level holds them.</summary>
+    static MainScriptUI Ui()
+    {
+        var ui = Kit.Make<MainScriptUI>(null, null, false);
+        MainScriptUI.mainInst = ui;
+        return ui;
+    }
+
+    // 4.7
+    [Fact]
+    public void HoldingRunInsideTheTutorialCloudDismissesIt()
+    {
+        Host.Reset();
+        var ui = Ui();
+        var hero = Kit.Body("Player");
+        BoxCollider2D col = null;
+        var h = Kit.Make<HintTemp>(t => { t.scrMain = ui; t.colHero = hero; t.tmr = 0.5f; col = Trig(t); });
+        Host.Touch(col, hero);
+        Host.Frame();
+        Assert.True(h.cloud.activeSelf);
+        Assert.Equal(new[] { ui.sndHintAppear }, ui.sor.OneShots);
+        Host.Hold("Run");
+        Host.Run(0.4f);
+        Assert.False(h.done);
+        Host.Run(0.2f);
+        Assert.True(h.done && !h.cloud.activeSelf);
+        Assert.Equal(ui.sndHintHide, ui.sor.OneShots.Last());
+    }
+
+    // 4.9
+    [Fact]
+    public void LetterOpensTheStoryAndItsLastPageClosesIt()
+    {
+        Host.Reset();
+        var ui = Ui();
+        Kit.Make<HeroSound>();
+        var box = Kit.Make<LetterUIbox>(b =>
+        {
+            b.page0 = new[] { new GameObject("i0"), new GameObject("i1") };
+            b.imgsALL = b.page0;
+        }, null, false);
+        ui.scrLettUIbox = new[] { null, box };
+        BoxCollider2D col = null;
+        var letter = Kit.Make<Letter>(l => { l.letternum = 1; l.trigname = "go"; col = Trig(l); });
+        Host.Touch(col, Kit.Body("hand"));
+        Host.Frame();
+        Assert.True(letter.getted && !letter.gameObject.activeSelf && letter.anim.GetBool("go"));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(ui.panelStory.activeSelf && ui.letnum == 1);
+
+        box.gameObject.SetActive(true);
+        Assert.True(box.page0[0].activeSelf && !box.page0[1].activeSelf);
+        box.StoryGoOn();
+        Assert.True(box.page0[1].activeSelf && ui.panelStory.activeSelf);
+        box.StoryGoOn();
+        Assert.True(!ui.panelStory.activeSelf && !box.gameObject.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    // 4.13
+    [Fact]
+    public void PultMovesTheLiftOneFloorAndItStopsThere()
+    {
+        Host.Reset();
+        var pult = Kit.Make<ControlPult>();
+        var lift = Kit.Make<LiftScript>(l =>
+        {
+            l.gameObject.AddComponent<Rigidbody2D>();
+            l.controlPult = pult; l.arrFloors = new[] { 0f, 5f }; l.speedVertical = 3;
+        });
+        Assert.True(pult.isDownLimPosition);
+        pult.buttonParaneter = 1;
+        Host.Frame();
+        pult.buttonParaneter = 0;
+        Assert.True(pult.upPushed);
+        Assert.Equal(RigidbodyType2D.Dynamic, lift.rb.bodyType);
+        Assert.Equal(new Vector2(0, 3), lift.rb.velocity);
+        lift.transform.position = new Vector3(0, 5.01f, 0);
+        Host.Send(lift, "FixedUpdate");
+        Assert.Equal(5f, lift.transform.position.y);
+        Assert.Equal(RigidbodyType2D.Kinematic, lift.rb.bodyType);
+        Assert.True(!pult.upPushed && pult.isUpLimPosition);
+    }
+
+    // 4.14
+    [Fact]
+    public void LeverPlatformsDriveTheirSlidersAgainstTheLever()
+    {
+        Host.Reset();
+        var lev = Kit.Make<Lever>(null, null, false);
+        lev.move = 1;
+        var floor = Kit.Make<LiftFloor>(f => { f.lev = lev; f.speed = 5; });
+        var hang = Kit.Make<LiftHang>(h => { h.levHor = lev; h.levVer = lev; h.speedHor = 2; h.speedVer = 3; });
+        Host.Frame();
+        Assert.Equal(-5f, floor.sj.motor.motorSpeed);
+        Assert.Equal(-2f, hang.slj1.motor.motorSpeed);
+        Assert.Equal(-3f, hang.slj2.motor.motorSpeed);
+        Assert.Equal(1f, hang.anim.GetFloat("hor"));
+    }
+
+    // 4.15
+    [Fact]
+    public void PultStepsTheConveyorByThreeUpToTwelve()
+    {
+        Host.Reset();
+        var pult = Kit.Make<ControlPult>();
+        var belt = Kit.Make<KonveerScript>(k =>
+        {
+            k.gameObject.AddComponent<Animator>();
+            k.gameObject.AddComponent<SurfaceEffector2D>();
+            k.controlPult = pult;
+        });
+        var eff = belt.GetComponent<SurfaceEffector2D>();
+        pult.buttonParaneter = 1;
+        Host.Frame();
+        Assert.Equal(3f, eff.speed);
+        Assert.Equal(-3f / 2.35f, belt.anim.GetFloat("speed"), 4);
+        Assert.Equal(3f / 8f, belt.sor.pitch, 4);
+        Host.Run(2.5f);
+        Assert.Equal(12f, eff.speed);
+        Assert.True(pult.isUpLimPosition);
+    }
+
+    static KranTubePuzzle Kran(bool solved, out BoxCollider2D col)
+    {
+        var roll = Kit.Make<RollTybeMechanism>(r => r.solved = solved);
+        var tr = Kit.Make<MagpieTrigger>();
+        var postman = Kit.Make<PostmanOld>();
+        BoxCollider2D c = null;
+        var k = Kit.Make<KranTubePuzzle>(p => { p.scrRoll = roll; p.scrMagTr = tr; p.scrPostman = postman; c = Trig(p); });
+        col = c;
+        return k;
+    }
+
+    // 4.17
+    [Fact]
+    public void SolvedValveScaresTheCrowsAndStopsThePostmanGrumbling()
+    {
+        Host.Reset();
+        var k = Kran(true, out BoxCollider2D col);
+        Assert.True(k.scrPostman.vorchanie);
+        var hand = Kit.Body("hand");
+        Host.Touch(col, hand);
+        Host.Frame();
+        Assert.True(k.done && !k.vor1.activeSelf && !k.vor2.activeSelf && !k.vor3.activeSelf && k.scrMagTr.active);
+        Assert.False(k.scrPostman.vorchanie);
+        Assert.Equal(1, k.animMain.GetInteger("state"));
+        Assert.True(k.psCrows.isPlaying);
+        Assert.Equal(new[] { k.sndCrowOut }, k.sorCrow.OneShots);
+        Assert.False(k.anim.GetBool("done"));
+        Host.Part(col, hand);
+        Host.Frame();
+        Host.Touch(col, hand);
+        Host.Frame();
+        Assert.True(k.anim.GetBool("done"));
+        Assert.Single(k.sorCrow.OneShots);
+    }
+
+    [Fact]
+    public void ValveTurnedBeforeTheRollIsSolvedOnlyPuffs()
+    {
+        Host.Reset();
+        var k = Kran(false, out BoxCollider2D col);
+        Host.Touch(col, Kit.Body("hand"));
+        Host.Frame();
+        Assert.True(k.anim.GetBool("go") && !k.done && k.vor1.activeSelf && !k.scrMagTr.active && k.scrPostman.vorchanie);
+        k.SoundPlay();
+        Assert.True(k.psSteamSmall.isPlaying && !k.psSteamBig.isPlaying);
+    }
+
+    // 4.19
+    [Fact]
+    public void LampFollowsItsButton()
+    {
+        Host.Reset();
+        var button = Kit.Make<SimpleButtonScript>();
+        var lamp = Kit.Make<LampNumScript>(l => l.button = button);
+        Host.Frame();
+        Assert.False(lamp.sprLampOn.activeSelf);
+        button.isPushed = true;
+        Host.Frame();
+        Assert.True(lamp.sprLampOn.activeSelf);
+        button.isPushed = false;
+        Host.Frame();
+        Assert.False(lamp.sprLampOn.activeSelf);
+    }
+
+    [Fact]
+    public void PadIndicatorCountsOnlyNamedJoysticksAndRechecksEachSecond()
+    {
+        Host.Reset();
+        Host.Joysticks("");
+        var j = Kit.Make<JoysticConnectOrNot>(c => { c.spCon = new Sprite(); c.spNotCon = new Sprite(); });
+        Assert.Same(j.spNotCon, j.spren.sprite);
+        Assert.Same(j.spNotCon, j.img.sprite);
+        Assert.True(j.go_0.activeSelf && !j.go_1.activeSelf);
+        Host.Joysticks("", "Pad");
+        Host.Run(1.1f);
+        Assert.Same(j.spCon, j.spren.sprite);
+        Assert.True(!j.go_0.activeSelf && j.go_1.activeSelf);
+    }
+
+    // 4.20
+    [Fact]
+    public void GunEventFiresTheGunAndItsSound()
+    {
+        Host.Reset();
+        var s = Kit.Make<LastSceneTemp>();
+        s.Gun1();
+        Assert.True(s.psGun.isPlaying && !s.psGun2.isPlaying);
+        Assert.Equal(new[] { s.sndGun }, s.sorTitan.OneShots);
+    }
+
+    // 4.21
+    [Fact]
+    public void PlanePastTheRightLimitRespawnsAtTheLeftLimit()
+    {
+        Host.Reset();
+        var p = Kit.Make<Level7_PLANES>(l =>
+        {
+            l.gameObject.AddComponent<SpriteRenderer>();
+            l.gameObject.AddComponent<AudioSource>();
+            l.notrandomZ = true; l.speed = 10;
+            l.transform.position = new Vector3(0, 0, 500);
+            l.trCam.position = new Vector3(100, 20, -10);
+        });
+        Host.Frame();
+        Assert.Equal(740f, p.horLim, 3);
+        Assert.Equal(-500, p.spren.sortingOrder);
+        p.tr.position = new Vector3(100 + 741, 5, 500);
+        Host.Frame();
+        Assert.Equal(100 - 740f, p.tr.position.x, 3);
+        Assert.Equal(500f, p.tr.position.z);
+    }
+
+    // 4.11, LadderWalkThrough
+    [Fact]
+    public void HoldingDownInsideTheWalkThroughDropsThePlayerThroughTheFloor()
+    {
+        Host.Reset();
+        BoxCollider2D col = null;
+        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Trig(l); });
+        var player = Kit.Body("Player");
+        player.transform.position = new Vector3(0, 2, 0);
+        Host.Touch(col, player);
+        Host.Frame();
+        Assert.True(w.colFlor.enabled);
+        Host.Axis("Vertical", -1f);
+        Host.Frame();
+        Assert.False(w.colFlor.enabled);
+    }
+
+    [Theory]
+    [InlineData(2f, 0f, true)]    // above: the floor holds
+    [InlineData(-3f, 1f, true)]   // well below, holding up: the floor holds
+    [InlineData(-3f, 0f, false)]  // well below: it lets him through
+    [InlineData(-12f, 0f, false)] // under the target's parent: through
+    public void WalkThroughDecidesTheFloorOnEntryByHeight(float y, float vertical, bool floor)
+    {
+        Host.Reset();
+        BoxCollider2D col = null;
+        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Trig(l); });
+        w.transform.position = new Vector3(0, -1, 0);
+        var parent = new GameObject("ladder").transform;
+        parent.position = new Vector3(0, -10, 0);
+        w.target.SetParent(parent);
+        var player = Kit.Body("Player");
+        player.transform.position = new Vector3(0, y, 0);
+        Host.Axis("Vertical", vertical);
+        Host.Touch(col, player);
+        Host.Frame();
+        Assert.Equal(floor, w.colFlor.enabled);
+    }
+}
