@@ -45,7 +45,7 @@ public class BigGunovoMAIN : MonoBehaviour
     public ParticleSystem psSmokeConst, psExplode, psContFly, psCont;
     public Animator animCont;
     public float camZ_Boom, tempDamp;
-    private float near, far;
+    private float near, far, downNear, downFar;
     public Animator[] animColler;
     public BG_FON_Porshen[] porsh;
     public GameObject masksCont, foregrndPack, rocksPack;
@@ -234,11 +234,12 @@ public class BigGunovoMAIN : MonoBehaviour
                 // Seven seconds of fixed-step time before FixedUpdate moves on to state 9.
                 tmrBoom = 7f;
                 boom = true;
-                // The current damping and near/far distances are saved so states 9 and 10 can put
-                // the camera back after the close-up.
+                // The current damping, near/far distances and lower limits are saved so states 9
+                // and 10 can put the camera back after the close-up.
                 tempDamp = camScr.damping;
                 near = camScr._near;
                 far = camScr._far;
+                downNear = camScr._DownNear; downFar = camScr._DownFar;
                 camScr.damping = 2.5f;
                 // Near and far are both set to camZ_Boom so the camera holds one distance on the
                 // gun during the explosion.
@@ -298,7 +299,7 @@ public class BigGunovoMAIN : MonoBehaviour
                 }
                 Hero.instance.enabled = true;
                 camScr.damping = tempDamp;
-                camScr.SetCameraParameters(near, far, camScr._DownNear, camScr._DownFar,
+                camScr.SetCameraParameters(near, far, downNear, downFar,
                     camScr._UpNear, camScr._UpFar, camScr._Left, camScr._Right);
                 // The reverse check of the earlier stages: the camera is returned to the near
                 // distance if it was left far.

@@ -258,4 +258,136 @@ public class Group1Tests
         Assert.True(menu.GetComponent<Animator>().GetBool("start"));
         Assert.Equal(6, menu.animNum);
     }
+
+    static T[] Comps<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => new GameObject().AddComponent<T>()).ToArray();
+
+    [Fact]
+    public void BigGunHallRunsFromButtonToExplosionAndGivesTheCameraBack()
+    {
+        Host.Reset();
+        Hero.instance = Kit.Make<Hero>(active: false);
+        var cam = Kit.Make<CameraNovem>(c => c.target = new GameObject().transform);
+        cam.SetCameraParameters(-20, -30, -3, 2, 10, 12, 0, 50);
+        var bg = BigGun();
+        var col = bg.gameObject.AddComponent<BoxCollider2D>();
+        var hand = Kit.Body("hand", 0, true);
+        bg.SetState(1);
+        Host.Touch(col, hand); Host.Frame();
+        Assert.Equal(2, bg.state);
+        Assert.True(bg.scrLift2.workOn);
+        var lever = Kit.Make<BG_Lever>(l => l.scrMain = bg);
+        Host.Touch(lever.gameObject.AddComponent<BoxCollider2D>(), hand); Host.Frame();
+        Assert.Equal(8, bg.state);
+        Assert.False(Hero.instance.enabled);
+        Assert.Equal(-1000, cam._DownNear);
+        Host.Run(7.05f);
+        Assert.Equal(9, bg.state);
+        Assert.True(bg.dulo_broken.activeSelf);
+        Host.Run(5.05f);
+        Assert.Equal(10, bg.state);
+        Assert.True(Hero.instance.enabled);
+        Assert.Equal((-20f, -30f, -3f, 2f), (cam._near, cam._far, cam._DownNear, cam._DownFar));
+        Host.Run(2.05f);
+        Assert.False(bg.foregrndPack.activeSelf);
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+    }
+
+    static BigGunovoMAIN BigGun() => Kit.Make<BigGunovoMAIN>(b =>
+    {
+        b.kargos = Objs(2); b.sorEkr = Comps<AudioSource>(3); b.sor = Comps<AudioSource>(6);
+        b.soundz = new AudioClip[15]; b.everyframe = 3; b.everyframe2 = 3;
+        b.scrLift2 = Kit.Make<LiftZavo>(active: false); b.scrLift3 = Kit.Make<LiftZavo>(active: false);
+        b.wire_1 = Kit.Make<Wires>(active: false); b.wire_2 = Kit.Make<Wires>(active: false); b.wire_3 = Kit.Make<Wires>(active: false);
+    });
+
+    [Fact]
+    public void LiquidPuzzleMeasuresSixLitresThenColourStageHandsOver()
+    {
+        Host.Reset();
+        var bg = BigGun();
+        var lit = Kit.Make<BG_Litres_MAIN>(l =>
+        {
+            l.scrMain = bg; l.ps_litres = Comps<ParticleSystem>(7); l.psColor = Comps<ParticleSystem>(4);
+            l.sors = Comps<AudioSource>(19); l.rotators = Comps<Transform>(5); l.everyframe = 3;
+            l.leftnums = new float[5]; l.rightnums = new float[8]; l.arrowang = new float[12];
+        });
+        var button = Kit.Make<BG_Litres_button>(b => { b.scrLitres = lit; b.num = 3; b.gameObject.AddComponent<Animator>(); b.gameObject.AddComponent<AudioSource>(); });
+        Host.Touch(button.gameObject.AddComponent<BoxCollider2D>(), Kit.Body("hand", 0, true)); Host.Frame();
+        Assert.Equal(7, lit.barrelRight);
+        lit.PushTheButton(5);
+        Assert.Equal(0, lit.state);
+        foreach (int n in new[] { 6, 2, 0, 2, 3, 2, 0 }) lit.PushTheButton(n);
+        Assert.Equal(6, lit.barrelBoth);
+        Assert.True(lit.solved);
+        Host.Run(1.1f);
+        Assert.Equal(6f, lit.barrelBoth);
+        lit.PushTheButton(5);
+        Assert.Equal(1, lit.state);
+        for (int i = 0; i < 11; i++) lit.PushTheButton(7 + i % 4);
+        Assert.NotEqual(1, bg.state);
+        lit.PushTheButton(7);
+        Assert.Equal(1, bg.state);
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+    }
+
+    [Fact]
+    public void HanoiRefusesLargerOnSmallerAndFullLeftShaftSolves()
+    {
+        Host.Reset();
+        var bg = BigGun();
+        var wheels = Enumerable.Range(0, 6).Select(i => Kit.Make<BG_Hanoy_Wheel>(w => w._size = 6 - i)).ToArray();
+        var h = Kit.Make<BG_Hanoy_Main>(m =>
+        {
+            m.scrMain = bg; m.wheels_A = wheels; m.wheel = wheels.Select(w => w.transform).ToArray();
+            m.lef = new BG_Hanoy_Wheel[6]; m.mid = new BG_Hanoy_Wheel[6]; m.rig = new BG_Hanoy_Wheel[6];
+            m.lTransf = new Vector3[6]; m.mTransf = new Vector3[6]; m.rTransf = new Vector3[6];
+            m.sor = Comps<AudioSource>(10); m.sndRobo = new[] { new AudioClip() }; m.res = true;
+        });
+        Host.Frame();
+        void Move(int from, int to)
+        {
+            h.GetUp(from); Host.Frame(8);
+            h.GetUp(to); Host.Frame(8);
+        }
+        Move(2, 1);
+        Assert.Same(wheels[5], h.mid[0]);
+        h.GetUp(2); Host.Frame(8);
+        Assert.True(h.taken);
+        h.roboeyes.enabled = false;
+        h.GetUp(1);
+        Assert.True(h.roboeyes.enabled);
+        Assert.False(h.action);
+        Assert.False(h.solved);
+        h.lef[5] = wheels[5];
+        h.Check();
+        Assert.True(h.solved);
+        Assert.Equal(3, bg.state);
+    }
+
+    [Fact]
+    public void BatteryCraneMovesIntoFreeSlotAndRightOrderSolves()
+    {
+        Host.Reset();
+        var bg = BigGun();
+        var main = Kit.Make<BG_Batteries_Main>(m =>
+        {
+            m.scrMain = bg; m.places = new BG_Batteries[7]; m.poses = Comps<Transform>(7); m.poses_Up = Comps<Transform>(7);
+            m.sor = Comps<AudioSource>(2); m.snd = new AudioClip[4];
+        });
+        var bats = new[] { 0, 1, 2, 4, 5, 6 }.Select(i => Kit.Make<BG_Batteries>(b => { b.scrMain = main; b.numInArray = i; b.right = i > 1; })).ToArray();
+        main.ButtonDown(0);
+        Assert.False(main.action);
+        main.ButtonDown(2);
+        for (int i = 0; i < 50 && main.action; i++) Host.Frame();
+        Assert.Same(bats[2], main.places[3]);
+        Assert.Null(main.places[2]);
+        Assert.False(main.solved);
+        bats[2].right = false;
+        main.ButtonDown(3);
+        for (int i = 0; i < 50 && main.action; i++) Host.Frame();
+        Assert.Same(bats[2], main.places[2]);
+        Assert.True(main.solved && main.anim.GetBool("go"));
+        main.StartBlinking();
+        Assert.Equal(5, bg.state);
+    }
 }
