@@ -1253,9 +1253,9 @@ public class ElevatorScript : MonoBehaviour {
         if ((isClosingLeftDoor) && (tLeftDoor.localPosition.y > defPositionLeftDoor.y))
         {
             tLeftDoor.localPosition = new Vector2(tLeftDoor.localPosition.x, tLeftDoor.localPosition.y - 0.5f);
-            if (tLeftDoor.localPosition.y < defPositionLeftDoor.y)
+            if (tLeftDoor.localPosition.y <= defPositionLeftDoor.y)
             {
-                tLeftDoor.localPosition = new Vector2(tLeftDoor.localPosition.x, tLeftDoor.localPosition.y);
+                tLeftDoor.localPosition = new Vector2(tLeftDoor.localPosition.x, defPositionLeftDoor.y);
                 isClosingLeftDoor = false;
                 isClosedLeftDoor = true;
             }
@@ -1264,11 +1264,11 @@ public class ElevatorScript : MonoBehaviour {
         if ((isClosingRightDoor) && (tRightDoor.localPosition.y > defPositionRightDoor.y))
         {
             tRightDoor.localPosition = new Vector2(tRightDoor.localPosition.x, tRightDoor.localPosition.y - 0.5f);
-            if (tRightDoor.localPosition.y < defPositionRightDoor.y)
+            if (tRightDoor.localPosition.y <= defPositionRightDoor.y)
             {
-                tRightDoor.localPosition = new Vector2(tRightDoor.localPosition.x, tRightDoor.localPosition.y);
+                tRightDoor.localPosition = new Vector2(tRightDoor.localPosition.x, defPositionRightDoor.y);
                 isClosingRightDoor = false;
-                isClosedLeftDoor = true;
+                isClosedRightDoor = true;
             }
         }
         // Left
@@ -1290,7 +1290,7 @@ public class ElevatorScript : MonoBehaviour {
             {
                 tRightDoor.localPosition = new Vector2(tRightDoor.localPosition.x, defPositionRightDoor.y + 14f);
                 isOpeningRightDoor = false;
-                isOpenedLeftDoor = true;
+                isOpenedRightDoor = true;
             }
         }
     }
