@@ -374,4 +374,339 @@ public class Group4Tests
         Host.Frame();
         Assert.Equal(floor, w.colFlor.enabled);
     }
+
+    // 4.3
+    [Fact]
+    public void FootTriggerTracksTheGroundBodyOnGroundLayersOnly()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        BoxCollider2D foot = null;
+        Kit.Make<HeroGrounding>(g => { g.scrHero = hero; foot = Trig(g); });
+        var wall = Kit.Body("Untagged", 0);
+        wall.gameObject.AddComponent<Rigidbody2D>();
+        var plat = Kit.Body("Untagged", 11);
+        var rb = plat.gameObject.AddComponent<Rigidbody2D>();
+        Host.Touch(foot, wall);
+        Host.Frame();
+        Assert.Null(hero.groundRB);
+        Host.Touch(foot, plat);
+        Host.Frame();
+        Assert.Same(rb, hero.groundRB);
+        Host.Part(foot, plat);
+        Host.Frame();
+        Assert.Null(hero.groundRB);
+    }
+
+    static Katalka Cart(out BoxCollider2D col)
+    {
+        var cart = Kit.Make<Katalka>(k =>
+        {
+            k.gameObject.tag = "pull";
+            k.gameObject.AddComponent<Rigidbody2D>();
+            k.wheelForce = 200;
+            k.wj1.useMotor = k.wj2.useMotor = true;
+        });
+        col = cart.gameObject.AddComponent<BoxCollider2D>();
+        return cart;
+    }
+
+    // 4.4
+    [Fact]
+    public void HandsTakeTheCartFromItsMotorAndGiveItBackOnLeaving()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        BoxCollider2D hand = null;
+        Kit.Make<HeroPush>(p => { p.scrHero = hero; hand = Trig(p); });
+        var cart = Cart(out BoxCollider2D col);
+        Host.Touch(hand, col);
+        Host.Frame();
+        Assert.True(hero.push && hero.anim.GetBool("pushing") && !cart.wj1.useMotor && !cart.wj2.useMotor && cart.pushByHands);
+        Assert.Same(cart.GetComponent<Rigidbody2D>(), hero.curpushRB);
+        Host.Part(hand, col);
+        Host.Frame();
+        Assert.True(cart.wj1.useMotor && !cart.pushByHands && !hero.push && hero.curpushRB == null);
+    }
+
+    [Fact]
+    public void CartMotorFollowsItsLeverWhileNotPushed()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var lever = Kit.Make<Lever>(null, null, false);
+        var cart = Cart(out _);
+        cart.lever = lever;
+        lever.leverParameter = 0.5f;
+        Host.Frame();
+        Assert.Equal(-100f, cart.wj1.motor.motorSpeed);
+        Assert.Equal(-100f, cart.wj2.motor.motorSpeed);
+        cart.DisableUseMotor();
+        lever.leverParameter = 1f;
+        Host.Frame();
+        Assert.Equal(-100f, cart.wj1.motor.motorSpeed);
+    }
+
+    // 4.6
+    [Fact]
+    public void HintBubbleShowsTheCountdownWhileTheTimerRuns()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var hint = hero.scrHint;
+        hero.timerOFHINT = 3;
+        hint.gameObject.SetActive(true);
+        Assert.True(hint.goCount.activeSelf && !hint.goHint.activeSelf);
+        Assert.Equal(new Vector3(2, 3, 0), hint.transform.position);
+        hint.gameObject.SetActive(false);
+        hero.timerOFHINT = 0;
+        hint.numOfHint = 1;
+        hint.gameObject.SetActive(true);
+        Assert.True(!hint.goCount.activeSelf && hint.goHint.activeSelf);
+        Assert.Same(hint.spriteHints[1], hint.spRen.sprite);
+    }
+
+    // 4.7
+    [Fact]
+    public void LadderCloudGoesWhenTheHeroClimbs()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var ui = Ui();
+        BoxCollider2D col = null;
+        var h = Kit.Make<HintTempLedder>(t => { t.scrMain = ui; t.scrHero = hero; col = Trig(t); });
+        var player = Kit.Body("Player");
+        Host.Touch(col, player);
+        Host.Frame();
+        Assert.True(h.cloud.activeSelf);
+        Kit.Make<Ledder>(l => l.scrHero = hero).onTriggerEnterFunction();
+        hero.ledding = true;
+        Host.Frame();
+        Assert.True(h.done && !h.cloud.activeSelf);
+        Assert.Equal(ui.sndHintHide, ui.sor.OneShots.Last());
+    }
+
+    static InterObj Item(Hero hero, bool staticRB, out BoxCollider2D col)
+    {
+        BoxCollider2D c = null;
+        var item = Kit.Make<InterObj>(i =>
+        {
+            i.scrHero = hero; i.staticRB = staticRB; i.numKey = 2;
+            c = i.gameObject.AddComponent<BoxCollider2D>();
+            c.isTrigger = staticRB;
+        });
+        col = c;
+        return item;
+    }
+
+    // 4.8
+    [Fact]
+    public void HandTakesTheItemAndTheBrokenLiftUsesIt()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var item = Item(hero, true, out BoxCollider2D col);
+        var hand = Kit.Body("hand", 0, true);
+        Host.Touch(col, hand);
+        Host.Frame();
+        Assert.True(hero.keys[2] && !item.gameObject.activeSelf && hero.imgKeys[2].enabled);
+        Assert.Contains(HeroSound.instHeroSound.sndBell, HeroSound.instHeroSound.sor.OneShots);
+
+        BoxCollider2D lcol = null;
+        var lift = Kit.Make<LiftQuest>(q => { q.numKey = 2; lcol = Trig(q); });
+        lift.anim.enabled = false;
+        var player = Kit.Body("Player");
+        Host.Touch(lcol, player);
+        Host.Frame();
+        Assert.True(lift.cloudGear.activeSelf && !lift.goPult.activeSelf);
+        Host.Touch(lcol, hand);
+        Host.Frame();
+        Assert.True(lift.goPult.activeSelf && lift.gear.activeSelf && lift.anim.enabled && !lift.colBox.enabled && !lift.cloudGear.activeSelf);
+        Assert.False(hero.keys[2]);
+    }
+
+    [Fact]
+    public void ThrownItemIsCollectedByTheHeroOnlyAfterItLanded()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var item = Item(hero, false, out BoxCollider2D col);
+        Assert.Equal(RigidbodyType2D.Dynamic, item.rb.bodyType);
+        var body = Kit.Body("Player", 10);
+        Host.Touch(col, body);
+        Host.Frame();
+        Assert.True(item.gameObject.activeSelf && !hero.keys[2]);
+        Host.Part(col, body);
+        Host.Touch(col, Kit.Floor());
+        Host.Frame();
+        Host.Touch(col, body);
+        Host.Frame();
+        Assert.True(!item.gameObject.activeSelf && hero.keys[2]);
+    }
+
+    // 4.10
+    [Fact]
+    public void JetpackPickupEquipsTheJetAndTheDeactivatorRemovesIt()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var jet = new GameObject("jet");
+        jet.SetActive(false);
+        BoxCollider2D col = null;
+        var pick = Kit.Make<JetPackActivator>(j => { j.scrHero = hero; j.jet = jet; j.scrCam = hero.scrCam; col = Trig(j); });
+        Host.Touch(col, Kit.Body("hand", 0, true));
+        Host.Frame();
+        Assert.True(hero.jet && jet.activeSelf && !pick.gameObject.activeSelf);
+        Assert.Equal(0.2f, hero.scrCam.damping);
+        Assert.Same(pick.targ, hero.scrCam.target);
+        Kit.Make<JetPackActivator>(j => { j._static_Deactivator = true; j.scrHero = hero; j.jet = jet; j.scrCam = hero.scrCam; });
+        Assert.True(!hero.jet && !jet.activeSelf);
+        Assert.Equal(0.7f, hero.scrCam.damping);
+    }
+
+    // 4.11
+    [Fact]
+    public void LadderGivesTheHeroItsTargetAndLimitsAndTakesThemBackOnExit()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        BoxCollider2D col = null;
+        var led = Kit.Make<Ledder>(l => { l.right = true; col = Trig(l); });
+        Host.Frame();
+        Host.Touch(col, hero.colStand);
+        Host.Frame();
+        Assert.True(hero.ledder && hero.scrled == led && hero.right);
+        Assert.Same(led.target, hero.targetMain);
+        Assert.Same(led.upLim, hero.ledlimUp);
+        Assert.Same(led.downLim, hero.ledlimDown);
+        hero.rb.gravityScale = 0;
+        Host.Part(col, hero.colStand);
+        Host.Frame();
+        Assert.True(!hero.ledder && hero.scrled == null && hero.ledlimUp == null);
+        Assert.Equal(10f, hero.rb.gravityScale);
+    }
+
+    [Fact]
+    public void LadderTopKeepsAClimberAndLaddersIgnoreAHeroAtALever()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var led = Kit.Make<Ledder>();
+        BoxCollider2D col = null;
+        Kit.Make<LedderTopTrigger>(t => { t.ledderScript = led; col = Trig(t); });
+        Host.Frame();
+        Host.Touch(col, hero.colStand);
+        Host.Frame();
+        Assert.True(hero.scrled == led);
+        hero.ledding = true;
+        Host.Part(col, hero.colStand);
+        Host.Frame();
+        Assert.True(hero.scrled == led && hero.ledder);
+        led.onTriggerExitFunction();
+        hero.onPulting = true;
+        Host.Touch(col, hero.colStand);
+        Host.Frame();
+        Assert.True(hero.scrled == null && !hero.ledder);
+    }
+
+    // 4.12
+    [Fact]
+    public void FreeLeverEasesBackToZeroAndFixedLeverStays()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var free = Kit.Make<Lever>();
+        var fix = Kit.Make<Lever>(l => { l.isFixLever = true; l.leverParameter = 1; });
+        Host.Frame();
+        free.leverParameter = 1;
+        Host.Frame(5);
+        Assert.Equal(0.5f, free.leverParameter, 3);
+        Host.Frame(6);
+        Assert.Equal(0f, free.leverParameter);
+        Assert.Equal(1f, fix.leverParameter);
+        Assert.Equal(fix.IKStartPos.position + new Vector3(0.8f, 1f, 0), fix.leverIK.position);
+        free.SetLeverParameter(1);
+        Assert.Equal(0f, free.leverParameter);
+    }
+
+    [Fact]
+    public void HeroWorkingTheLeverMovesItAndLeavingClearsMove()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        BoxCollider2D col = null;
+        var lev = Kit.Make<Lever>(l => { col = Trig(l); });
+        Host.Frame();
+        Host.Touch(col, hero.colStand);
+        Host.Frame();
+        Assert.True(hero.onPult && hero.lever == lev);
+        Host.Hold("Action");
+        Host.Axis("Horizontal", 1f);
+        Host.Run(0.6f);
+        Assert.True(hero.onPulting && lev.leverParameter > 0.5f);
+        Assert.Equal(lev.leverParameter, lev.move);
+        Host.Part(col, hero.colStand);
+        Host.Frame();
+        Assert.True(lev.move == 0 && hero.lever == null && !hero.onPulting);
+    }
+
+    // 4.16
+    [Fact]
+    public void UnlockedLastLiftTakesTheHeroToTheOtherFloor()
+    {
+        Host.Reset();
+        var hero = Kit.Body("Player");
+        BoxCollider2D col = null;
+        var lift = Kit.Make<Lift_LastLev>(l => { l.goHero = hero.gameObject; l.trUp.position = new Vector3(5, 20, 0); col = Trig(l); });
+        Host.Touch(col, hero);
+        Host.Axis("Vertical", 1f);
+        Host.Frame(2);
+        Assert.True(hero.gameObject.activeSelf && lift.locked);
+        lift.SetUnlock();
+        Host.Frame();
+        Assert.True(!hero.gameObject.activeSelf && lift.inside && lift.up && lift.anim.GetBool("up"));
+        Host.Axis("Vertical", 0f);
+        Host.Run(2.4f);
+        Assert.False(hero.gameObject.activeSelf);
+        Host.Run(0.1f);
+        Assert.True(hero.gameObject.activeSelf && !lift.inside && !lift.door_Up.activeSelf);
+        Assert.Equal(new Vector3(5, 20, 0), hero.transform.position);
+    }
+
+    [Fact]
+    public void WashLiftCarriesTheHeroUntilFinish()
+    {
+        Host.Reset();
+        var hero = Kit.Body("Player");
+        BoxCollider2D col = null;
+        var lift = Kit.Make<LiftAfterWash>(l => { l.hero = hero.gameObject; l.target.transform.position = new Vector3(1, 2, 0); col = Trig(l); });
+        Host.Touch(col, hero);
+        Host.Frame();
+        Assert.Same(lift.lift, hero.transform.parent);
+        Assert.True(lift.inlift && lift.cldrs.activeSelf && lift.anim.GetInteger("state") == 1);
+        Assert.Equal(new Vector3(1, 2, 0), hero.transform.position);
+        lift.Finish();
+        Assert.Null(hero.transform.parent);
+        Assert.True(!lift.inlift && lift.coverdownC.activeSelf && !lift.coverdown.activeSelf);
+    }
+
+    // 4.18
+    [Fact]
+    public void PlatformsSlowAndStopWhileTheHeroIsDeadAndRestartAfter()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var plats = new[] { Kit.Make<MovingPlatform>(null, null, false), Kit.Make<MovingPlatform>(null, null, false) };
+        Kit.Make<HeroDeathPlatformUpdater>(u => u.mPlatArr = plats);
+        Host.Frame();
+        hero.Death();
+        Host.Frame(15);
+        Assert.True(plats.All(p => p.enableMoving));
+        Assert.Equal(0.25f, plats[0].speedToDown, 4);
+        Host.Frame();
+        Assert.True(plats.All(p => !p.enableMoving));
+        hero.gameObject.SetActive(true);
+        Host.Frame();
+        Assert.True(plats.All(p => p.enableMoving && p.speedToDown == 4));
+    }
 }
