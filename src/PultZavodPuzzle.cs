@@ -896,7 +896,7 @@ public class PultZavodPuzzle : MonoBehaviour
         scrHero.onPulting = false;
         scrHero.anim.SetBool("onpulting", false);
         scrHero.anim.SetBool("button", false);
-        scrHero.controlPult = null;
+        scrHero.zavodPult = null;
         animHero.SetFloat("buttonParameter", 0);
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 
 public class Group6Tests
 {
-    static T[] Many<T>(int n) where T : Component
+    internal static T[] Many<T>(int n) where T : Component
     {
         return Enumerable.Range(0, n).Select(i => new GameObject("e" + i).AddComponent<T>()).ToArray();
     }
@@ -191,5 +191,255 @@ public class Group6Tests
         Assert.Equal(new Vector3(-5, 0, 0), o.position);
         Host.Frame();
         Assert.Equal(-4.98f, o.position.x, 3);
+    }
+}
+
+public class Group6SceneTests
+{
+    static T[] Many<T>(int n) where T : Component => Group6Tests.Many<T>(n);
+
+    static PultZavodPuzzle Panel(bool finalblock)
+    {
+        return Kit.Make<PultZavodPuzzle>(c =>
+        {
+            c.finalblock = finalblock;
+            c.sprenBats = Many<SpriteRenderer>(7);
+            c.sprenLights = Many<SpriteRenderer>(7);
+            c.batWeit = new int[7];
+            c.scrAchives = null;
+            c.col = c.gameObject.AddComponent<BoxCollider2D>();
+            c.col.isTrigger = true;
+            c.scrPuzAdds = Kit.Make<PuzAddsMain>(p => p.sprenLamps = Many<SpriteRenderer>(1));
+            c.scrLightnng = Kit.Make<MolochLightning>();
+        });
+    }
+
+    // 6.1
+    [Fact]
+    public void LastBatteryDroppedSolvesFinalBlockOnce()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var p = Panel(true);
+        Host.Frame();
+        for (int i = 0; i < 3; i++) p.sprenBats[i].enabled = true;
+        p.taken = true;
+        p.curBatWeit = 1;
+        p.batWeit[3] = 1;
+        p.curPosLight = 3;
+        p.ManStarting();
+        p.ManEnd();
+        Assert.True(p.animBlock.GetBool("takegive"));
+        p.AnimFunc();
+        Assert.True(p.sprenBats[3].enabled);
+        Assert.True(p.solved);
+        Assert.Equal(1, p.scrPuzAdds.state);
+        Assert.Equal(1f, p.imgBattery.fillAmount);
+        Assert.True(p.scrLightnng.on);
+        p.VisualBats();
+        Assert.Single(p.sorBlock.OneShots, p.sndSolve);
+        Assert.Empty(Host.Errors);
+    }
+
+    // Gap: leaving the panel cleared controlPult and left zavodPult set.
+    [Fact]
+    public void LeavingThePanelReleasesTheHeroFromIt()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        var p = Panel(false);
+        Host.Frame();
+        Host.Touch(p.col, h.colStand);
+        Host.Frame();
+        Assert.Same(p, h.zavodPult);
+        Host.Part(p.col, h.colStand);
+        Host.Frame();
+        Assert.Null(h.zavodPult);
+        Assert.False(h.onPult);
+    }
+
+    // 6.4
+    [Fact]
+    public void ButtonSwitchesPlatformOnAndOff()
+    {
+        Host.Reset();
+        var button = Kit.Make<SimpleButtonScript>();
+        var p = Kit.Make<MovingPlatform>(c =>
+        {
+            c.gameObject.AddComponent<Rigidbody2D>();
+            var ctl = c.gameObject.AddComponent<PlatformButtonControllerScript>();
+            ctl.turnOffOn = true;
+            ctl.button = button;
+        });
+        Host.Frame();
+        Assert.False(p.enableMoving);
+        button.isPushed = true;
+        Host.Frame();
+        Assert.True(p.enableMoving);
+        button.isPushed = false;
+        Host.Frame();
+        Assert.False(p.enableMoving);
+    }
+
+    // Held button: a press releases the hold at the lower limit, the release sends it back.
+    [Fact]
+    public void HeldButtonReleasesLowerHoldThenReversesOnRelease()
+    {
+        Host.Reset();
+        var button = Kit.Make<SimpleButtonScript>();
+        var p = Kit.Make<MovingPlatform>(c =>
+        {
+            c.gameObject.AddComponent<Rigidbody2D>();
+            c.upLim.position = new Vector3(0, 100, 0);
+            c.downLim.position = new Vector3(0, -100, 0);
+            c.enableControlLimPause = true;
+            c.downOrLeftLimPause = true;
+            var ctl = c.gameObject.AddComponent<PlatformControllerScript>();
+            ctl.buttonController = ctl.pushUpMove = true;
+            ctl.button = button;
+        });
+        Host.Frame();
+        button.isPushed = true;
+        Host.Frame();
+        Assert.False(p.downOrLeftLimPause);
+        Assert.True(p.GetMoveToUp());
+        button.isPushed = false;
+        Host.Frame();
+        Assert.True(p.GetMoveToDown());
+    }
+
+    // 6.5
+    [Fact]
+    public void PlatformQueueReleasesOnePlatformEveryTwoSecondsWhileHeroLives()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        var ps = Enumerable.Range(0, 3).Select(i => Kit.Make<MovingPlatform>(active: false)).ToArray();
+        void Hold() { foreach (var x in ps) x.upOrRightLimPause = x.downOrLeftLimPause = true; }
+        Kit.Make<PlatformQueueController>(c => c.platformArr = ps);
+        Hold();
+        Host.Run(2.05f);
+        Assert.Equal(new[] { false, true, true }, ps.Select(x => x.downOrLeftLimPause));
+        Assert.Equal(new[] { true, false, false }, ps.Select(x => x.upOrRightLimPause));
+        Hold();
+        Host.Run(2f);
+        Assert.Equal(new[] { true, false, true }, ps.Select(x => x.downOrLeftLimPause));
+        Hold();
+        h.isDeath = true;
+        Host.Run(3f);
+        Assert.All(ps, x => Assert.True(x.downOrLeftLimPause && x.upOrRightLimPause));
+    }
+
+    // 6.7
+    [Fact]
+    public void NpcWalksToItsTargetAndStops()
+    {
+        Host.Reset();
+        var n = Kit.Make<NPC_A>(c =>
+        {
+            c.rb = c.gameObject.AddComponent<Rigidbody2D>();
+            c.walkingToTarget = true;
+            c.speed = 2;
+        });
+        n.SetTargetPostion(new Vector2(5, 0));
+        n.StartMoveToTarget();
+        for (int i = 0; i < 116 && n.rb.velocity.x <= 0; i++) Host.Frame();
+        Assert.True(n.rb.velocity.x > 0);
+        Host.Run(3f);
+        Assert.Equal(0f, n.rb.velocity.x);
+        Assert.Equal(5f, n.transform.position.x, 1);
+    }
+
+    // 6.8
+    [Fact]
+    public void BossGlidesToEndAndFallsSilentAfterPlayerLeavesRight()
+    {
+        Host.Reset();
+        var b = Kit.Make<Nachalnice>(c =>
+        {
+            c.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+            c.damping = 0.2f;
+            c.endpos.position = new Vector3(10, 0, 0);
+        });
+        var col = b.GetComponent<BoxCollider2D>();
+        var player = Kit.Body("Player");
+        player.transform.position = new Vector3(-1, 0, 0);
+        Host.Touch(col, player);
+        Host.Frame();
+        Assert.True(b.sor.isPlaying);
+        player.transform.position = new Vector3(1, 0, 0);
+        Host.Part(col, player);
+        Host.Frame();
+        for (int i = 0; i < 500 && Vector2.Distance(b.nach.position, b.endpos.position) > 0.5f; i++) Host.Frame();
+        Host.Frame();
+        Assert.False(b.sor.isPlaying);
+        Assert.False(b.sor2.isPlaying);
+    }
+
+    // 6.9
+    [Fact]
+    public void CameoSlidesInLeftThenDownOut()
+    {
+        Host.Reset();
+        var m = Kit.Make<NPCMaskController>(c =>
+        {
+            c.rightComeIn = c.downGetOut = true;
+            c.npc_g_ob.transform.position = new Vector3(3, 0, 0);
+            c.getInTrigger = Kit.Make<TriggerSript>();
+            c.getOutTrigger = Kit.Make<TriggerSript>();
+        });
+        m.getInTrigger.triggerEnter = true;
+        m.getOutTrigger.triggerEnter = true;
+        Host.Frame(23);
+        Assert.True(m.npc_g_ob.transform.position.x <= 1.9f);
+        Host.Frame(42);
+        Assert.True(m.npc_g_ob.transform.position.y <= -2f);
+    }
+
+    // 6.11
+    [Fact]
+    public void HintZoneOpensItsHintOncePerEnable()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        var ui = Kit.Make<MainScriptUI>(active: false);
+        var z = Kit.Make<OpenHint>(c =>
+        {
+            c.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+            c.scrMain = ui;
+            c.numofhint = 4;
+        });
+        EnterAndLeave(z, h);
+        EnterAndLeave(z, h);
+        Assert.Equal(4, Hero.instHint.numOfHint);
+        Assert.Single(ui.sor.OneShots);
+        Assert.True(z.objToAct.activeSelf);
+    }
+
+    static void EnterAndLeave(Component zone, Hero h)
+    {
+        Host.Touch(zone.GetComponent<Collider2D>(), h.colStand);
+        Host.Frame();
+        Host.Part(zone.GetComponent<Collider2D>(), h.colStand);
+        Host.Frame();
+    }
+
+    // 6.12
+    [Fact]
+    public void NetTakesTheKeyOnce()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero(x => x.keys[3] = true);
+        var n = Kit.Make<Pinsnet>(c =>
+        {
+            c.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+            c.numKey = 3;
+        });
+        Host.Touch(n.GetComponent<Collider2D>(), h.colStand);
+        Host.Frame();
+        Assert.True(n.maskonnet.activeSelf);
+        Assert.False(n.maskonHero.activeSelf);
+        Assert.False(h.keys[3]);
+        Assert.True(n.anim.GetBool("go"));
     }
 }
