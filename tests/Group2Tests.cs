@@ -1,4 +1,5 @@
 // Group 2 (CabineLever.cs to ElevatorScript.cs): one test per job, then the rules they rest on.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -29,12 +30,6 @@ public class Group2Tests
 
     static T[] Many<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => new GameObject().AddComponent<T>()).ToArray();
     static GameObject[] Objs(int n) => Enumerable.Range(0, n).Select(i => new GameObject()).ToArray();
-
-    static Hero HeroStub(int skin = 0)
-    {
-        Hero.instance = Kit.Make<Hero>(h => h.skin = skin, active: false);
-        return Hero.instance;
-    }
 
     // 2.2
     static CABIN_GUN Cabin()
@@ -75,6 +70,53 @@ public class Group2Tests
         Assert.Equal(new[] { lever.sndtrk }, lever.sor.OneShots);
     }
 
+    // 2.1
+    [Fact]
+    public void BatteriesInBothSlotsLightTheButtonAndAPressAdvancesTheCabin()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        hero.GetInterObj(17, new Sprite(), Vector2.zero);
+        hero.GetInterObj(18, new Sprite(), Vector2.zero);
+        var gun = Cabin();
+        gun.SetState(2);
+        gun.SetState(3);
+        var pan = gun.scrCabPanLoad;
+        Assert.True(pan.colid.enabled);
+        Hit(Kit.Make<CabinePanelAdds>(a => { a.scr = pan; a.left = true; }), "hand");
+        Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
+        Assert.Equal(2, pan.fullness);
+        Assert.False(hero.keys[17] || hero.keys[18]);
+        Assert.True(gun.scrPult.ready);
+        Assert.Equal(Color.red, gun.scrPult.spren.color);
+        Hit(gun.scrPult, "hand");
+        Assert.Equal(4, gun.state);
+    }
+
+    [Fact]
+    public void StageFourNeedsThePunchCardAndARemovedBatteryTurnsTheLightOff()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        foreach (int k in new[] { 17, 18, 19 }) hero.GetInterObj(k, new Sprite(), Vector2.zero);
+        var gun = Cabin();
+        gun.SetState(4);
+        var pan = gun.scrCabPanTarget;
+        var left = Kit.Make<CabinePanelAdds>(a => { a.scr = pan; a.left = true; });
+        Hit(left, "hand");
+        Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
+        Assert.False(gun.scrPult.ready);
+        Hit(gun.scrPerf, "hand");
+        Assert.True(gun.scrPerf.kartIN);
+        Assert.True(gun.scrPult.ready);
+        Assert.Equal(Color.yellow, gun.scrPult.spren.color);
+        Hit(left, "hand");
+        Assert.Equal(1, pan.fullness);
+        Assert.True(hero.keys[17]);
+        Assert.False(gun.scrPult.ready);
+        Assert.False(gun.scrPult.spren.enabled);
+    }
+
     // 2.3
     [Fact]
     public void CameraGoesFarWithFarLimitsFollowsClampedAndFadesOut()
@@ -97,6 +139,60 @@ public class Group2Tests
         Assert.Equal(34f, cam.transform.position.x, 2);
         Assert.Equal(3f, cam.transform.position.y, 2);
         Assert.Equal(-35f, cam.transform.position.z, 2);
+    }
+
+    // 2.4
+    static Cat1scene Cutscene(Hero hero) => Kit.Make<Cat1scene>(c =>
+    {
+        c.scrMain = Kit.Make<MainScriptUI>(active: false); c.scrToolBox = Kit.Make<ToolBox>(t => t.scrHero = hero, active: false);
+        c.SCRtv = Kit.Make<TV1scene>(active: false); c.scrAlarm = Kit.Make<Alarm>(active: false);
+        c.camScr = hero.scrCam; c.tutorsClouds = Objs(6); c.hero = hero.gameObject;
+    });
+
+    [Fact]
+    public void TutorialStepsShowOneCloudEachAndStepFiveEndsIt()
+    {
+        Host.Reset();
+        var cat = Cutscene(Kit.Hero());
+        Host.Frame();
+        for (int step = 1; step <= 4; step++)
+        {
+            cat.ChangeTutorState(step);
+            Assert.Equal(step + 1, System.Array.FindIndex(cat.tutorsClouds, g => g.activeSelf));
+            Assert.Single(cat.tutorsClouds, g => g.activeSelf);
+        }
+        cat.ChangeTutorState(5);
+        Assert.Equal(8, cat.stone.layer);
+        Assert.False(cat.panelTutor.activeSelf);
+        Assert.Equal(5, Hero.instHint.numOfHint);
+        cat.scrMain.hintObject.SetActive(false);
+        Host.Run(3.4f);
+        Assert.False(cat.scrMain.hintObject.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(cat.scrMain.hintObject.activeSelf);
+    }
+
+    [Fact]
+    public void CutsceneEndPlacesTheHeroAndTheFirstHintPressStartsTheTutorial()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var cat = Cutscene(hero);
+        cat.heropoint.position = new Vector3(12, 3, 0);
+        Host.Frame();
+        Assert.False(hero.gameObject.activeSelf);
+        Assert.Equal(9, cat.stone.layer);
+        cat.HeroCatOffHeroOn();
+        Assert.True(hero.gameObject.activeSelf);
+        Assert.Equal(new Vector3(12, 3, 0), hero.transform.position);
+        Assert.True(cat.sorMainMuse.isPlaying);
+        Assert.True(cat.tutorsClouds[0].activeSelf);
+        Host.Hold("Hint");
+        Host.Frame();
+        Assert.Equal(0, cat.tutorstate);
+        Assert.True(cat.tutorsClouds[1].activeSelf);
+        Assert.True(cat.scrAlarm.cloud.activeSelf);
+        Assert.Empty(Host.Errors);
     }
 
     // 2.5
@@ -159,6 +255,69 @@ public class Group2Tests
         Assert.True(train.goHero.activeSelf);
     }
 
+    // 2.6
+    static CheckPointFactoryControllerScript Checkpoint(int queue, out QueueControllerScript gate)
+    {
+        var q = gate = Kit.Make<QueueControllerScript>(g => g.transform.position = new Vector3(5, 0, 0), active: false);
+        q.npcQueueList = Enumerable.Range(0, queue).Select(i => Kit.Make<NPC_A>(n => n.transform.position = new Vector3(5, 0, 0), active: false)).ToList();
+        foreach (var n in q.npcQueueList) n.queuePlace = new QueuePlaceScript { isStandingByNPC = true };
+        q.queuePlaceList = Enumerable.Range(0, 6).Select(i => new QueuePlaceScript()).ToList();
+        q.isCollisigNPC = true;
+        var cp = Kit.Make<CheckPointFactoryControllerScript>(c =>
+        {
+            c.transform.position = new Vector3(10, 0, 0);
+            c.queueController = q; c.npcPlaceArr = Objs(3); c.scrAnimCamera = Kit.Make<ZavodStartCamera>(active: false);
+        });
+        q.checkPointController = cp;
+        return cp;
+    }
+
+    [Fact]
+    public void CheckpointLetsTheFrontNpcThroughEveryFiveSeconds()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var cp = Checkpoint(6, out var gate);
+        var front = gate.npcQueueList[0];
+        Host.Run(4.9f);
+        Assert.Equal(6, gate.npcQueueList.Count);
+        Assert.True(cp.works);
+        Assert.True(cp.scrAnimCamera.anim.GetBool("move"));
+        Host.Run(0.2f);
+        Assert.Equal(5, gate.npcQueueList.Count);
+        Assert.True(cp.nplPlaceBoolArr[0]);
+        Assert.Equal(new[] { front }, cp.npcList);
+        Assert.Equal(0, front.numPlace);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(8, 15.1f, true)]
+    [InlineData(5, 5.1f, false)]
+    public void CheckpointBreaksOnTheThirdPassWithTheHeroInLineOrAtOnceWhenTheLineIsShort(int queue, float seconds, bool breaking)
+    {
+        Host.Reset();
+        Kit.Hero();
+        var cp = Checkpoint(queue, out var gate);
+        gate.queuePlaceList[2].isOccupiedByHero = true;
+        Host.Run(seconds);
+        Assert.False(cp.works);
+        Assert.Equal(breaking, cp.scrAnimCamera.anim.GetBool("broken"));
+        Host.Run(5f);
+        Assert.Equal(queue - (breaking ? 3 : 1), gate.npcQueueList.Count);
+    }
+
+    [Fact]
+    public void CheckpointStaysIdleWhileTheHeroIsFarAway()
+    {
+        Host.Reset();
+        Kit.Hero().transform.position = new Vector3(-100, 0, 0);
+        var cp = Checkpoint(6, out var gate);
+        Host.Run(6f);
+        Assert.False(cp.works);
+        Assert.Equal(6, gate.npcQueueList.Count);
+    }
+
     // 2.7
     static ElevatorScript Lift(SimpleButtonScript btn, bool rightDoor) => Kit.Make<ElevatorScript>(e =>
     {
@@ -217,6 +376,81 @@ public class Group2Tests
         Assert.Equal(powered, btn.isPowered);
     }
 
+    // 2.8
+    [Fact]
+    public void ControlPanelBindsTheHeroAndPressesUp()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var pult = Kit.Make<ControlPult>(p => p.right = true);
+        Host.Frame();
+        var player = Hit(pult, "Player");
+        Assert.Same(pult, hero.controlPult);
+        Assert.True(hero.onPult);
+        Assert.Same(pult.target, hero.targetMain);
+        pult.buttonParaneter = 1;
+        Host.Frame();
+        Assert.True(pult.upPushed);
+        Assert.True(pult.upSpritePushed.activeSelf);
+        Leave(pult, player);
+        Assert.Null(hero.controlPult);
+        Assert.False(hero.onPult);
+    }
+
+    [Fact]
+    public void ControlPanelOnlyExactlyMinusOneOrOneChangesTheButtons()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var pult = Kit.Make<ControlPult>();
+        pult.buttonParaneter = -1;
+        Host.Frame();
+        Assert.True(pult.downPushed && pult.downSpritePushed.activeSelf);
+        Assert.False(pult.upPushed || pult.upSpritePushed.activeSelf);
+        pult.buttonParaneter = 0.9f;
+        Host.Frame();
+        Assert.True(pult.downPushed);
+        pult.buttonReset();
+        Assert.False(pult.downPushed || pult.downSpritePushed.activeSelf);
+    }
+
+    // 2.9
+    [Fact]
+    public void DogIsFedWhenTheHandBringsTheBoneKey()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        hero.GetInterObj(3, new Sprite(), Vector2.zero);
+        var dog = Kit.Make<Dog>();
+        var bowl = Kit.Make<DogAttack>(b => { b.miska = true; b.scrHero = hero; b.numKey = 3; b.scrDog = dog; });
+        Hit(bowl, "hand");
+        Assert.True(dog.done);
+        Assert.False(dog.col.enabled);
+        Assert.Same(dog.miskaWITHBONE, dog.sprenMiska.sprite);
+        Assert.False(hero.keys[3]);
+    }
+
+    [Fact]
+    public void DogGrowlsAtAPullObjectBitesOnceAndIgnoresAnEmptyHand()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var dog = Kit.Make<Dog>(d => d.sndRrrrr = new[] { new AudioClip() });
+        var bowl = Kit.Make<DogAttack>(b => { b.miska = true; b.scrHero = hero; b.numKey = 3; b.scrDog = dog; });
+        Hit(bowl, "Player");
+        Assert.True(bowl.cloudPack.activeSelf);
+        Hit(bowl, "hand");
+        Assert.False(dog.done);
+        Hit(dog, "pull");
+        Host.Run(3.1f);
+        Assert.True(dog.anim.GetBool("rrrr"));
+        var zone = Kit.Make<DogAttack>(b => b.scrDog = dog);
+        Hit(zone, layer: 10);
+        Hit(zone, layer: 10);
+        Assert.True(dog.done);
+        Assert.Equal(new[] { dog.sndKus }, dog.sor.OneShots);
+    }
+
     // 2.10
     [Fact]
     public void JackRaisesItsAnchorWhileTheKeyStays()
@@ -250,7 +484,7 @@ public class Group2Tests
     public void PotatoCrowCarriesThePotatoHomeAndLeaves()
     {
         Host.Reset();
-        HeroStub();
+        Kit.Hero();
         var crow = Kit.Make<Crow>(c => { c.numCrow = 2; c.speed = 10; c.potato.position = new Vector3(5, 0, 0); });
         Host.Run(3f);
         Assert.False(crow.gameObject.activeSelf);
@@ -264,7 +498,7 @@ public class Group2Tests
     public void SittingCrowFliesOffOnlyOnceTheHeroComesClose()
     {
         Host.Reset();
-        var hero = HeroStub();
+        var hero = Kit.Hero();
         hero.transform.position = new Vector3(-20, 0, 0);
         var crow = Kit.Make<Crow>(c => { c.speed = 5; c.trEndPos.position = new Vector3(50, 0, 0); });
         Hit(crow, "Player");
@@ -414,7 +648,7 @@ public class Group2Tests
     public void DeathBodyShowsTheSkinsBodyAndOneSound()
     {
         Host.Reset();
-        HeroStub(skin: 3);
+        Kit.Hero(h => h.skin = 3);
         var death = Kit.Make<DeathHERO>(d =>
         {
             d.ArmNear1 = Many<Transform>(2); d.ArmNear2 = Many<Transform>(2); d.ArmFar1 = Many<Transform>(2); d.ArmFar2 = Many<Transform>(2);
