@@ -192,9 +192,7 @@ public class MainOffice : MonoBehaviour {
 			sorPC4.Stop ();
 
 			dnldng.SetActive(true);
-			// This sets sprHead again, while case 0 and case 1 set sprHead5 here, so case 2 leaves
-			// sprHead5 at the order set by the previous state.
-			sprHead.sortingOrder = 24;
+			sprHead5.sortingOrder = 24;
 			bossmonitor.SetActive(true);
 
 			gudok.SetActive(false);

@@ -143,10 +143,9 @@ public class MenuScript : MonoBehaviour
         options = new List<string>();
         resolutions = Screen.resolutions;
         // The loop adds options from the last mode down, so option k holds
-        // resolutions[Length-1-k]. currentResolutionIndex, though, is set to the raw array index
-        // i, not the option position. A match on width and height ignores refresh rate, and the
-        // lowest matching i wins.
-        int currentResolutionIndex = resolutions.Length - 1;
+        // resolutions[Length-1-k], and currentResolutionIndex is an option position. A match on
+        // width and height ignores refresh rate, and the lowest matching i wins.
+        int currentResolutionIndex = 0;
         
         for (int i = resolutions.Length - 1; i >= 0; i--) 
         {
@@ -156,7 +155,7 @@ public class MenuScript : MonoBehaviour
             // here we calculate the current screen resolution, to show it as current value of dropdown menu
             if(resolutions[i].width == Screen.currentResolution.width && resolutions[i].height == Screen.currentResolution.height)
             {
-                currentResolutionIndex = i;
+                currentResolutionIndex = resolutions.Length - 1 - i;
             }   
         }
 
@@ -164,9 +163,9 @@ public class MenuScript : MonoBehaviour
         resolutionDropdown.RefreshShownValue();
         LoadSettings(currentResolutionIndex);
 
-        // With no saved preference, index 0 is applied, which is the last entry of
-        // Screen.resolutions. This runs after LoadSettings has already set the dropdown value.
-        if(!PlayerPrefs.HasKey("ResolutionPreference")){    SetResolution(0);}
+        // With no saved preference, the option LoadSettings has shown (the current resolution, or
+        // option 0, the last entry of Screen.resolutions) is applied and saved.
+        if(!PlayerPrefs.HasKey("ResolutionPreference")){    SetResolution(currentResolutionIndex);}
         else                                            {   SetResolution(PlayerPrefs.GetInt("ResolutionPreference"));}
         
         // On Steam Deck the native 1280x800 overrides whatever was restored above. It is not
@@ -226,22 +225,22 @@ public class MenuScript : MonoBehaviour
         if (sliVol.value == 0)
         {
             sprenButVol.sprite = spVolOff;
-            PlayerPrefs.SetInt("nosound", 0);
+            PlayerPrefs.SetInt("nosound", 1);
         }
         else
         {
             sprenButVol.sprite = spVolOn;
-            PlayerPrefs.SetInt("nosound", 1);
+            PlayerPrefs.SetInt("nosound", 0);
         }
     }
 
     public void PushVolBut()
     {
-        // "nosound" is inverted from its name: 0 means muted and 1 means sound on.
-        if (PlayerPrefs.GetInt("nosound") == 0)
+        // "nosound" is 1 when muted and 0 when sound is on, as MainScriptUI reads it.
+        if (PlayerPrefs.GetInt("nosound") == 1)
         {
             sprenButVol.sprite = spVolOn;
-            PlayerPrefs.SetInt("nosound", 1);
+            PlayerPrefs.SetInt("nosound", 0);
             sliVol.value = tempVol;
             // Assigning tempVol and then the saved value fires the slider's change event, if
             // SetVol is wired to it, so the listener volume and icon update again. The second
@@ -253,7 +252,7 @@ public class MenuScript : MonoBehaviour
         else
         {
             sprenButVol.sprite = spVolOff;
-            PlayerPrefs.SetInt("nosound", 0);
+            PlayerPrefs.SetInt("nosound", 1);
             tempVol = sliVol.value;
             sliVol.value = 0;
         }
