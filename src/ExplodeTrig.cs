@@ -58,6 +58,7 @@ public class ExplodeTrig : MonoBehaviour
         // point back at each other from recursing forever.
         if (!fired)
         {
+            fired = true;
             if (!nosound)
             {
                 CameraShake.Shake(0.5f, 1, CameraShake.ShakeMode.XY);
@@ -83,7 +84,6 @@ public class ExplodeTrig : MonoBehaviour
             {
                 ex.Explode();
             }
-            fired = true;
         }
     }
     public void OnTriggerEnter2D(Collider2D co)

@@ -326,12 +326,10 @@ public class Generator : MonoBehaviour
 			{
 				cloudPreds.SetActive(false);
 			}
-			// The collider was already matched as Player here, so this applies only if the key
-			// check passes on the same object.
-			if(coll.CompareTag("key") && canvazKey.activeInHierarchy)
-			{
-				canvazKey.SetActive(false);
-			}
+		}
+		if(coll.CompareTag("key") && canvazKey.activeInHierarchy)
+		{
+			canvazKey.SetActive(false);
 		}
 	}
 }

@@ -22,9 +22,9 @@ public class HammerCollusionScript : MonoBehaviour
         if (Hero.instance.act && !Hero.instance.anim.GetBool("action"))
         {
             timeCount2++;
-            if (timeCount > 20)
+            if (timeCount2 > 20)
             {
-                timeCount = 0;
+                timeCount2 = 0;
                 Hero.instance.anim.SetBool("action", true);
             }
         }

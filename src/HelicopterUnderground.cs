@@ -294,14 +294,8 @@ public class HelicopterUnderground : MonoBehaviour
 		}
 		else
 		{
-			// Death(0) still sees live as true here, so it does the full explosion itself; the
-			// lines after it repeat that work.
+			// Death(0) still sees live as true here, so it does the full explosion itself.
 			Death(0);
-			StopWorking();
-			psExplode.Play();
-			Hero.instance.Death();
-			Hero.instance.rbdeathHero.velocity = new Vector2(rb.velocity.x * 3f, rb.velocity.y);
-			live = false;
 		}
 	}
 

@@ -1508,11 +1508,11 @@ public class Hero : MonoBehaviour
                 groundYSpeed = groundRB.velocity.y;
             }
 
-            // Speeds above 20 grow at a quarter rate, so 28 becomes 20 + 8/4 = 22. The test uses
-            // Abs but the formula does not. A negative speed such as -28 becomes 20 + (-48)/4 = 8.
+            // Speeds above 20 grow at a quarter rate, so 28 becomes 20 + 8/4 = 22, and -28 becomes
+            // -22.
             if (Mathf.Abs(groundSpeed) > 20f)
             {
-                groundSpeed = 20f + (groundSpeed - 20f) / 4;
+                groundSpeed = Mathf.Sign(groundSpeed) * (20f + (Mathf.Abs(groundSpeed) - 20f) / 4);
             }
 
             // Must run after the speed is computed so the next tick measures one step of
