@@ -319,30 +319,34 @@ public class Group2Tests
     }
 
     // 2.7
-    static ElevatorScript Lift(SimpleButtonScript btn, bool rightDoor) => Kit.Make<ElevatorScript>(e =>
+    static ElevatorScript Lift(SimpleButtonScript btn, bool rightDoor, float rest = 0) => Kit.Make<ElevatorScript>(e =>
     {
         e.gameObject.AddComponent<Rigidbody2D>();
         e.gameObject.AddComponent<AudioSource>();
         e.button = btn; e.arrFloors = new float[] { 0, 10 }; e.speedVertical = 5;
         e.openLeftDoorAtBottom = !rightDoor; e.openRightDoorAtBottom = rightDoor;
         e.openLeftDoorAtTopFloor = rightDoor; e.openRightDoorAtTopFloor = !rightDoor;
+        (rightDoor ? e.tRightDoor : e.tLeftDoor).localPosition = new Vector3(0, rest, 0);
     });
 
+    // A door resting at a round y lands exactly on it; one at 0.3 steps past it and snaps back.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void ButtonElevatorClosesItsDoorRidesUpAndOpensTheFarDoor(bool rightDoor)
+    [InlineData(false, 0f)]
+    [InlineData(true, 0f)]
+    [InlineData(false, 0.3f)]
+    [InlineData(true, 0.3f)]
+    public void ButtonElevatorClosesItsDoorRidesUpAndOpensTheFarDoor(bool rightDoor, float rest)
     {
         Host.Reset();
         var btn = Kit.Make<SimpleButtonScript>();
-        var lift = Lift(btn, rightDoor);
+        var lift = Lift(btn, rightDoor, rest);
         Transform near = rightDoor ? lift.tRightDoor : lift.tLeftDoor, far = rightDoor ? lift.tLeftDoor : lift.tRightDoor;
-        Assert.Equal(14f, near.localPosition.y);
+        Assert.Equal(rest + 14f, near.localPosition.y);
         Hit(btn, "Player");
         Host.Run(10f);
         // Snapped to the limit in each FixedUpdate; the kinematic body keeps its last velocity for one step.
         Assert.InRange(lift.transform.position.y, 10f, 10.05f);
-        Assert.Equal(0f, near.localPosition.y);
+        Assert.Equal(rest, near.localPosition.y);
         Assert.Equal(14f, far.localPosition.y);
         Assert.Contains(lift.sndStop, lift.GetComponent<AudioSource>().OneShots);
     }
@@ -660,6 +664,9 @@ public class Group2Tests
         Assert.False(death.body.activeSelf);
         Assert.Single(death.sor.OneShots);
         Assert.Equal(30f, death.ArmNear1[1].eulerAngles.z, 3);
+        var key = Kit.Make<DeathKeyHammer>(k => { k.xmin = k.xmax = 5; k.ymin = k.ymax = 10; });
+        Assert.Equal(0.1f, key.rb.velocity.x, 4);
+        Assert.Equal(0.2f, key.rb.velocity.y, 4);
     }
 
     // 2.17
@@ -675,6 +682,29 @@ public class Group2Tests
         Assert.All(main.cars, c => Assert.True(c.activeSelf));
         Leave(main, hero);
         Assert.All(main.cars, c => Assert.False(c.activeSelf));
+    }
+
+    [Fact]
+    public void FactoryCarRestartsItsLineWithNewCargo()
+    {
+        Host.Reset();
+        var main = Kit.Make<CarMovingAndColor>();
+        foreach (var f in typeof(CarMovingAndColor).GetFields().Where(f => f.FieldType == typeof(Color[]))) f.SetValue(main, new[] { Color.blue });
+        var car = Kit.Make<CAR_Big_Zavod>(c =>
+        {
+            c.scrMain = main; c.linemove = true; c.speed = 100; c.trLineEnd.position = new Vector3(10, 0, 0);
+            c.clip = new[] { new AudioClip() }; c.cargo = Objs(2); c.sprenColorsParts = Many<SpriteRenderer>(1); c.poses = Many<Transform>(1);
+        });
+        Assert.Equal(Color.blue, car.sprenColorsParts[0].color);
+        Host.Frame(5);
+        Assert.Equal(10f, car.transform.position.x);
+        car.cargo[0].SetActive(false); car.cargo[1].SetActive(false);
+        Host.Frame();
+        Assert.Equal(0f, car.transform.position.x);
+        Assert.Single(car.cargo, g => g.activeSelf);
+        car.stoped = true;
+        Host.Frame(3);
+        Assert.Equal(0f, car.transform.position.x);
     }
 
     // 2.18
