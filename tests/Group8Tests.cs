@@ -225,6 +225,11 @@ public class Group8Tests
         Host.Hold("Run");
         Host.Run(0.3f);
         Assert.Equal(-200f, v.wj1.motor.motorSpeed);
+        // Pushing against the travel brakes at once before reversing.
+        Host.Axis("Horizontal", -1f);
+        Host.Frame();
+        Assert.Equal(0f, v.mult);
+        Assert.True(v.sorBrake.isPlaying);
         Host.Hold("Action");
         Host.Frame();
         Assert.False(v.on);
@@ -234,11 +239,8 @@ public class Group8Tests
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void TrainRepairButtonGivesPowerAndBoarding()
+    static WarTrainMain Train(GameObject hero)
     {
-        Host.Reset();
-        var hero = new GameObject("hero");
         var train = Kit.Make<WarTrainMain>(t =>
         {
             t.goHero = hero; t.scrCam = Kit.Make<CameraNovem>();
@@ -253,6 +255,15 @@ public class Group8Tests
             s.collForw = new GameObject().AddComponent<BoxCollider2D>();
         });
         train.scrLift_1 = Kit.Make<Lift_LastLev>();
+        return train;
+    }
+
+    [Fact]
+    public void TrainRepairButtonGivesPowerAndBoarding()
+    {
+        Host.Reset();
+        var hero = new GameObject("hero");
+        var train = Train(hero);
         var button = Kit.Make<WarTrainAdds_B>(b => { b.scrWarTrain = train; b.num = 1; });
         var door = Kit.Make<WarTrainAdds>(d => d.scrTrain = train);
         Group8Kit.Pass(button, "hand");
@@ -269,6 +280,40 @@ public class Group8Tests
         Assert.Equal(-300f, train.wj4.motor.motorSpeed);
         Host.Frame();
         Assert.True(train.rbTrain.velocity.x > 0f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TrainThrottleBrakesToMiddleBeforeReversingAndExitBlocksBoarding()
+    {
+        Host.Reset();
+        var hero = new GameObject("hero");
+        var train = Train(hero);
+        train.SetButtons(1);
+        train.GetInside();
+        Host.Axis("Horizontal", 1f);
+        Host.Frame();
+        Host.Axis("Horizontal", -1f);
+        Host.Frame();
+        Assert.Equal(1, train.stateMove);
+        Host.Run(0.3f);
+        Assert.Equal(0, train.stateMove);
+        Assert.Equal(0f, train.wj4.motor.motorSpeed);
+        Assert.True(train.wj1.useMotor);
+        Host.Run(0.35f);
+        Assert.Equal(-1, train.stateMove);
+        Assert.Equal(120f, train.wj4.motor.motorSpeed, 3);
+        Host.Axis("Horizontal", 0f);
+        Host.Hold("Action");
+        Host.Frame();
+        Assert.False(train.onboard);
+        Assert.True(hero.activeSelf);
+        Assert.Null(hero.transform.parent);
+        train.GetInside();
+        Assert.False(train.onboard);
+        Host.Run(0.6f);
+        train.GetInside();
+        Assert.True(train.onboard);
         Assert.Empty(Host.Errors);
     }
 

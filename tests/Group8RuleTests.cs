@@ -1,0 +1,187 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Group 8: the rules and branches that the jobs rest on.</summary>
+public class Group8RuleTests
+{
+    [Fact]
+    public void PlateBranchesTractorUnpoweredAndTimed()
+    {
+        Host.Reset();
+        var tractor = Kit.Make<TriggerButtonScript>(b => b.isTractorTrigger = true);
+        var unpowered = Kit.Make<TriggerButtonScript>(b => b.isWorkingByPower = true);
+        var timed = Kit.Make<TriggerButtonScript>(b => { b.isWorkingByPower = true; b.isTimingForPower = true; b.timeForPower = 0.5f; });
+        Group8Kit.Pass(tractor, "Player");
+        Assert.False(tractor.isPushed);
+        Group8Kit.Pass(tractor, "tractor");
+        Assert.True(tractor.isPushed);
+        Group8Kit.Pass(unpowered, "Player");
+        Assert.False(unpowered.isPushed);
+        Group8Kit.Pass(timed, "pull");
+        Host.Frame(5);
+        Assert.True(timed.isPushed);
+        Host.Run(0.4f);
+        Assert.False(timed.isPushed);
+    }
+
+    [Fact]
+    public void NpcMaskTriggerLatchesOnLayerTenUntilEnabled()
+    {
+        Host.Reset();
+        var t = Kit.Make<TriggerSript>();
+        Group8Kit.Pass(t, null, Kit.Body("Untagged", 9, true));
+        Assert.False(t.triggerEnter);
+        Group8Kit.Pass(t, null, Kit.Body("Untagged", 10, true));
+        Assert.True(t.triggerEnter);
+        t.gameObject.SetActive(false);
+        t.gameObject.SetActive(true);
+        Assert.False(t.triggerEnter);
+    }
+
+    [Fact]
+    public void ShaftCycleWrapsToFirstMovingSprite()
+    {
+        Host.Reset();
+        var arr = Kit.Make<ZavodVal>(v => { v.isSpriteArray = true; v.sprts = Group8Kit.Many(3, i => new Sprite()); v.everyframe = 2; });
+        var pair = Kit.Make<ZavodVal>(v => v.everyframe = 1);
+        Host.Frame(2);
+        Assert.Same(arr.sprts[0], arr.spren.sprite);
+        Assert.Same(pair.spStop, pair.spren.sprite);
+        arr.moving = pair.moving = true;
+        var seen = new Sprite[3];
+        for (int i = 0; i < 3; i++) { Host.Frame(2); seen[i] = arr.spren.sprite; }
+        Assert.Equal(new[] { arr.sprts[1], arr.sprts[2], arr.sprts[1] }, seen);
+        Assert.Same(pair.spMove_2, pair.spren.sprite);
+        Host.Frame();
+        Assert.Same(pair.spMove_1, pair.spren.sprite);
+    }
+
+    [Fact]
+    public void WashCoverRisesFastWhenKeyLeavesEarly()
+    {
+        Host.Reset();
+        var mech = Kit.Make<WashMech>(m => { m.scrWashDor = Kit.Make<ZavodWashDoor>(); m.speed = 1f; m.posUp.transform.position = new Vector3(0f, 3f, 0f); });
+        var key = Kit.Body("key", 0, true);
+        Host.Touch(Group8Kit.Trig(mech), key);
+        Host.Run(1f);
+        Host.Part(Group8Kit.Trig(mech), key);
+        Host.Frame();
+        Assert.False(mech.canvazKey.activeSelf);
+        Assert.Equal(1.5f, mech.sor.pitch);
+        Host.Run(0.3f);
+        Assert.True(mech.coverthing.transform.position.y >= 3f);
+        Assert.False(mech.sor.isPlaying);
+        Assert.False(mech.fixxxed);
+        Assert.False(mech.objtoact.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WashDoorClosesOnlyWhenLeftToTheRight(bool onceEnter)
+    {
+        Host.Reset();
+        var door = Kit.Make<ZavodWashDoor>(d => d.once_enter = onceEnter);
+        var hero = Kit.Body("herotrig", 0, true);
+        Host.Touch(Group8Kit.Trig(door), hero);
+        Host.Frame();
+        Assert.Equal(!onceEnter, door.opend.activeSelf);
+        door.OpenDor();
+        hero.transform.position = new Vector3(-1f, 0f, 0f);
+        Host.Part(Group8Kit.Trig(door), hero);
+        Host.Frame();
+        Assert.True(door.opend.activeSelf);
+        hero.transform.position = new Vector3(1f, 0f, 0f);
+        Group8Kit.Pass(door, null, hero);
+        Assert.True(door.closed.activeSelf);
+        // A once-only door stays shut after its pass; a plain one opens again.
+        Group8Kit.Pass(door, null, Kit.Body("herotrig", 0, true));
+        door.OpenDor();
+        Assert.Equal(!onceEnter, door.opend.activeSelf);
+    }
+
+    [Fact]
+    public void TramWireTouchBlockedBrieflyAndUnpluggedBatteryDrains()
+    {
+        Host.Reset();
+        var wire = Kit.Make<ZavorTramWire>(w => w.loadspeed = 1f);
+        Group8Kit.Pass(wire, "hand");
+        Group8Kit.Pass(wire, "hand");
+        Assert.True(wire.connected);
+        Assert.Equal(0, wire.gameObject.layer);
+        Assert.True(wire.boxtrig.enabled);
+        wire.loading = true;
+        Host.Run(0.4f);
+        float charged = wire.imgBattery.fillAmount;
+        Group8Kit.Pass(wire, "hand");
+        Assert.False(wire.connected);
+        Assert.Equal(8, wire.gameObject.layer);
+        Host.Run(0.2f);
+        Assert.True(wire.imgBattery.fillAmount < charged - 0.2f);
+        Assert.False(wire.loaded);
+    }
+
+    [Fact]
+    public void FireTriggerFiresSecondEffectFirstAndOnlyOncePerEnable()
+    {
+        Host.Reset();
+        Kit.MainCamera();
+        var f = Kit.Make<TrigerFire>();
+        Group8Kit.Pass(f, "herotrig");
+        Host.Run(0.1f);
+        Assert.True(f.ps2.isPlaying);
+        Assert.False(f.ps.isPlaying);
+        f.ps2.Stop();
+        Group8Kit.Pass(f, "herotrig");
+        Host.Run(4.5f);
+        Assert.True(f.ps.isPlaying);
+        Assert.False(f.ps2.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void StationTriggerShutsDoorsOrSendsTrainOnce(bool doors)
+    {
+        Host.Reset();
+        var p = Kit.Make<ZavodPoezdAway>(x =>
+        {
+            x.doors = doors; x.animDoor.enabled = false;
+            x.sorses = Group8Kit.Many(2, i => new GameObject().AddComponent<AudioSource>());
+            x.anim = new[] { new GameObject().AddComponent<Animator>() };
+            x.anim[0].enabled = false;
+        });
+        Group8Kit.Pass(p, "Player");
+        Group8Kit.Pass(p, "Player");
+        Assert.Equal(doors, p.animDoor.enabled);
+        Assert.Equal(doors ? 1 : 0, p.sorses[0].OneShots.Count);
+        Assert.Equal(!doors, p.animTonel.GetBool("go"));
+        Assert.Equal(!doors, p.sorses[1].isPlaying);
+        Assert.Equal(!doors, p.anim[0].enabled);
+        Assert.Equal(doors ? 0 : 1, p.sor.OneShots.Count);
+    }
+
+    [Fact]
+    public void LiftCarriesPlayerAndPutsNpcBack()
+    {
+        Host.Reset();
+        var carry = Kit.Make<ZavodLiftCollRBSpeedHero>(c => c.gameObject.AddComponent<BoxCollider2D>());
+        carry.rbLift.velocity = new Vector2(0f, 2f);
+        carry.rbHero.bodyType = RigidbodyType2D.Kinematic;
+        var box = carry.GetComponent<BoxCollider2D>();
+        Host.Touch(box, Kit.Body("Untagged"));
+        Host.Touch(box, Kit.Body("Player"));
+        Host.Frame(3);
+        Assert.Equal(4f, carry.rbHero.velocity.y);
+        var back = Kit.Make<ZavodLiftBack>(b => b.npc.transform.localPosition = new Vector3(2f, 0f, 0f));
+        back.NPC_OFF();
+        Assert.False(back.npc.activeSelf);
+        back.npc.transform.localPosition = Vector3.zero;
+        back.NPC_ON();
+        Assert.True(back.npc.activeSelf);
+        Assert.Equal(new Vector3(2f, 0f, 0f), back.npc.transform.localPosition);
+        Assert.InRange(back.anim.GetFloat("speed"), 0.95f, 1.55f);
+        Assert.Empty(Host.Errors);
+    }
+}
