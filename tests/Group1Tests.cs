@@ -81,6 +81,14 @@ public class Group1Tests
         Host.Touch(col, player); Host.Frame();
         Assert.False(bomb.anim.GetBool("go"));
 
+        var cannon = Kit.Make<BigGunFireTrig>();
+        Host.Touch(cannon.gameObject.AddComponent<BoxCollider2D>(), player); Host.Frame();
+        Assert.True(cannon.fired && cannon.anim.GetBool("fire"));
+        var black = Kit.Make<BlackRoomOff>();
+        Host.Touch(black.gameObject.AddComponent<BoxCollider2D>(), player); Host.Frame();
+        Assert.True(black.anim.GetBool("invisible"));
+        Assert.False(black.arrow.activeSelf);
+
         var gun = Kit.Make<BigGunZavodFire>(g => g.countshot = 3);
         gun.StartShooting();
         Assert.True(gun.anim.GetBool("fire"));
@@ -389,5 +397,33 @@ public class Group1Tests
         Assert.True(main.solved && main.anim.GetBool("go"));
         main.StartBlinking();
         Assert.Equal(5, bg.state);
+    }
+
+    [Fact]
+    public void DecorativeLoopsTurnAtTheirTimersAndEnds()
+    {
+        Host.Reset();
+        var blink = Kit.Make<Blinking>(b => b.shuttime = 0.1f);
+        var babka = Kit.Make<BabkaCleaner>(b => { b.speed = 5f; b._endpos.position = new Vector3(1, 0, 0); });
+        var tram = Kit.Make<BackTramMove>(t => { t.speed = 5f; t.toright = true; t.trendpos.position = new Vector3(1, 0, 0); t.goNPC = Objs(1); t.startposesNPC = new Vector3[1]; });
+        var porsh = Kit.Make<BG_FON_Porshen>(p => { p.on = true; p.speedDown = 5f; p.speed = 5f; p.limUp.position = new Vector3(0, 1, 0); });
+        Host.Frame();
+        Assert.True(blink.morg.activeSelf);
+        Host.Run(0.12f);
+        Assert.False(blink.morg.activeSelf);
+        Host.Run(0.2f);
+        Assert.Equal(-1f, babka.transform.localScale.x);
+        Assert.Equal(babka.startpos, babka.curtarget);
+        Assert.Same(porsh.limDown, porsh.curTarget);
+        float last = tram.transform.position.x;
+        bool back = false;
+        for (int i = 0; i < 15; i++)
+        {
+            Host.Frame();
+            back |= tram.transform.position.x < last;
+            last = tram.transform.position.x;
+            Assert.True(last <= 1f);
+        }
+        Assert.True(back && tram.goNPC[0].activeSelf);
     }
 }
