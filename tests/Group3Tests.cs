@@ -256,4 +256,165 @@ public class Group3Tests
         Assert.True(drill.animDrill.GetBool("go"));
         Assert.Empty(Host.Errors);
     }
+
+    static HelicopterUnderground Heli(Hero h)
+    {
+        return Kit.Make<HelicopterUnderground>(c =>
+        {
+            c.rb = c.gameObject.AddComponent<Rigidbody2D>(); Trigger(c);
+            c.hero = h.gameObject; c.scrHero = h; c.scrMain = Stage(0); c.live = true;
+            c.sndIronHit = Clips(2); c.everyframe = 2; c.everyframe2 = 5; c.speedchanges = 0.1f; c.inNear = -40f; c.outNear = -30f;
+        });
+    }
+
+    [Fact]
+    public void HelicopterIsFixedFuelledAndBoardedThenCrashes()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        h.keys[2] = true;
+        HelicopterUnderground heli = Heli(h);
+        var col = heli.GetComponent<BoxCollider2D>();
+        var key = Kit.Body("key", trigger: true);
+        var hand = Kit.Body("hand", trigger: true);
+        Host.Touch(key, col);
+        Host.Run(7.9f);
+        Assert.False(heli.fixxxed);
+        Host.Run(0.2f);
+        Assert.True(heli.fixxxed);
+        Host.Part(key, col);
+        Hit(hand, col);
+        Assert.True(heli.loaded);
+        Assert.False(h.keys[2]);
+        Hit(hand, col);
+        Assert.True(heli.working);
+        Assert.False(h.gameObject.activeSelf);
+        Assert.True(heli.heroIn.activeSelf);
+        Assert.Equal(heli.transform, CameraNovem.init.target);
+        heli.Death(0);
+        Assert.False(heli.live);
+        Assert.True(h.isDeath);
+        Assert.False(heli.heroIn.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(8)]
+    [InlineData(21)]
+    [InlineData(24)]
+    public void HelicopterHullContactKillsTheHeroOnce(int layer)
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        HelicopterUnderground heli = Heli(h);
+        heli.fixxxed = heli.loaded = true;
+        Hit(Kit.Body("hand", trigger: true), heli.GetComponent<BoxCollider2D>());
+        Assert.True(heli.working);
+        var hull = Kit.Make<HelicopterUndergroundAdds>(a => { a.gameObject.AddComponent<BoxCollider2D>(); a.rb = heli.rb; a.scrHelicMain = heli; });
+        Host.Touch(Kit.Body("Untagged", layer), hull.GetComponent<BoxCollider2D>());
+        Host.Run(0.5f);
+        Assert.Equal(layer != 8, h.isDeath);
+        if (layer == 8) Assert.True(heli.life < 0.8f && heli.psSmoke.isPlaying);
+        Host.Run(1f);
+        Assert.True(h.isDeath);
+        Assert.False(h.gameObject.activeSelf);
+        Assert.False(heli.live);
+        Assert.Single(HeroSound.instHeroSound.sor.OneShots);
+        Assert.True(hull.psSparks.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TrainShutsTheHelicopterAndThirtyOneHammerHitsFreeTheJetpack()
+    {
+        Host.Reset();
+        Hero h = Kit.Hero();
+        HelicopterUnderground heli = Heli(h);
+        var col = heli.GetComponent<BoxCollider2D>();
+        Hit(Kit.Body("train", trigger: true), col);
+        Assert.True(heli.jetready);
+        var ham = Kit.Body("ham", trigger: true);
+        for (int i = 0; i < 30; i++) Hit(ham, col);
+        Assert.False(heli.jetpacked);
+        Assert.Equal(1f, heli.imgRoundHam.fillAmount);
+        heli.sprenJetOnBoard.transform.position = new Vector3(3f, 4f, 0f);
+        Hit(ham, col);
+        Assert.True(heli.jetpacked);
+        Assert.True(heli.jetPackObj.activeSelf);
+        Assert.False(heli.sprenJetOnBoard.activeSelf);
+        Assert.Equal(new Vector3(3f, 4f, 0f), heli.jetPackObj.transform.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PostOfficeHelicopterTakesOffOncePerEnable()
+    {
+        Host.Reset();
+        var heli = Kit.Make<HellicopterPostOffice>(p => { Trigger(p); p.rotan1 = Kit.Make<RotatorAnim>(); p.rotan2 = Kit.Make<RotatorAnim>(); });
+        var player = Kit.Body("Player");
+        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Assert.Equal(5f, heli.rotan1.anim.GetFloat("speed"));
+        Assert.Equal(5f, heli.rotan2.anim.GetFloat("speed"));
+        Assert.True(heli.anim.GetBool("go"));
+        heli.anim.SetBool("go", false);
+        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Assert.False(heli.anim.GetBool("go"));
+        heli.gameObject.SetActive(false);
+        heli.gameObject.SetActive(true);
+        Assert.Equal(2f, heli.rotan1.anim.GetFloat("speed"));
+        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Assert.True(heli.anim.GetBool("go"));
+    }
+
+    [Fact]
+    public void FoamFollowsTheHeroAndStopsOnlyOnARightExit()
+    {
+        Host.Reset();
+        var player = Kit.Body("Player");
+        var foam = Kit.Make<FoamHero>(f => { Trigger(f); f.trHero = player.transform; f.upshift = 2f; });
+        var col = foam.GetComponent<BoxCollider2D>();
+        player.transform.position = new Vector3(-1f, 0f, 0f);
+        Hit(player, col);
+        Assert.True(foam.psFoam.isPlaying);
+        Assert.Equal(new Vector3(-1f, 2f, 0f), foam.psFoam.transform.position);
+        player.transform.position = new Vector3(1f, 0f, 0f);
+        Host.Touch(player, col);
+        Host.Frame();
+        Assert.Equal(new Vector3(1f, 2f, 0f), foam.psFoam.transform.position);
+        Host.Part(player, col);
+        Host.Frame();
+        Assert.False(foam.psFoam.isPlaying);
+    }
+
+    [Fact]
+    public void FollowerKeepsItsOffsetAndDeadTimeRemovesItsObject()
+    {
+        Host.Reset();
+        var target = T("target");
+        var follow = Kit.Make<Follow>(f => { f.target = target; f.offset = new Vector3(1f, 2f, 0f); });
+        var dead = Kit.Make<FTEM_DeadTime>(d => d.deadTime = 0.5f);
+        target.position = new Vector3(5f, 5f, 0f);
+        Host.Frame();
+        Assert.Equal(new Vector3(6f, 7f, 0f), follow.transform.position);
+        Host.Run(0.4f);
+        Assert.True(dead);
+        Host.Run(0.2f);
+        Assert.False(dead);
+    }
+
+    [Fact]
+    public void HammerScriptRestartsAHeldActionAfterTwentyFrames()
+    {
+        Host.Reset();
+        Kit.Floor();
+        Hero h = Kit.Hero();
+        Kit.Make<HammerCollusionScript>();
+        Host.Frame();
+        h.act = true;
+        Host.Frame(20);
+        Assert.False(h.anim.GetBool("action"));
+        Host.Frame(2);
+        Assert.True(h.anim.GetBool("action"));
+        Assert.Empty(Host.Errors);
+    }
 }
