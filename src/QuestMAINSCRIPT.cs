@@ -83,7 +83,7 @@ public class QuestMAINSCRIPT : MonoBehaviour
 
     /// <summary>
     /// Locks every button, then unlocks indices 0..lvl inclusive, so level 3 unlocks four buttons.
-    /// lvl must be less than btnLevels.Length or indexing throws.
+    /// After the last level lvl is past the buttons, and all of them are unlocked.
     /// </summary>
     void LevelsVisibles(int lvl)
     {
@@ -94,7 +94,7 @@ public class QuestMAINSCRIPT : MonoBehaviour
                 t.interactable = false;
             }
         }
-        for (int a = 0; a <= lvl; a++)
+        for (int a = 0; a <= lvl && a < btnLevels.Length; a++)
         {
             if (btnLevels[a] != null)
             {
@@ -155,11 +155,11 @@ public class QuestMAINSCRIPT : MonoBehaviour
 
     /// <summary>
     /// After LevelComplete, curlevel already points past the level just played, so the previous
-    /// level is hidden too; this guard skips it at index 0.
+    /// level is hidden too; the guards skip it at index 0 and past the last level.
     /// </summary>
     public void MainMenu()
     {
-        levels[curlevel].SetActive(false);
+        if (curlevel < levels.Length) { levels[curlevel].SetActive(false); }
         if (curlevel != 0) { levels[curlevel - 1].SetActive(false); }
         pnlWin.SetActive(false);
         Restart();
@@ -167,7 +167,7 @@ public class QuestMAINSCRIPT : MonoBehaviour
 
     public void SelectLevel()
     {
-        levels[curlevel].SetActive(false);
+        if (curlevel < levels.Length) { levels[curlevel].SetActive(false); }
         if (curlevel != 0) { levels[curlevel - 1].SetActive(false); }
         pnlWin.SetActive(false);
         LevelsVisibles(level);
@@ -180,12 +180,12 @@ public class QuestMAINSCRIPT : MonoBehaviour
     }
     /// <summary>
     /// Expects LevelComplete to have run, so curlevel - 1 is the finished level still active; with
-    /// curlevel at 0 the index is -1 and throws.
+    /// curlevel at 0 the index is -1 and throws. After the last level it goes back to the menu.
     /// </summary>
     public void StartNextLevel()
     {
         levels[curlevel - 1].SetActive(false);
-        StartLevel(curlevel);
+        if (curlevel < levels.Length) { StartLevel(curlevel); } else { MainMenu(); }
         pnlWin.SetActive(false);
     }
 

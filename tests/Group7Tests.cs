@@ -1,0 +1,288 @@
+// Group 7: one test a job (PultZavodPuzzleAdds.cs to TrainLastSceneFinale.cs), then the rules they rest on.
+using System.Linq;
+using Steamworks;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class Group7Tests
+{
+    /// <summary>n components of type T, each on its own object.</summary>
+    internal static T[] Many<T>(int n) where T : Component
+    {
+        return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
+    }
+
+    /// <summary>The collider on c's object (added if it has none).</summary>
+    internal static Collider2D Col(Component c)
+    {
+        return c.GetComponent<Collider2D>() ?? c.gameObject.AddComponent<BoxCollider2D>();
+    }
+
+    /// <summary>A trigger body with tag and layer touches c's collider; one frame passes.</summary>
+    internal static BoxCollider2D Hit(Component c, string tag, int layer = 0, bool trigger = true)
+    {
+        var b = Kit.Body(tag, layer, trigger);
+        Host.Touch(Col(c), b);
+        Host.Frame();
+        return b;
+    }
+
+    [Fact] // 7.1
+    public void CabinPanelThenHandTwiceStartsConveyorWithRealWagon()
+    {
+        Host.Reset();
+        var t = Kit.Make<PuzAddsTrigger>();
+        var m = Kit.Make<PuzAddsMain>(p => { p.trigger = t.gameObject; p.sprenLamps = Many<SpriteRenderer>(1); });
+        t.scrPuz = m;
+        m.SetState(1);
+        var hand = Hit(t, "hand");
+        Assert.Equal(2, m.state);
+        Assert.False(t.gameObject.activeSelf);
+        Host.Part(Col(t), hand);
+        Host.Frame();
+        m.TriggerOn();
+        Hit(t, "hand");
+        Assert.Equal(3, m.state);
+        Assert.True(m.goVagon.activeSelf);
+        Assert.False(m.fakeVagon.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // 7.2
+    public void ClawRelayHandStartsMover()
+    {
+        Host.Reset();
+        var mover = Kit.Make<MoverZavod>(z => { z.sprenBats = Many<SpriteRenderer>(3); z.sprenLights = Many<SpriteRenderer>(3); });
+        mover.sprenBats[0].enabled = true;
+        mover.SetBettery();
+        var r = Kit.Make<PultZavodPuzzleAdds>(a => a.scrMover = mover);
+        Hit(r, "hand");
+        Assert.True(r.anim.GetBool("go"));
+        Assert.True(mover.anim.GetBool("go"));
+        Assert.False(mover.leftcol.enabled);
+    }
+
+    [Fact] // 7.3
+    public void LightsAllOnSolvesAndMovesLift()
+    {
+        Host.Reset();
+        var main = Kit.Make<PuzAMain>(p => { p.startPoints = new bool[2]; p.points = new bool[2]; p.spRens = Many<SpriteRenderer>(2); });
+        var b = Kit.Make<Puz_A_Button>(p => { p.scrPuzMain = main; p.sets = new[] { true, true }; });
+        Hit(b, "hand");
+        Assert.True(main.solved);
+        Assert.True(main.animElev.GetBool("move"));
+        Assert.Same(main.sprLightOn, main.spRens[1].sprite);
+    }
+
+    [Fact] // 7.4
+    public void TubesAtTargetSolveAndHandIsThenIgnored()
+    {
+        Host.Reset();
+        Kit.Make<HeroSound>();
+        var main = Kit.Make<PuzzleTubeMain>();
+        var roll = Kit.Make<RollTybeMechanism>(r => r.scrMain = main);
+        main.scrRoll = roll;
+        main.spr1.transform.position = new Vector3(1, 0, 0);
+        main.spr2.transform.position = new Vector3(-1, 5, 0);
+        main.GoRot();
+        main.StopRot();
+        Assert.True(roll.solved);
+        Assert.True(main.psSteamEnd.isPlaying);
+        Hit(roll, "hand");
+        Assert.False(roll.animIT.GetBool("go"));
+        Assert.Empty(Host.Errors);
+    }
+
+    internal static QuestMAINSCRIPT Quest(int levels)
+    {
+        var q = Kit.Make<QuestMAINSCRIPT>(m =>
+        {
+            m.levels = Enumerable.Range(0, levels).Select(i => new GameObject("level" + i)).ToArray();
+            m.btnLevels = Many<Button>(levels);
+            m.scrCam = Kit.Make<CameraNovem>();
+        });
+        Host.Frame();
+        return q;
+    }
+
+    [Fact] // 7.5
+    public void QuestCartAtFlagWinsLevel()
+    {
+        Host.Reset();
+        var q = Quest(2);
+        var flag = Kit.Make<QUESTEndFlag>(f => { f.scrMain = q; f.hero = q.hero; f.ammo = q.ammo; f.scrAmmo = Kit.Make<BigAmmo>(); });
+        q.StartLevel(0);
+        Assert.True(q.hero.activeSelf);
+        Hit(flag, "ammo");
+        Assert.Equal(1, PlayerPrefs.GetInt("level"));
+        Assert.True(q.pnlWin.activeSelf);
+        Assert.False(q.hero.activeSelf);
+    }
+
+    [Fact] // gap: the menu after the last level
+    public void QuestMenusWorkAfterLastLevelIsWon()
+    {
+        Host.Reset();
+        var q = Quest(2);
+        q.StartLevel(1);
+        q.LevelComplete();
+        q.SelectLevel();
+        Assert.True(q.pnlSelectLevel.activeSelf);
+        Assert.False(q.levels[1].activeSelf);
+        q.StartLevel(1);
+        q.LevelComplete();
+        q.MainMenu();
+        Assert.True(q.pnlTitle.activeSelf);
+        Assert.True(q.btnLevels[1].interactable);
+        q.StartLevel(1);
+        q.LevelComplete();
+        q.StartNextLevel();
+        Assert.False(q.levels[1].activeSelf);
+        Assert.False(q.hero.activeSelf);
+        Assert.True(q.pnlTitle.activeSelf);
+    }
+
+    [Fact] // 7.7
+    public void ButtonPushedByPlayerPopsThreeStepsAfterContact()
+    {
+        Host.Reset();
+        var b = Kit.Make<SimpleButtonScript>();
+        var p = Hit(b, "Player");
+        Assert.True(b.isPushed);
+        Host.Part(Col(b), p);
+        Host.Frame(2);
+        Assert.True(b.isPushed);
+        Host.Frame();
+        Assert.False(b.isPushed);
+        Assert.True(b.popedSprite.activeSelf);
+    }
+
+    [Fact] // 7.8
+    public void TeleportOpensStartDoorAfterButtonHeld()
+    {
+        Host.Reset();
+        var start = Kit.Make<TeleportStartPlaceScript>();
+        var fin = Kit.Make<TeleportStartPlaceScript>();
+        var button = Kit.Make<SimpleButtonScript>();
+        var c = Kit.Make<TeleportControllerScript>(t => { t.button = button; t.startPlace = start; t.finalPlace = fin; });
+        Hit(start, "box", 12);
+        Assert.Equal(1, start.objectInPlaceCount);
+        Assert.Equal(0, fin.objectInPlaceCount);
+        Hit(button, "Player");
+        Host.Run(1.7f);
+        Assert.False(c.startDoor.isTrigger);
+        Host.Run(0.15f);
+        Assert.True(c.startDoor.isTrigger);
+        Assert.True(c.teleportTube1.activeSelf);
+        Assert.False(c.teleportTube2.activeSelf);
+        Host.Run(0.5f);
+        Assert.False(c.startDoor.isTrigger);
+    }
+
+    [Fact] // 7.9
+    public void PlatformInLeftWrapJumpsToRespawnX()
+    {
+        Host.Reset();
+        var w = Kit.Make<TeleportMovingPlatform>(t => { t.horizontalTeleporting = true; t.leftTeleport = true; });
+        w.respown.transform.position = new Vector3(40, 9, 0);
+        var p = Kit.Body("platform");
+        p.transform.position = new Vector3(-2, 3, 0);
+        Col(w).isTrigger = true;
+        Host.Touch(Col(w), p);
+        Host.Frame(2);
+        Assert.Equal(new Vector3(40, 3, 0), p.transform.position);
+    }
+
+    [Fact] // 7.11
+    public void SteamBoxChargedByKeyRisesForTimerFly()
+    {
+        Host.Reset();
+        var s = Kit.Make<SteamBox>(b => { b.timerReady = 0.5f; b.timerFly = 1f; b.constForce = 100; b.rb.mass = 1; });
+        s.upLim.position = new Vector3(0, 10, 0);
+        var key = Hit(s, "key");
+        Host.Run(0.6f);
+        Assert.True(s.anim.GetBool("on"));
+        Assert.True(s.spArrow.enabled);
+        Host.Part(Col(s), key);
+        Host.Run(0.6f);
+        Assert.True(s.psSteam.isPlaying);
+        Assert.True(s.rb.velocity.y > 0);
+        Host.Run(1f);
+        Assert.False(s.psSteam.isPlaying);
+        Assert.False(s.spArrow.enabled);
+    }
+
+    [Fact] // 7.17
+    public void RadioStartsPausedAndHandPlaysItAndPutsGuardToSleep()
+    {
+        Host.Reset();
+        var vax = Kit.Make<Vaxterka>(null, active: false);
+        vax.anim.SetBool("sleep", true);
+        var r = Kit.Make<Radio>(x => { x.scrVax = vax; x.sor.Play(); });
+        Assert.False(r.sor.isPlaying);
+        Assert.False(vax.anim.GetBool("sleep"));
+        Hit(r, "hand");
+        Assert.True(r.sor.isPlaying);
+        Assert.True(vax.anim.GetBool("sleep"));
+        Assert.True(r.anim.GetBool("on"));
+    }
+
+    [Fact] // 7.18
+    public void TicketOutOfOrderIsIgnored()
+    {
+        Host.Reset();
+        var anim = new GameObject().AddComponent<Animator>();
+        var t1 = Kit.Make<TicketTrigger>(t => { t.state = 1; t.anim = anim; });
+        var t2 = Kit.Make<TicketTrigger>(t => { t.state = 2; t.anim = anim; });
+        Hit(t2, "Player");
+        Assert.Equal(0, anim.GetInteger("state"));
+        Assert.False(t2.getted);
+        Hit(t1, "Player");
+        Hit(t2, "Player");
+        Assert.Equal(2, anim.GetInteger("state"));
+        Assert.Equal(2, t2.animPlane.GetInteger("state"));
+    }
+
+    [Fact] // 7.19
+    public void AchievementIsStoredOnlyWithSteam()
+    {
+        Host.Reset();
+        var a = Kit.Make<SteamAchives>(x => x.achive_name = "ACH_TRAIN");
+        Hit(a, "Player");
+        Assert.Empty(SteamUserStats.Achievements);
+        Kit.Make<SteamManager>();
+        Hit(a, "helic");
+        Assert.Contains("ACH_TRAIN", SteamUserStats.StoredAchievements);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // 7.20
+    public void RotatorTurnsEachFixedStep()
+    {
+        Host.Reset();
+        var r = Kit.Make<RotatorSimple>(x => x.angleperrate = 3);
+        Host.Frame(5);
+        Assert.Equal(15f, r.transform.eulerAngles.z, 3);
+    }
+
+    [Fact] // 7.21
+    public void SoundEventPlaysItsClip()
+    {
+        Host.Reset();
+        var s = Kit.Make<SoundPlay>();
+        s.PlaySound();
+        Assert.Equal(new[] { s.clip }, s.sor.OneShots);
+    }
+
+    [Fact] // 7.22
+    public void PushPullReturnsToStartOnEnable()
+    {
+        Host.Reset();
+        var p = Kit.Make<PushPull>(x => x.transform.position = new Vector3(3, 4, 0));
+        p.transform.position = new Vector3(9, 9, 0);
+        p.gameObject.SetActive(false);
+        p.gameObject.SetActive(true);
+        Assert.Equal(new Vector3(3, 4, 0), p.transform.position);
+    }
+}
