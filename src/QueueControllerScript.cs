@@ -237,7 +237,7 @@ public class QueueControllerScript : MonoBehaviour
 
                 }else if ((i>=indexHeroPlace)&&(queuePlaceList[i].isOccupiedByNPC))
                 {
-                    if ((i != indexHeroPlace )|| (i != 0))
+                    if ((i != indexHeroPlace )&& (i != 0))
                     {
                         queuePlaceList[i].RemoveNPCFromPlace();
                     }
@@ -285,7 +285,7 @@ public class QueueControllerScript : MonoBehaviour
                         }
 
                     }
-                        i = npcQueque.Length;
+                        i = npcQueueList.Count;
                 }
             }
         }
@@ -319,10 +319,10 @@ public class QueueControllerScript : MonoBehaviour
                                 }
 
                             }
-                            i = npcQueque.Length;
+                            i = npcQueueList.Count;
                         } else if (npcQueueList[i].transform.position.x < Hero.instance.transform.position.x && npcQueueList[i].specialTargetPosition)
                         {
-                            i = npcQueque.Length;
+                            i = npcQueueList.Count;
                         }
                     }
                 }

@@ -41,9 +41,8 @@ public class SceneTranslator : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D collision)
     {
-        // The !entered term lets any collider fire the first transition; after that only "Player"
-        // or "helic" tags do.
-        if (collision.CompareTag("Player") || collision.CompareTag("helic") || !entered)
+        // Only "Player" or "helic" tags fire the transition, and only once.
+        if ((collision.CompareTag("Player") || collision.CompareTag("helic")) && !entered)
         {
             GoToLev();
         }

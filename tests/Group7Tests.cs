@@ -13,10 +13,12 @@ public class Group7Tests
         return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
     }
 
-    /// <summary>The collider on c's object (added if it has none).</summary>
+    /// <summary>The collider on c's object (a trigger added if it has none).</summary>
     internal static Collider2D Col(Component c)
     {
-        return c.GetComponent<Collider2D>() ?? c.gameObject.AddComponent<BoxCollider2D>();
+        Collider2D col = c.GetComponent<Collider2D>();
+        if (col == null) (col = c.gameObject.AddComponent<BoxCollider2D>()).isTrigger = true;
+        return col;
     }
 
     /// <summary>A trigger body with tag and layer touches c's collider; one frame passes.</summary>
@@ -188,7 +190,6 @@ public class Group7Tests
         w.respown.transform.position = new Vector3(40, 9, 0);
         var p = Kit.Body("platform");
         p.transform.position = new Vector3(-2, 3, 0);
-        Col(w).isTrigger = true;
         Host.Touch(Col(w), p);
         Host.Frame(2);
         Assert.Equal(new Vector3(40, 3, 0), p.transform.position);
@@ -284,5 +285,193 @@ public class Group7Tests
         p.gameObject.SetActive(false);
         p.gameObject.SetActive(true);
         Assert.Equal(new Vector3(3, 4, 0), p.transform.position);
+    }
+
+    internal static QueueControllerScript Queue(params float[] xs)
+    {
+        var cp = Kit.Make<CheckPointFactoryControllerScript>(c => c.repairCheckPoint = true, active: false);
+        return Kit.Make<QueueControllerScript>(c =>
+        {
+            c.checkPointController = cp;
+            c.transform.position = new Vector3(100, 0, 0);
+            c.npcQueque = xs.Select(x => Npc(x)).ToArray();
+        });
+    }
+
+    internal static NPC_A Npc(float x)
+    {
+        return Kit.Make<NPC_A>(n => { n.queueNPC = n.walkingToTarget = n.noblink = true; n.transform.position = new Vector3(x, 0, 0); });
+    }
+
+    [Fact] // 7.6
+    public void QueueGivesEachNpcItsOwnSlotRightmostFirst()
+    {
+        Host.Reset();
+        Kit.Hero(h => h.transform.position = new Vector3(-500, 0, 0));
+        var q = Queue(60, 95, 20, 80, 40, 70, 30);
+        Host.Frame();
+        var xs = q.npcQueque.Select(n => n.GetTargetPosition().x).ToArray();
+        Assert.Equal(7, xs.Distinct().Count());
+        Assert.Equal(100f, q.npcQueque[1].GetTargetPosition().x);
+        Assert.Equal(new[] { 100f, 95, 90, 85, 80, 75, 70 }, xs.OrderByDescending(x => x));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // gap: the NPC on the hero's own slot keeps it
+    public void QueueNpcOnHeroSlotKeepsIt()
+    {
+        Host.Reset();
+        var h = Kit.Hero(x => x.transform.position = new Vector3(-500, 0, 0));
+        var q = Queue(98, 92, 85);
+        Host.Frame();
+        h.transform.position = new Vector3(90, 0, 0);
+        Host.Frame();
+        Assert.Equal(90f, q.npcQueque[2].GetTargetPosition().x);
+        Assert.Equal(95f, q.npcQueque[1].GetTargetPosition().x);
+    }
+
+    [Fact] // gap: the exits of the walk over npcQueueList
+    public void QueueOnlyFirstNpcBehindHeroJumpsAhead()
+    {
+        Host.Reset();
+        var h = Kit.Hero(x => x.transform.position = new Vector3(-500, 0, 0));
+        var q = Queue(40);
+        Host.Frame();
+        NPC_A b = Npc(30), c = Npc(20);
+        q.AddNPCinTailQueueList(b);
+        q.AddNPCinTailQueueList(c);
+        h.transform.position = new Vector3(70, 0, 0);
+        Host.Frame();
+        Assert.True(q.npcQueque[0].specialTargetPosition);
+        Assert.Equal(100f, q.npcQueque[0].GetTargetPosition().x);
+        Assert.False(b.specialTargetPosition);
+        Assert.False(c.specialTargetPosition);
+    }
+
+    [Fact] // 7.10
+    public void StairIgnoredFromBelowAndSolidAbove()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        var s = Kit.Make<StairStandingScript>(x => x.stairCol2D = Kit.Body("Untagged", Kit.StairsLayer));
+        Host.Frame();
+        Assert.True(Physics2D.GetIgnoreCollision(h.colStand, s.stairCol2D));
+        h.transform.position = new Vector3(0, 2, 0);
+        Host.Frame();
+        Assert.False(Physics2D.GetIgnoreCollision(h.colStand, s.stairCol2D));
+        Assert.False(Physics2D.GetIgnoreCollision(h.colCrawl, s.stairCol2D));
+    }
+
+    [Fact] // 7.12
+    public void TrainWithTicketLoadsNextLevelAndTakesIt()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        h.keys[10] = true;
+        PlayerPrefs.SetInt("curLevel", 5);
+        var t = Kit.Make<TrainEnter>(x => x.levelTo = 7);
+        Host.Touch(Col(t), h.colStand);
+        Host.Frame();
+        Assert.False(h.keys[10]);
+        Assert.Equal(7, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, PlayerPrefs.GetInt("curLevel"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // gap: only the Player or the helicopter starts the transition
+    public void SceneExitIgnoresOtherColliders()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        PlayerPrefs.SetInt("curLevel", 5);
+        var t = Kit.Make<SceneTranslator>(x => { x.levelTo = 4; x.panelLoading.SetActive(false); });
+        Hit(t, "box");
+        Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.False(t.panelLoading.activeSelf);
+        Assert.True(h.gameObject.activeSelf);
+        Host.Touch(Col(t), h.colStand);
+        Host.Frame();
+        Assert.Equal(4, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, PlayerPrefs.GetInt("curLevel"));
+    }
+
+    [Fact] // 7.14
+    public void OneWayOutfitZoneDressesHero()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        var z = Kit.Make<SkinChanger>(x => x.skinOut = 2);
+        Host.Touch(Col(z), h.colStand);
+        Host.Frame();
+        Assert.Equal(2, h.skin);
+        Assert.True(z.toActivateOBJ.activeSelf);
+        Assert.False(z.spren.enabled);
+    }
+
+    [Fact] // 7.15
+    public void ToolboxGivesToolsWhenHandLeavesAtStepThree()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        var box = Kit.Make<ToolBox>(x => x.scrHero = h);
+        var cat = Kit.Make<Cat1scene>(c =>
+        {
+            c.scrToolBox = box;
+            c.camScr = h.scrCam;
+            c.scrMain = Kit.Make<MainScriptUI>(null, active: false);
+            c.SCRtv = Kit.Make<TV1scene>(null, active: false);
+            c.tutorsClouds = Enumerable.Range(0, 6).Select(i => new GameObject()).ToArray();
+        });
+        Host.Frame();
+        cat.ChangeTutorState(3);
+        Assert.True(h.noTools);
+        var hand = Hit(box, "hand");
+        Host.Part(Col(box), hand);
+        Host.Frame();
+        Assert.False(h.noTools);
+        Assert.Equal(4, cat.tutorstate);
+        Assert.True(box.key.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // 7.16
+    public void RocketFiresWithItemAndTakesIt()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        h.keys[3] = true;
+        var r = Kit.Make<RocketQuestDemostration>(x => { x.scrHero = h; x.scrIntObvjRocklet = 3; x.scrBox = Kit.Make<BoxFireworks>(); });
+        Hit(r, "hand");
+        Assert.True(r.solved);
+        Assert.True(r.scrBox.solved);
+        Assert.False(h.keys[3]);
+        Assert.True(r.animRocket.GetBool("fire"));
+    }
+
+    [Fact] // 7.13
+    public void ChaseDogReachingHeroKillsAndActionRestarts()
+    {
+        Host.Reset();
+        Kit.Make<CameraNovem>();
+        var f = Kit.Make<TrainLastSceneFinale>(x =>
+        {
+            x.gameObject.AddComponent<Animator>();
+            x.scrMain = Kit.Make<MainScriptUI>(null, active: false);
+            x.dist = 1;
+            x.goDog.transform.position = new Vector3(5, 0, 0);
+        });
+        f.SetState_1();
+        Host.Frame();
+        Assert.False(f.dead);
+        f.goDog.transform.position = new Vector3(0.5f, 0, 0);
+        Host.Frame();
+        Assert.True(f.dead);
+        Assert.True(f.goDeathPanel.activeSelf);
+        Assert.False(f.goDog.activeSelf);
+        Host.Hold("Action");
+        Host.Frame();
+        Assert.False(f.dead);
+        Assert.False(f.goDeathPanel.activeSelf);
+        Assert.True(f.goDog.activeSelf);
     }
 }
