@@ -29,6 +29,15 @@ public class Group1Tests
         Assert.Equal(RigidbodyType2D.Dynamic, rb.bodyType);
         Assert.True(stop.done && war.canEnterStopper);
         Assert.False(stop.collForw.enabled);
+        Host.Part(trig, train); Host.Frame();
+        Host.Touch(trig, train); Host.Frame();
+        Assert.Equal(RigidbodyType2D.Dynamic, rb.bodyType);
+        stop.gameObject.SetActive(false); stop.gameObject.SetActive(true);
+        Assert.False(stop.done || stop.collBa.enabled);
+        Assert.True(stop.collForw.enabled);
+        Host.Part(trig, train); Host.Frame();
+        Host.Touch(trig, train); Host.Frame();
+        Assert.Equal(RigidbodyType2D.Kinematic, rb.bodyType);
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
     }
 
@@ -283,6 +292,8 @@ public class Group1Tests
         Host.Touch(col, hand); Host.Frame();
         Assert.Equal(2, bg.state);
         Assert.True(bg.scrLift2.workOn);
+        Kit.Make<BG_GUN>(g => g.scrMain = bg).SetMainState(7);
+        Assert.True(bg.animLever.GetBool("go"));
         var lever = Kit.Make<BG_Lever>(l => l.scrMain = bg);
         Host.Touch(lever.gameObject.AddComponent<BoxCollider2D>(), hand); Host.Frame();
         Assert.Equal(8, bg.state);
@@ -322,6 +333,7 @@ public class Group1Tests
         var button = Kit.Make<BG_Litres_button>(b => { b.scrLitres = lit; b.num = 3; b.gameObject.AddComponent<Animator>(); b.gameObject.AddComponent<AudioSource>(); });
         Host.Touch(button.gameObject.AddComponent<BoxCollider2D>(), Kit.Body("hand", 0, true)); Host.Frame();
         Assert.Equal(7, lit.barrelRight);
+        Assert.Equal((1f, 0f), (lit.sprenGreenLight.color.r, lit.sprenGreenLight.color.g));
         lit.PushTheButton(5);
         Assert.Equal(0, lit.state);
         foreach (int n in new[] { 6, 2, 0, 2, 3, 2, 0 }) lit.PushTheButton(n);
