@@ -206,4 +206,54 @@ public class Group6RuleTests
         Host.Run(0.96f);
         Assert.Equal(1f, mask.transform.localScale.x, 4);
     }
+
+    // Presses: the first tick releases press 0 alone, a later up tick releases it with its
+    // neighbours.
+    [Fact]
+    public void PressQueueReleasesFirstPressAloneThenAGroup()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var ps = Enumerable.Range(0, 3).Select(i => Kit.Make<MovingPlatform>(active: false)).ToArray();
+        foreach (var x in ps) x.upOrRightLimPause = x.downOrLeftLimPause = true;
+        Kit.Make<PressQueueController>(c => c.platformArr = ps);
+        Host.Run(1.55f);
+        Assert.Equal(new[] { false, true, true }, ps.Select(x => x.downOrLeftLimPause));
+        Assert.Equal(new[] { true, false, false }, ps.Select(x => x.upOrRightLimPause));
+        foreach (var x in ps) x.downOrLeftLimPause = true;
+        Host.Run(1.4f);
+        Assert.All(ps, x => Assert.False(x.downOrLeftLimPause));
+    }
+
+    // 6.14: the poster and its overlay are picked from their arrays on enable.
+    [Fact]
+    public void PosterPicksItsSpritesOnEnable()
+    {
+        Host.Reset();
+        Sprite board = new Sprite(), red = new Sprite();
+        var p = Kit.Make<PlakatRandom>(c => { c.spBoard = new[] { board }; c.spRed = new[] { red }; });
+        Assert.Same(board, p.sprenMain.sprite);
+        Assert.Same(red, p.sprenRed.sprite);
+    }
+
+    // 6.15: the old man walks and turns round at his end marker.
+    [Fact]
+    public void OldManTurnsAtHisEndMarker()
+    {
+        Host.Reset();
+        var d = Kit.Make<NPCDed1level>(c =>
+        {
+            c.rb = c.gameObject.AddComponent<Rigidbody2D>();
+            c.isFacingRight = true;
+            c.speed = 1;
+            c.trStart.position = new Vector3(-5, 0, 0);
+            c.trEnd.position = new Vector3(0.5f, 0, 0);
+        });
+        Host.Frame(5);
+        Assert.Equal(1f, d.rb.velocity.x);
+        Host.Run(1f);
+        Assert.True(d.transform.localScale.x < 0);
+        Assert.Equal(-1f, d.rb.velocity.x);
+        Assert.Equal(1f, d.anim.GetFloat("speed"));
+    }
 }
