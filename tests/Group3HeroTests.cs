@@ -310,4 +310,48 @@ public class Group3HeroTests
         Assert.False(h.scrHint.goCount.activeSelf);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void FixedLeverSnapsFromEndToEnd()
+    {
+        Host.Reset();
+        Hero h = Standing();
+        var lever = Kit.Make<Lever>(l => { Group3Tests_Trigger(l); l.isFixLever = true; l.target.position = new Vector3(1.2f, 0f, 0f); });
+        Host.Frame();
+        Host.Touch(h.colStand, lever.GetComponent<BoxCollider2D>());
+        Host.Frame();
+        Press("Action");
+        Host.Frame(30);
+        Assert.Equal(-1f, lever.leverParameter);
+        Host.Axis("Horizontal", 1f);
+        Host.Frame(10);
+        Assert.Equal(-1f, lever.leverParameter);
+        Host.Frame(5);
+        Assert.True(lever.leverParameter > -1f && lever.leverParameter < -0.5f);
+        Host.Frame(15);
+        Assert.Equal(1f, lever.leverParameter);
+        Host.Axis("Horizontal", -1f);
+        Host.Frame(40);
+        Assert.Equal(-1f, lever.leverParameter);
+    }
+
+    [Fact]
+    public void VerticalPushesAPanelButton()
+    {
+        Host.Reset();
+        Hero h = Standing();
+        var pult = Kit.Make<ControlPult>(c => { Group3Tests_Trigger(c); c.target.position = new Vector3(1f, 0f, 0f); });
+        Host.Frame();
+        Host.Touch(h.colStand, pult.GetComponent<BoxCollider2D>());
+        Host.Frame();
+        Press("Action");
+        Assert.True(h.onPulting && h.anim.GetBool("button"));
+        Host.Frame(30);
+        Host.Axis("Vertical", 1f);
+        Host.Frame(6);
+        Assert.True(pult.buttonParaneter > 0.2f && pult.buttonParaneter < 1f);
+        Host.Frame(12);
+        Assert.True(pult.upPushed && pult.upSpritePushed.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -291,6 +291,10 @@ public class Group3Tests
         Assert.False(h.gameObject.activeSelf);
         Assert.True(heli.heroIn.activeSelf);
         Assert.Equal(heli.transform, CameraNovem.init.target);
+        heli.life = 0.5f;
+        Host.Touch(key, col);
+        Host.Run(2f);
+        Assert.Equal(0.6f, heli.life, 2);
         heli.Death(0);
         Assert.False(heli.live);
         Assert.True(h.isDeath);
