@@ -156,6 +156,13 @@ public class Group8HeroTests
         hero.transform.position = new Vector3(-8f, 0f, 0f);
         Host.Frame();
         Assert.False(g.anim.GetBool("alert"));
+        g.Sleep();
+        hero.transform.position = new Vector3(8f, 0f, 0f);
+        Host.Frame();
+        Assert.False(g.alert);
+        g.WakeUp();
+        Host.Frame();
+        Assert.True(g.alert);
         Assert.Empty(Host.Errors);
     }
 
@@ -179,6 +186,11 @@ public class Group8HeroTests
         Assert.True(door.closedCollider.isTrigger);
         Group8Kit.Pass(door, "hand");
         Assert.False(door.closedCollider.isTrigger);
+        door.blocked = true;
+        Group8Kit.Pass(door, "hand");
+        Assert.False(door.doorOpened.activeSelf);
+        Assert.False(door.cloud.activeSelf);
+        Assert.Same(door.sndTrkTrk, door.sor.OneShots[door.sor.OneShots.Count - 1]);
         Assert.Empty(Host.Errors);
     }
 
@@ -283,6 +295,30 @@ public class Group8HeroTests
         Host.Run(2f);
         Assert.Equal(1, loads);
         Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ZoneFromRightSetsStageWindowHintAndRightLimits()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        hero.transform.position = new Vector3(1f, 0f, 0f);
+        var ui = Kit.Make<MainScriptUI>(m => m.levelStages = Group8Kit.Many(4, i => new GameObject("stage" + i)), active: false);
+        var tr = Kit.Make<Translator>(t =>
+        {
+            t.gameObject.AddComponent<SpriteRenderer>();
+            t.hero = null; t.scrMainUI = ui; t.recordstate = true; t.numOfStage = 2; t.numOfHintSprite = 1; t.tmrHintSet = 4f; t.r_LEFTLIM = 33f;
+        });
+        Host.Frame();
+        Host.Touch(Group8Kit.Trig(tr), hero.colStand);
+        Host.Frame();
+        Assert.Equal(2, ui.stage);
+        Assert.True(ui.levelStages[3].activeSelf);
+        Assert.False(ui.levelStages[0].activeSelf);
+        Assert.Equal(1, Hero.instHint.numOfHint);
+        Assert.True(hero.tmrHintON);
+        Assert.Equal(33f, hero.scrCam._Left);
         Assert.Empty(Host.Errors);
     }
 

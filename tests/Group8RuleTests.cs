@@ -184,4 +184,98 @@ public class Group8RuleTests
         Assert.InRange(back.anim.GetFloat("speed"), 0.95f, 1.55f);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void SingleGateRisesAndSnapsToTop()
+    {
+        Host.Reset();
+        var g = Kit.Make<Under_Gates>(x =>
+        {
+            x.single = true; x.speed = 10f; x.sors = new[] { new GameObject().AddComponent<AudioSource>() };
+            x.trUp.position = new Vector3(0f, 2f, 0f); x.trSingleGate.position = new Vector3(0f, 1f, 0f);
+        });
+        Assert.Equal(0f, g.trSingleGate.position.y);
+        Group8Kit.Pass(g, "hand");
+        Assert.True(g.sors[0].isPlaying);
+        Host.Run(0.3f);
+        Assert.Equal(2f, g.trSingleGate.position.y);
+        Assert.False(g.singleworks);
+        Assert.False(g.sors[0].isPlaying);
+    }
+
+    [Fact]
+    public void TutorialTvChannelsCycleLightsAndPlayNoiseUntilRestored()
+    {
+        Host.Reset();
+        var tv = Kit.Make<TV1scene>(t => t.green = Group8Kit.Many(4, i => new GameObject()));
+        for (int i = 1; i <= 4; i++)
+        {
+            tv.ChangeChannel();
+            Assert.Equal(i, tv.anim.GetFloat("Channel"));
+            Assert.Same(tv.noise, tv.sor.clip);
+            Assert.Single(tv.green, g => g.activeSelf);
+            Assert.True(tv.green[i - 1].activeSelf);
+        }
+        tv.ChangeChannel();
+        Assert.Equal(0, tv.chanel);
+        Assert.False(tv.sor.isPlaying);
+        Assert.DoesNotContain(tv.green, g => g.activeSelf);
+        tv.restored = true;
+        tv.ChangeChannel();
+        Assert.Same(tv.newsAprilTalk, tv.sor.clip);
+    }
+
+    [Fact]
+    public void PunchCardSlotTakesCardEachTimeAndCoversToggleTrainSorting()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var train = Kit.Make<WarTrainMain>(active: false);
+        var slot = Kit.Make<WarTrainAdds_B>(b => { b.scrWarTrain = train; b.perfokarta = true; b.num = 0; b.scrHero = hero; });
+        Group8Kit.Pass(slot, "hand");
+        Assert.Equal(0, train.stateRepair);
+        hero.GetInterObj(0, new Sprite(), Vector2.zero);
+        Group8Kit.Pass(slot, "hand");
+        Assert.Equal(2, train.stateRepair);
+        Assert.False(hero.keys[0]);
+        Assert.True(train.objButScr.activeSelf);
+        var order = Kit.Make<WarTrainAdds>(a => { a.scrTrain = train; a.ordergroup = true; });
+        var h = Kit.Body("herotrig", 0, true);
+        Host.Touch(Group8Kit.Trig(order), h);
+        Host.Frame();
+        Assert.False(order.sgTrain.enabled);
+        Host.Part(Group8Kit.Trig(order), h);
+        Host.Frame();
+        Assert.True(order.sgTrain.enabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void VehicleNitroFiresForwardThenCoolsDownTwoSeconds()
+    {
+        Host.Reset();
+        var v = Kit.Make<Vezdehod>(x =>
+        {
+            x.scrCam = Kit.Make<CameraNovem>(); x.haveNitro = true; x.nitroForce = 1f; x.critAngle = 30f;
+            x.wheel = Group8Kit.Many(6, i => Group8Kit.At(i)); x.tire = new Transform[0];
+        });
+        Assert.True(v.nitro.activeSelf);
+        v.StartWorking();
+        Host.Frame();
+        Host.Hold("Jump");
+        Host.Frame();
+        Assert.True(v.rb.velocity.x > 0f);
+        Assert.True(v.psNitro.isPlaying);
+        Host.Let("Jump");
+        Host.Frame();
+        Host.Hold("Jump");
+        Host.Frame();
+        Assert.Single(v.sor.OneShots, c => c == v.sndNitro);
+        Host.Let("Jump");
+        Host.Run(2f);
+        Host.Hold("Jump");
+        Host.Frame();
+        Assert.Equal(2, v.sor.OneShots.FindAll(c => c == v.sndNitro).Count);
+        Assert.Empty(Host.Errors);
+    }
 }
