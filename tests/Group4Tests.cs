@@ -709,4 +709,118 @@ public class Group4Tests
         Host.Frame();
         Assert.True(plats.All(p => p.enableMoving && p.speedToDown == 4));
     }
+
+    // 4.13
+    [Fact]
+    public void ButtonDoorOpensWhileHeldAndClosesWhenReleased()
+    {
+        Host.Reset();
+        var button = Kit.Make<SimpleButtonScript>();
+        var door = Kit.Make<IronDoorScript>(d =>
+        {
+            d.gameObject.AddComponent<Rigidbody2D>();
+            d.button = button; d.speedVertical = 5;
+        });
+        button.isPushed = true;
+        Host.Frame();
+        Assert.Equal(RigidbodyType2D.Dynamic, door.rb.bodyType);
+        Assert.Equal(new Vector2(0, 5), door.rb.velocity);
+        door.transform.position = new Vector3(0, 13.05f, 0);
+        Host.Send(door, "FixedUpdate");
+        Assert.Equal(13f, door.transform.position.y);
+        Assert.Equal(RigidbodyType2D.Kinematic, door.rb.bodyType);
+        button.isPushed = false;
+        Host.Frame();
+        Assert.Equal(new Vector2(0, -5), door.rb.velocity);
+    }
+
+    [Fact]
+    public void MoveBackDoorFollowsItsLeverThenReturnsAfterThePause()
+    {
+        Host.Reset();
+        Kit.Hero();
+        var lever = Kit.Make<Lever>(null, null, false);
+        var door = Kit.Make<LiftScript>(l =>
+        {
+            l.gameObject.AddComponent<Rigidbody2D>();
+            l.lever = lever; l.moveToBack = true; l.arrFloors = new[] { 0f, 6f }; l.speedVertical = 3;
+        });
+        lever.leverParameter = 0.5f;
+        Host.Frame();
+        Assert.Equal(new Vector2(0, 1.5f), door.rb.velocity);
+        lever.leverParameter = 0;
+        Host.Run(0.9f);
+        Assert.Equal(RigidbodyType2D.Kinematic, door.rb.bodyType);
+        Host.Run(0.2f);
+        Assert.Equal(RigidbodyType2D.Dynamic, door.rb.bodyType);
+        Assert.Equal(new Vector2(0, -2), door.rb.velocity);
+    }
+
+    // 4.15
+    [Fact]
+    public void BeltCarriesTheHeroAndItsLeversSetTheSpeed()
+    {
+        Host.Reset();
+        var hero = Kit.Hero();
+        var lever = Kit.Make<Lever>(null, null, false);
+        var belt = Kit.Make<KonveerScript>(k =>
+        {
+            k.gameObject.AddComponent<Animator>();
+            k.gameObject.AddComponent<SurfaceEffector2D>().speed = 4.7f;
+        });
+        var eff = belt.GetComponent<SurfaceEffector2D>();
+        var col = belt.gameObject.AddComponent<BoxCollider2D>();
+        var player = Kit.Body("Player");
+        Host.Touch(col, player);
+        Host.Frame();
+        Assert.Equal(4.54f, hero.konveerSpeed, 4);
+        Host.Part(col, player);
+        Host.Frame();
+        Assert.Equal(0f, hero.konveerSpeed);
+        Assert.Equal(4.54f, hero.konveerSpeedGT, 4);
+
+        belt.lever = lever;
+        lever.leverParameter = 0.5f;
+        Host.Frame();
+        Assert.Equal(2.35f, eff.speed, 4);
+        lever.isFixLever = true;
+        lever.leverParameter = 1;
+        Host.Frame();
+        Assert.Equal(-4.7f, eff.speed, 4);
+        lever.leverParameter = -1;
+        Host.Frame();
+        Assert.Equal(4.7f, eff.speed, 4);
+    }
+
+    static void Press(ControlPult pult, float side)
+    {
+        pult.buttonParaneter = side;
+        Host.Frame();
+        pult.buttonParaneter = 0;
+    }
+
+    [Fact]
+    public void PultLiftStopsAtEachFloorAndTurnsBackToTheFloorItLeft()
+    {
+        Host.Reset();
+        var pult = Kit.Make<ControlPult>();
+        var lift = Kit.Make<LiftScript>(l =>
+        {
+            l.gameObject.AddComponent<Rigidbody2D>();
+            l.controlPult = pult; l.arrFloors = new[] { 0f, 4f, 8f }; l.speedVertical = 3;
+        });
+        Press(pult, 1);
+        lift.transform.position = new Vector3(0, 4.02f, 0);
+        Host.Send(lift, "FixedUpdate");
+        Assert.True(lift.transform.position.y == 4 && !pult.upPushed && !pult.isUpLimPosition);
+        Press(pult, 1);
+        Assert.Equal(new Vector2(0, 3), lift.rb.velocity);
+        Press(pult, -1);
+        Assert.Equal(new Vector2(0, -3), lift.rb.velocity);
+        lift.transform.position = new Vector3(0, 3.99f, 0);
+        Host.Send(lift, "FixedUpdate");
+        Assert.True(lift.transform.position.y == 4 && !pult.downPushed);
+        Press(pult, -1);
+        Assert.Equal(new Vector2(0, -3), lift.rb.velocity);
+    }
 }
