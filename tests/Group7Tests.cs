@@ -101,6 +101,7 @@ public class Group7Tests
         var q = Kit.Make<QuestMAINSCRIPT>(m =>
         {
             m.levels = Enumerable.Range(0, levels).Select(i => new GameObject("level" + i)).ToArray();
+            foreach (GameObject l in m.levels) l.SetActive(false);
             m.btnLevels = Many<Button>(levels);
             m.scrCam = Kit.Make<CameraNovem>();
         });
