@@ -1,4 +1,5 @@
 // Group 7: the rules, branches and error paths that the jobs rest on.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -426,5 +427,53 @@ public class Group7RuleTests
         Assert.True(hint.hint.activeSelf);
         Host.Frame(10);
         Assert.False(hint.hint.activeSelf);
+    }
+
+    [Fact]
+    public void TileLoopsBackByShiftAndNeighboursAreSortedAroundPiece()
+    {
+        Host.Reset();
+        var tile = Kit.Make<TileMoving>(x => { x.tr = x.transform; x.shift = 2; x.speed = 0.5f; });
+        Host.Frame(4);
+        Assert.Equal(2f, tile.transform.position.x, 3);
+        Host.Frame();
+        Assert.Equal(0f, tile.transform.position.x, 3);
+
+        var me = Kit.Make<SortingOrderScript>(x =>
+        {
+            x.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(4, 4);
+            x.gameObject.AddComponent<SpriteRenderer>().sortingOrder = 5;
+            x.whatIsSorting = 1 << 8;
+            x.thisSpriteShapeController = null;
+        });
+        var n = new[] { new Vector3(-4, 0, 0), new Vector3(4, 0, 0), new Vector3(0, 4, 0), new Vector3(0, -4, 0) }.Select(pos =>
+        {
+            var b = Kit.Body("Untagged", 8);
+            b.size = new Vector2(3.8f, 3.8f);
+            b.transform.position = pos;
+            var r = b.gameObject.AddComponent<SpriteRenderer>();
+            r.sortingOrder = 5;
+            return r;
+        }).ToArray();
+        Host.Frame();
+        Assert.Equal(new[] { 6, 4, 9, 1 }, n.Select(r => r.sortingOrder));
+    }
+
+    [Fact]
+    public void SlidingHoldsHeroFallTimerWhilePullStays()
+    {
+        Host.Reset();
+        var h = Kit.Hero();
+        var s = Kit.Make<Sliding>();
+        Host.Frame();
+        var pull = Hit(s, "pull");
+        h._tmrFall = 0;
+        Host.Frame(3);
+        Assert.Equal(1f, h._tmrFall);
+        Assert.True(s.sor.isPlaying);
+        Assert.Equal(h.transform.position, s.sor.transform.position);
+        Host.Part(Col(s), pull);
+        Host.Frame();
+        Assert.False(s.sor.isPlaying);
     }
 }
