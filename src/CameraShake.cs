@@ -15,6 +15,13 @@ public class CameraShake : MonoBehaviour
     public ShakeMode i_Mode;
     public Vector3 originalPos;
 
+    // The axes each ShakeMode moves, in the enum's order.
+    static readonly Vector3[] Axes =
+    {
+        new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1),
+        new Vector3(1, 1, 0), new Vector3(1, 0, 1), new Vector3(1, 1, 1)
+    };
+
     public static void Shake(float duration, float power, ShakeMode mode)
     {
         Camera cam = Camera.main;
@@ -61,26 +68,6 @@ public class CameraShake : MonoBehaviour
             return;
         }
         Vector3 randomPoint = Random.insideUnitSphere * (i_Power * (1f - percentComplete));
-        switch (i_Mode)
-        {
-            case ShakeMode.XYZ:
-                transform.localPosition = originalPos + randomPoint;
-                break;
-            case ShakeMode.OnlyX:
-                transform.localPosition = originalPos + new Vector3(randomPoint.x, 0, 0);
-                break;
-            case ShakeMode.OnlyY:
-                transform.localPosition = originalPos + new Vector3(0, randomPoint.y, 0);
-                break;
-            case ShakeMode.OnlyZ:
-                transform.localPosition = originalPos + new Vector3(0, 0, randomPoint.z);
-                break;
-            case ShakeMode.XY:
-                transform.localPosition = originalPos + new Vector3(randomPoint.x, randomPoint.y, 0);
-                break;
-            case ShakeMode.XZ:
-                transform.localPosition = originalPos + new Vector3(randomPoint.x, 0, randomPoint.z);
-                break;
-        }
+        transform.localPosition = originalPos + Vector3.Scale(randomPoint, Axes[(int)i_Mode]);
     }
 }
