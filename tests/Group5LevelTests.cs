@@ -190,6 +190,25 @@ public class Group5LevelTests
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
     }
 
+    [Fact]
+    public void PauseSlidersLoadTheSavedVolumeAndWriteTheFlags()
+    {
+        Host.Reset();
+        PlayerPrefs.SetFloat("volsldrAll", 0.4f);
+        PlayerPrefs.SetFloat("volsldrMusic", 0f);
+        var u = Level();
+        var sliders = Kit.Make<UI_SlidersSound>();
+        Host.Frame();
+        Assert.Same(sliders._sldrAll, u.sldrAll);
+        Assert.Equal(0.4f, AudioListener.volume, 4);
+        Assert.Equal(0, PlayerPrefs.GetInt("nosound"));
+        Assert.Equal(1, PlayerPrefs.GetInt("nomusic"));
+        Assert.False(sliders._sldrAll.gameObject.activeSelf);
+        u.sldrAll.value = 0f;
+        sliders.SetVolAll();
+        Assert.Equal(1, PlayerPrefs.GetInt("nosound"));
+    }
+
     // Gap: a level started from the menu with sound on is not silent.
     [Theory]
     [InlineData(1f, 1f)]

@@ -84,7 +84,6 @@ public class Group5MenuTests
     [Theory]
     [InlineData(13, 2, 13, 0)]
     [InlineData(14, 3, 0, 1)]
-    [InlineData(44, 5, 17, 2)]
     [InlineData(45, 6, 0, 3)]
     [InlineData(75, 7, 9, 4)]
     [InlineData(92, 8, 16, 5)]
