@@ -23,6 +23,7 @@ public static class Program
         Console.WriteLine("Intro: scene 1 loaded at " + Time.time.ToString("0.00") + " s");
 
         MenuScript menu = UnityEngine.Object.FindObjectOfType<MenuScript>();
+        // The menu's intro animation ends with the event that lets buttons be pushed.
         menu.SetCanPush(1);
         Button_Title button = menu.scr_buttons[LevelButton];
         button.OnMouseEnter();
@@ -31,6 +32,7 @@ public static class Program
         Host.Frame();
         Host.Let("Action");
         Console.WriteLine("Menu: pushed, start animation " + (menu.GetComponent<Animator>().GetBool("start") ? "playing" : "not playing"));
+        // The start animation ends with the event that loads the level.
         menu.LoadingLevel();
         while (SceneManager.GetActiveScene().buildIndex == 1) Host.Frame();
         Console.WriteLine("Menu: curLevel " + PlayerPrefs.GetInt("curLevel") + ", scene " + SceneManager.GetActiveScene().buildIndex + " loaded");
