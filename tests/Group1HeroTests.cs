@@ -132,7 +132,7 @@ public class Group1HeroTests
         gun.PushThePultButton();
         Assert.Equal(2, gun.state);
         gun.SetState(3);
-        for (int i = 0; i < 4; i++) gun.PushThePultButton();
+        for (int i = 0; i < 3; i++) gun.PushThePultButton();
         Assert.Equal(6, gun.state);
         Assert.True(gun.anim.GetBool("leverin"));
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));

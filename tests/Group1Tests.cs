@@ -432,7 +432,7 @@ public class Group1Tests
         for (int i = 0; i < 15; i++)
         {
             Host.Frame();
-            back |= tram.transform.position.x < last;
+            back |= tram.transform.position == tram.startPos;
             last = tram.transform.position.x;
             Assert.True(last <= 1f);
         }

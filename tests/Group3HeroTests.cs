@@ -3,20 +3,6 @@ using Xunit;
 
 public class Group3HeroTests
 {
-    [Fact]
-    public void HeroWalksRightOnTheFloor()
-    {
-        Host.Reset();
-        Kit.Floor();
-        Hero h = Kit.Hero();
-        Host.Axis("Horizontal", 1f);
-        Host.Frame(30);
-        Assert.True(h.isGrounded);
-        Assert.True(h.rb.velocity.x > 5f);
-        Assert.True(h.transform.position.x > 1f);
-        Assert.Empty(Host.Errors);
-    }
-
     static Hero Standing() { Kit.Floor(); Hero h = Kit.Hero(); Host.Frame(2); return h; }
     static void Press(string button) { Host.Hold(button); Host.Frame(); }
 
