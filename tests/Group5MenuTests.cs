@@ -146,6 +146,7 @@ public class Group5MenuTests
         Assert.Equal((last.width, last.height), (Screen.width, Screen.height));
         m.PushVolBut();
         Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal(1, PlayerPrefs.GetInt("nosound"));
         m.PushVolBut();
         Assert.True(AudioListener.volume > 0f);
     }
@@ -163,18 +164,6 @@ public class Group5MenuTests
         var m2 = Menu();
         Assert.StartsWith("1600x900", m2.resolutionDropdown.options[m2.resolutionDropdown.value].text);
         Assert.Equal((1600, 900), (Screen.width, Screen.height));
-    }
-
-    // Gap: "nosound" is 1 when muted, as MainScriptUI reads it.
-    [Fact]
-    public void MenuWritesNosoundAsTheLevelReadsIt()
-    {
-        Host.Reset();
-        var m = Menu();
-        Assert.Equal(0, PlayerPrefs.GetInt("nosound"));
-        m.ButPushing(-5);
-        Assert.Equal(1, PlayerPrefs.GetInt("nosound"));
-        Assert.Same(m.spVolOff, m.sprenButVol.sprite);
     }
 
     [Fact]

@@ -343,7 +343,7 @@ public class Group6SceneTests
         });
         n.SetTargetPostion(new Vector2(5, 0));
         n.StartMoveToTarget();
-        for (int i = 0; i < 116 && n.rb.velocity.x <= 0; i++) Host.Frame();
+        for (int i = 0; i < 115 && n.rb.velocity.x <= 0; i++) Host.Frame();
         Assert.True(n.rb.velocity.x > 0);
         Host.Run(3f);
         Assert.Equal(0f, n.rb.velocity.x);
@@ -408,6 +408,7 @@ public class Group6SceneTests
             c.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
             c.scrMain = ui;
             c.numofhint = 4;
+            c.objToAct.SetActive(false);
         });
         EnterAndLeave(z, h);
         EnterAndLeave(z, h);

@@ -226,6 +226,9 @@ public class Group8HeroTests
         Assert.Equal(solved, main.anim.GetBool("ok"));
         Assert.Equal(solved, parts[0].done && parts[1].done);
         Assert.Equal(solved ? 3 : 0, boss.state);
+        boss.state = 0;
+        Host.Run(1f);
+        Assert.Equal(0, boss.state);
         Assert.Empty(Host.Errors);
     }
 
@@ -310,6 +313,7 @@ public class Group8HeroTests
             t.gameObject.AddComponent<SpriteRenderer>();
             t.hero = null; t.scrMainUI = ui; t.recordstate = true; t.numOfStage = 2; t.numOfHintSprite = 1; t.tmrHintSet = 4f; t.r_LEFTLIM = 33f;
         });
+        ui.levelStages[3].SetActive(false);
         Host.Frame();
         Host.Touch(Group8Kit.Trig(tr), hero.colStand);
         Host.Frame();

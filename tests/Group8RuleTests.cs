@@ -256,7 +256,7 @@ public class Group8RuleTests
         Host.Reset();
         var v = Kit.Make<Vezdehod>(x =>
         {
-            x.scrCam = Kit.Make<CameraNovem>(); x.haveNitro = true; x.nitroForce = 1f; x.critAngle = 30f;
+            x.scrCam = Kit.Make<CameraNovem>(); x.nitro.SetActive(false); x.haveNitro = true; x.nitroForce = 1f; x.critAngle = 30f;
             x.wheel = Group8Kit.Many(6, i => Group8Kit.At(i)); x.tire = new Transform[0];
         });
         Assert.True(v.nitro.activeSelf);
