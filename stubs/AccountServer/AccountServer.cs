@@ -39,11 +39,6 @@ namespace AccountServer
             _thread.Start();
         }
 
-        public static StandInServer Start()
-        {
-            return new StandInServer();
-        }
-
         private void Serve()
         {
             while (true)
@@ -126,11 +121,6 @@ namespace AccountServer
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.Close();
-        }
-
-        public void Stop()
-        {
-            Dispose();
         }
 
         public void Dispose()

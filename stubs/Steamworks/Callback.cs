@@ -20,18 +20,6 @@ namespace Steamworks
             CallbackRegistry.All.Add(callback);
             return callback;
         }
-
-        /// <summary>Stand-in only, for tests: the client sends the event to every registered handler.</summary>
-        public static void Raise(T param)
-        {
-            foreach (var entry in CallbackRegistry.All.ToArray())
-            {
-                if (entry is Callback<T> callback)
-                {
-                    callback.handler?.Invoke(param);
-                }
-            }
-        }
     }
 
     internal static class CallbackRegistry

@@ -7,18 +7,13 @@ namespace Steamworks
         /// <summary>Stand-in only, for tests: whether a Steam client is running, so that Init succeeds.</summary>
         public static bool ClientRunning = true;
 
-        /// <summary>Stand-in only, for tests: true once Init has succeeded and until Shutdown.</summary>
+        /// <summary>Stand-in only, for tests: true once Init has succeeded.</summary>
         public static bool IsInitialized { get; private set; }
 
         public static bool Init()
         {
             IsInitialized = ClientRunning;
             return IsInitialized;
-        }
-
-        public static void Shutdown()
-        {
-            IsInitialized = false;
         }
 
         /// <summary>

@@ -22,13 +22,6 @@ namespace Steamworks
             return true;
         }
 
-        public static bool GetAchievement(string pchName, out bool pbAchieved)
-        {
-            SteamAPI.RequireInit();
-            pbAchieved = pchName != null && Achievements.Contains(pchName);
-            return !string.IsNullOrEmpty(pchName);
-        }
-
         public static bool ClearAchievement(string pchName)
         {
             SteamAPI.RequireInit();

@@ -4,12 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
+    public enum AnimatorCullingMode { CullCompletely = 2 }
 
     public struct AnimatorStateInfo
     {
         internal string state;
-        internal float time;
 
         /// <summary>True for the state's name, or its path "Layer.State".</summary>
         public bool IsName(string name)
@@ -17,8 +16,6 @@ namespace UnityEngine
             if (state == null || name == null) return false;
             return name == state || name.EndsWith("." + state) || state.EndsWith("." + name);
         }
-
-        public float normalizedTime { get { return time; } }
     }
 
     public sealed class Animator : Behaviour
@@ -41,11 +38,10 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
 
-        /// <summary>Enters the state on the layer (-1: the base layer) at normalizedTime (from its start if not given).</summary>
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        /// <summary>Enters the state on the base layer.</summary>
+        public void Play(string stateName)
         {
-            float t = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-            states[layer < 0 ? 0 : layer] = new AnimatorStateInfo { state = stateName, time = t };
+            states[0] = new AnimatorStateInfo { state = stateName };
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

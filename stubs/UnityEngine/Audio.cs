@@ -22,23 +22,20 @@ namespace UnityEngine
             set
             {
                 // Changing the clip stops what the source was playing.
-                if (value != current) { playing = paused = false; time = 0f; }
+                if (value != current) playing = paused = false;
                 current = value;
             }
         }
 
         public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
         public float pitch { get { return pit; } set { pit = Mathf.Clamp(value, -3f, 3f); } }
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float time { get; set; }
         public float maxDistance { get; set; } = 500f;
 
         /// <summary>From Play until Stop (or Pause); a source on an inactive object or disabled is silent.</summary>
         public bool isPlaying { get { return playing && !paused && isActiveAndEnabled; } }
 
         public void Play() { playing = true; paused = false; }
-        public void Stop() { playing = paused = false; time = 0f; }
+        public void Stop() { playing = paused = false; }
         public void Pause() { if (playing) paused = true; }
         public void UnPause() { paused = false; }
 
@@ -50,13 +47,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The ears of the scene; its static volume and pause apply to every source.</summary>
+    /// <summary>The ears of the scene; its static volume applies to every source.</summary>
     public sealed class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
 
         /// <summary>Stand-in only: Host.Reset puts the global audio settings back.</summary>
-        internal static void ResetStandIn() { volume = 1f; pause = false; }
+        internal static void ResetStandIn() { volume = 1f; }
     }
 }

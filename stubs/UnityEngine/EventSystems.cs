@@ -8,46 +8,15 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-    public abstract class AbstractEventData
-    {
-        protected bool m_Used;
-        public virtual bool used { get { return m_Used; } }
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         readonly EventSystem m_EventSystem;
 
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value, this); }
-        }
     }
 
-    public class PointerEventData : BaseEventData
-    {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-
-        public InputButton button { get; set; }
-        public Vector2 position { get; set; }
-        public int clickCount { get; set; }
-        public GameObject pointerPress { get; set; }
-
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-    }
-
-    public abstract class UIBehaviour : MonoBehaviour
-    {
-        public virtual bool IsActive() { return isActiveAndEnabled; }
-    }
+    public abstract class UIBehaviour : MonoBehaviour { }
 
     public class EventSystem : UIBehaviour
     {
@@ -62,16 +31,9 @@ namespace UnityEngine.EventSystems
                 systems.RemoveAll(s => !s);
                 return systems.Count > 0 ? systems[0] : null;
             }
-            set
-            {
-                if (systems.Remove(value)) systems.Insert(0, value);
-            }
         }
 
-        public GameObject currentSelectedGameObject { get { return selected ? selected : null; } }
-        public GameObject firstSelectedGameObject { get; set; }
         public bool alreadySelecting { get; private set; }
-        public bool sendNavigationEvents { get; set; } = true;
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
 
@@ -93,8 +55,6 @@ namespace UnityEngine.EventSystems
             }
             finally { alreadySelecting = false; }
         }
-
-        public bool IsPointerOverGameObject() { return false; }
 
         // Like ExecuteEvents: the handlers on the object itself, from enabled components only.
         static IEnumerable<T> Handlers<T>(GameObject go) where T : class, IEventSystemHandler

@@ -34,7 +34,6 @@ namespace UnityEngine
         internal static double time, unscaledTime, fixedAccum;
         internal static float deltaTime;
         internal static int frameCount;
-        internal static bool inFixed;
         internal static int activeScene;
         static (int index, AsyncOperation op)? pendingScene;
 
@@ -51,7 +50,7 @@ namespace UnityEngine
             objects.Clear(); components.Clear(); invokes.Clear(); coroutines.Clear(); contacts.Clear(); ignored.Clear();
             awoken.Clear(); started.Clear(); destroys.Clear(); Errors.Clear();
             held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); axes.Clear();
-            time = unscaledTime = fixedAccum = 0; frameCount = 0; deltaTime = 0f; inFixed = false;
+            time = unscaledTime = fixedAccum = 0; frameCount = 0; deltaTime = 0f;
             Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
             Scenes.Clear(); activeScene = 0; pendingScene = null;
             PlayerPrefs.DeleteAll();
@@ -99,18 +98,16 @@ namespace UnityEngine
             ForEachLive("OnGUI");
             ResumeCoroutines(w => w is WaitForEndOfFrame);
             RunDestroys();
-            if (pendingScene != null && pendingScene.Value.op.allowSceneActivation) LoadNow();
+            if (pendingScene != null) LoadNow();
         }
 
         static void FixedStep(float fdt)
         {
-            inFixed = true;
             deltaTime = fdt;
             ForEachLive("FixedUpdate");
             Rigidbody2D.StepAll(fdt);
             StepContacts();
             ResumeCoroutines(w => w is WaitForFixedUpdate);
-            inFixed = false;
         }
 
         static void RunStarts()

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's JsonUtility: ToJson writes the fields the engine's serialiser
 // would (public and [SerializeField] instance fields, base class fields first, nested
-// [Serializable] types, arrays and List<T>); FromJson reads them back. Properties are not serialised.
+// [Serializable] types, arrays and List<T>). Properties are not serialised.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
-using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -27,32 +26,6 @@ namespace UnityEngine
             var sb = new StringBuilder();
             WriteObject(sb, obj, t, prettyPrint, 0);
             return sb.ToString();
-        }
-
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json)) return null;
-            if (type == null) throw new ArgumentNullException(nameof(type));
-            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-            object target = New(type);
-            FromJsonOverwrite(json, target);
-            return target;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json)) return;
-            if (objectToOverwrite == null) throw new ArgumentNullException(nameof(objectToOverwrite));
-            JsonDocument doc;
-            try { doc = JsonDocument.Parse(json); }
-            catch (JsonException ex) { throw new ArgumentException("JSON parse error: " + ex.Message, ex); }
-            using (doc)
-            {
-                if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new ArgumentException("JSON must represent an object type.");
-                ReadObject(doc.RootElement, objectToOverwrite, 0);
-            }
         }
 
         // ---- which fields ----
@@ -193,87 +166,6 @@ namespace UnityEngine
                 }
             }
             sb.Append('"');
-        }
-
-        // ---- reading ----
-
-        static void ReadObject(JsonElement e, object target, int depth)
-        {
-            if (depth > MaxDepth) return;
-            Dictionary<string, FieldInfo> fields = new Dictionary<string, FieldInfo>();
-            foreach (FieldInfo f in Fields(target.GetType())) fields[f.Name] = f;
-            foreach (JsonProperty p in e.EnumerateObject())
-            {
-                if (!fields.TryGetValue(p.Name, out FieldInfo f)) continue;
-                if (TryRead(p.Value, f.FieldType, f.GetValue(target), depth + 1, out object v)) f.SetValue(target, v);
-            }
-        }
-
-        static bool TryRead(JsonElement e, Type type, object current, int depth, out object value)
-        {
-            value = null;
-            try
-            {
-                if (type == typeof(string))
-                {
-                    if (e.ValueKind == JsonValueKind.String) value = e.GetString();
-                    else if (e.ValueKind == JsonValueKind.Null) value = "";
-                    else return false;
-                    return true;
-                }
-                if (type == typeof(bool))
-                {
-                    if (e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.False) value = e.GetBoolean();
-                    else if (e.ValueKind == JsonValueKind.Number) value = e.GetDouble() != 0;
-                    else return false;
-                    return true;
-                }
-                if (type.IsEnum || type.IsPrimitive)
-                {
-                    double d;
-                    if (e.ValueKind == JsonValueKind.Number) d = e.GetDouble();
-                    else if (e.ValueKind == JsonValueKind.String && double.TryParse(e.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) { }
-                    else if (e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.False) d = e.GetBoolean() ? 1 : 0;
-                    else return false;
-                    if (type == typeof(float)) value = (float)d;
-                    else if (type == typeof(double)) value = d;
-                    else if (type.IsEnum) value = Enum.ToObject(type, (long)d);
-                    else if (type == typeof(char)) value = (char)(long)d;
-                    else value = Convert.ChangeType(e.ValueKind == JsonValueKind.Number && e.TryGetInt64(out long l) ? (object)l : Math.Truncate(d), type, CultureInfo.InvariantCulture);
-                    return true;
-                }
-                if (typeof(Object).IsAssignableFrom(type)) return false;
-                if (type.IsArray || IsList(type))
-                {
-                    if (e.ValueKind != JsonValueKind.Array) return false;
-                    Type element = ElementOf(type);
-                    var items = new List<object>();
-                    foreach (JsonElement item in e.EnumerateArray())
-                        items.Add(TryRead(item, element, null, depth + 1, out object v) ? v : New(element));
-                    if (type.IsArray)
-                    {
-                        Array a = Array.CreateInstance(element, items.Count);
-                        for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-                        value = a;
-                    }
-                    else
-                    {
-                        var list = (IList)Activator.CreateInstance(type);
-                        foreach (object o in items) list.Add(o);
-                        value = list;
-                    }
-                    return true;
-                }
-                if (e.ValueKind != JsonValueKind.Object) return false;
-                object obj = current ?? New(type);
-                ReadObject(e, obj, depth);
-                value = obj;
-                return true;
-            }
-            catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
-            {
-                return false;
-            }
         }
     }
 }

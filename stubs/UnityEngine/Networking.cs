@@ -12,10 +12,7 @@ using System.Threading;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public abstract class UploadHandler : IDisposable
     {
@@ -23,7 +20,6 @@ namespace UnityEngine.Networking
 
         public byte[] data { get { return payload; } }
         public string contentType { get; set; }
-        public float progress { get { return 1f; } }
 
         public void Dispose() { }
     }
@@ -41,8 +37,6 @@ namespace UnityEngine.Networking
     {
         internal byte[] received;
 
-        public bool isDone { get; internal set; }
-        public byte[] data { get { return received; } }
         public string text { get { return received == null ? "" : Encoding.UTF8.GetString(received); } }
 
         public void Dispose() { }
@@ -53,13 +47,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
-        public const string kHttpVerbPOST = "POST";
         public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
-        public const string kHttpVerbDELETE = "DELETE";
-
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
         const int DefaultTimeoutSeconds = 5;
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler
@@ -69,37 +57,16 @@ namespace UnityEngine.Networking
         }) { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
 
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        Dictionary<string, string> responseHeaders;
         bool sent, disposed;
 
         public string url { get; set; }
-        public Uri uri { get { return Uri.TryCreate(url, UriKind.Absolute, out Uri u) ? u : null; } set { url = value?.AbsoluteUri; } }
         public string method { get; set; } = kHttpVerbGET;
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public bool useHttpContinue { get; set; } = true;
-        public int redirectLimit { get; set; } = 32;
         /// <summary>Seconds; 0 means the engine's "none", for which the stand-in still waits at most 5 s.</summary>
         public int timeout { get; set; }
 
         public long responseCode { get; private set; }
-        public string error { get; private set; }
-        public bool isDone { get; private set; }
-        public Result result { get; private set; } = Result.InProgress;
-        public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
-        public ulong downloadedBytes { get; private set; }
-        public ulong uploadedBytes { get; private set; }
-        public float downloadProgress { get { return isDone ? 1f : sent ? 0f : -1f; } }
-        public float uploadProgress { get { return isDone ? 1f : sent ? 0f : -1f; } }
-
-        public UnityWebRequest() { }
-
-        public UnityWebRequest(string url) { this.url = url; }
-
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
@@ -124,29 +91,12 @@ namespace UnityEngine.Networking
             return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
         }
 
-        public static UnityWebRequest Delete(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbDELETE);
-        }
-
         public void SetRequestHeader(string name, string value)
         {
             if (string.IsNullOrEmpty(name)) throw new ArgumentException("Cannot set a Request Header with a null or empty name");
             if (value == null) throw new ArgumentException("Cannot set a Request header with a null");
             if (sent) throw new InvalidOperationException("UnityWebRequest has already been sent; cannot modify headers");
             requestHeaders[name] = value;
-        }
-
-        public string GetRequestHeader(string name) { return requestHeaders.TryGetValue(name, out string v) ? v : null; }
-
-        public string GetResponseHeader(string name)
-        {
-            return responseHeaders != null && responseHeaders.TryGetValue(name, out string v) ? v : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            return responseHeaders == null ? null : new Dictionary<string, string>(responseHeaders);
         }
 
         [Obsolete("UnityWebRequest.Send is obsolete. Use SendWebRequest instead.")]
@@ -157,10 +107,8 @@ namespace UnityEngine.Networking
             if (disposed) throw new ObjectDisposedException(nameof(UnityWebRequest));
             if (sent) throw new InvalidOperationException("UnityWebRequest has already been sent; cannot begin sending the request again");
             sent = true;
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             Perform();
-            isDone = true;
-            if (downloadHandler != null) downloadHandler.isDone = true;
             op.Finish();
             return op;
         }
@@ -169,7 +117,7 @@ namespace UnityEngine.Networking
         {
             if (!Uri.TryCreate(url, UriKind.Absolute, out Uri target) || (target.Scheme != "http" && target.Scheme != "https"))
             {
-                Fail("Cannot resolve destination host");
+                Fail();
                 return;
             }
             using (var request = new HttpRequestMessage(new HttpMethod(method ?? kHttpVerbGET), target))
@@ -195,44 +143,29 @@ namespace UnityEngine.Networking
                 {
                     using (HttpResponseMessage response = client.Send(request, HttpCompletionOption.ResponseContentRead, cancel.Token))
                     {
-                        uploadedBytes = (ulong)(uploadHandler?.data?.Length ?? 0);
                         responseCode = (long)response.StatusCode;
-                        responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                        foreach (var h in response.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                        foreach (var h in response.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
                         var body = new MemoryStream();
                         using (Stream s = response.Content.ReadAsStream(cancel.Token)) s.CopyTo(body);
-                        downloadedBytes = (ulong)body.Length;
                         if (downloadHandler != null) downloadHandler.received = body.ToArray();
-                        if (responseCode >= 400)
-                        {
-                            result = Result.ProtocolError;
-                            error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
-                        }
-                        else result = Result.Success;
                     }
                 }
-                catch (OperationCanceledException) { Fail("Request timeout"); }
-                catch (HttpRequestException ex) { Fail(ex.InnerException is System.Net.Sockets.SocketException se && se.SocketErrorCode == System.Net.Sockets.SocketError.HostNotFound ? "Cannot resolve destination host" : "Cannot connect to destination host"); }
-                catch (IOException) { Fail("Cannot connect to destination host"); }
+                catch (OperationCanceledException) { Fail(); }
+                catch (HttpRequestException) { Fail(); }
+                catch (IOException) { Fail(); }
             }
         }
 
-        void Fail(string message)
+        void Fail()
         {
             responseCode = 0;
-            result = Result.ConnectionError;
-            error = message;
         }
-
-        public void Abort() { }
 
         public void Dispose()
         {
             if (disposed) return;
             disposed = true;
-            if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
-            if (disposeUploadHandlerOnDispose) uploadHandler?.Dispose();
+            downloadHandler?.Dispose();
+            uploadHandler?.Dispose();
         }
 
         // Requests to this machine never go through a proxy.

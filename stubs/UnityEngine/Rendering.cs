@@ -4,35 +4,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
     public class Sprite : Object
     {
-        Bounds box;
-
-        /// <summary>The sprite's extent in local units, as the engine derives it from rect, pivot and pixels per unit.</summary>
-        public Bounds bounds { get { return box; } }
-
-        /// <summary>A sprite of part of a texture; pivot is normalised (0..1) within the rect, as in the engine.</summary>
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-        {
-            var size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-            var centre = new Vector3((0.5f - pivot.x) * size.x, (0.5f - pivot.y) * size.y, 0f);
-            return new Sprite { box = new Bounds(centre, size) };
-        }
+        /// <summary>The sprite's extent in local units: empty, as the stand-in's sprites have no pixels.</summary>
+        public Bounds bounds { get { return new Bounds(); } }
     }
 
     public class Material : Object
@@ -98,7 +73,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.471f, 0.02f);
 
         /// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
         public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }

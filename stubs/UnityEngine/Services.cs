@@ -13,11 +13,10 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float unscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float unscaledTime { get { return (float)Host.unscaledTime; } }
         public static int frameCount { get { return Host.frameCount; } }
     }
 
-    public enum KeyCode { None, Space, UpArrow, DownArrow, RightArrow, LeftArrow, Delete, Home, P, R, U, Y, Escape, Return, Mouse0, Mouse1, Mouse2 }
+    public enum KeyCode { Space, UpArrow, DownArrow, RightArrow, LeftArrow, Delete, Home, P, R, U, Y, Mouse0 }
 
     public static class Input
     {
@@ -41,15 +40,11 @@ namespace UnityEngine
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static int GetInt(string key) { return prefs.TryGetValue(key, out object v) && v is int i ? i : 0; }
+        public static float GetFloat(string key) { return prefs.TryGetValue(key, out object v) && v is float f ? f : 0f; }
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static void SetString(string key, string value) { prefs[key] = value; }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public struct Resolution
@@ -97,8 +92,6 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
     }
 }
 
@@ -107,7 +100,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get { return "Scene" + buildIndex; } }
     }
 
     public static class SceneManager
