@@ -6,12 +6,6 @@ public class Group1HeroTests
 {
     static readonly BoxCollider2D[] none = new BoxCollider2D[0];
 
-    static void Enter(Component target, Collider2D other)
-    {
-        var col = target.GetComponent<Collider2D>() ?? target.gameObject.AddComponent<BoxCollider2D>();
-        Host.Touch(col, other); Host.Frame(); Host.Part(col, other); Host.Frame();
-    }
-
     static InterObj Item(Hero hero, int key, bool active = true) =>
         Kit.Make<InterObj>(i => { i.scrHero = hero; i.numKey = key; }, active: active);
 
@@ -22,15 +16,15 @@ public class Group1HeroTests
         var hero = Kit.Hero();
         var box = Kit.Make<BoxFireworks>(b => { b.scrHero = hero; b.scrIntObj = Item(hero, 3); b.scrIntObjMask = Item(hero, 4, false); b.sndAlertGreen = new[] { new AudioClip() }; });
         var hand = Kit.Body("hand", 0, true);
-        Enter(box, hand);
+        Kit.Pass(Kit.Col(box, false), hand);
         Assert.False(box.scrIntObj.gameObject.activeSelf);
         Assert.True(hero.keys[3]);
         Assert.True(box.animGreeSol1.GetBool("alert") && box.animGreeSol2.GetBool("alert"));
-        Enter(box, hand);
+        Kit.Pass(Kit.Col(box, false), hand);
         Assert.True(box.scrIntObj.gameObject.activeSelf);
         Assert.False(box.animGreeSol1.GetBool("alert") || box.animGreeSol2.GetBool("alert"));
         hero.keys[4] = true;
-        Enter(box, hand);
+        Kit.Pass(Kit.Col(box, false), hand);
         Assert.False(box.scrIntObj.gameObject.activeSelf);
         Assert.False(box.animGreeSol1.GetBool("alert"));
     }
@@ -44,10 +38,10 @@ public class Group1HeroTests
         var box = Kit.Make<Box>(b => { b.destroyable = true; b.gameObject.AddComponent<SpriteRenderer>(); b.col = b.gameObject.AddComponent<PolygonCollider2D>(); b.rbBox = b.gameObject.AddComponent<Rigidbody2D>(); });
         Host.Frame();
         var ham = Kit.Body("ham", 0, true);
-        for (int i = 0; i < 2; i++) Enter(box, ham);
+        for (int i = 0; i < 2; i++) Kit.Pass(Kit.Col(box, false), ham);
         Assert.True(box.col.enabled);
         Assert.Equal(2, box.life);
-        Enter(box, ham);
+        Kit.Pass(Kit.Col(box, false), ham);
         Assert.False(box.col.enabled);
         Assert.Equal(RigidbodyType2D.Static, box.rbBox.bodyType);
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
@@ -55,8 +49,8 @@ public class Group1HeroTests
 
         var fall = Kit.Make<Box>(b => { b.fallingDenis = true; b.gameObject.AddComponent<SpriteRenderer>(); b.col = b.gameObject.AddComponent<PolygonCollider2D>(); });
         var ground = Kit.Body("Untagged", 8);
-        Enter(fall, ground);
-        Enter(fall, ground);
+        Kit.Pass(Kit.Col(fall, false), ground);
+        Kit.Pass(Kit.Col(fall, false), ground);
         Assert.Equal(1, fall.sor.OneShots.Count(c => c == fall.hitGround));
     }
 
@@ -67,10 +61,10 @@ public class Group1HeroTests
         var hero = Kit.Hero();
         var valve = Kit.Make<BoilerValve>(v => { v.scrHero = hero; v.numKey = 2; v.timerFixxKey = 0.5f; v.boxcol = v.gameObject.AddComponent<BoxCollider2D>(); });
         var hand = Kit.Body("hand", 0, true);
-        Enter(valve, hand);
+        Kit.Pass(Kit.Col(valve, false), hand);
         Assert.False(valve.kran.activeSelf);
         hero.keys[2] = true;
-        Enter(valve, hand);
+        Kit.Pass(Kit.Col(valve, false), hand);
         Assert.True(valve.kran.activeSelf);
         Assert.False(hero.keys[2]);
         var key = Kit.Body("key", 0, true);
@@ -90,7 +84,7 @@ public class Group1HeroTests
         var office = Kit.Make<MainOffice>(m => m.arms_pc1 = Enumerable.Range(0, 4).Select(i => new GameObject()).ToArray());
         var boss = Kit.Make<BossOffice>(b => { b.scrMainOffice = office; b.scrInOb = Item(hero, 5); b.crytime = 1f; b.cldr = b.gameObject.AddComponent<BoxCollider2D>(); });
         var player = Kit.Body("Player", 0, true);
-        Enter(boss, player);
+        Kit.Pass(Kit.Col(boss, false), player);
         Assert.Equal(1, boss.state);
         Assert.Equal(0, office.anim.GetInteger("sttint"));
         Host.Run(1.05f);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class Group1Tests
 {
-    static GameObject[] Objs(int n) => Enumerable.Range(0, n).Select(i => new GameObject("o" + i)).ToArray();
-
     [Fact]
     public void TrainStopperCatchesTrainAndReleasesIt()
     {
@@ -46,7 +44,7 @@ public class Group1Tests
     {
         Host.Reset();
         Hero.instHint = Kit.Make<Hint>(active: false);
-        Cat1scene.inst = Kit.Make<Cat1scene>(c => c.tutorsClouds = Objs(4), active: false);
+        Cat1scene.inst = Kit.Make<Cat1scene>(c => c.tutorsClouds = Kit.Objs(4), active: false);
         Cat1scene.inst.tutorstate = 0;
         var alarm = Kit.Make<Alarm>();
         var col = alarm.gameObject.AddComponent<BoxCollider2D>();
@@ -225,7 +223,7 @@ public class Group1Tests
         var menu = Kit.Make<MenuScript>(m =>
         {
             m.gameObject.AddComponent<Animator>();
-            m.levelsBTNS = Objs(2);
+            m.levelsBTNS = Kit.Objs(2);
             m.spsLevels = new Sprite[10];
             m.sndNA = new[] { new AudioClip() };
         });
@@ -276,8 +274,6 @@ public class Group1Tests
         Assert.Equal(6, menu.animNum);
     }
 
-    static T[] Comps<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => new GameObject().AddComponent<T>()).ToArray();
-
     [Fact]
     public void BigGunHallRunsFromButtonToExplosionAndGivesTheCameraBack()
     {
@@ -313,7 +309,7 @@ public class Group1Tests
 
     static BigGunovoMAIN BigGun() => Kit.Make<BigGunovoMAIN>(b =>
     {
-        b.kargos = Objs(2); b.sorEkr = Comps<AudioSource>(3); b.sor = Comps<AudioSource>(6);
+        b.kargos = Kit.Objs(2); b.sorEkr = Kit.Many<AudioSource>(3); b.sor = Kit.Many<AudioSource>(6);
         b.soundz = new AudioClip[15]; b.everyframe = 3; b.everyframe2 = 3;
         b.scrLift2 = Kit.Make<LiftZavo>(active: false); b.scrLift3 = Kit.Make<LiftZavo>(active: false);
         b.wire_1 = Kit.Make<Wires>(active: false); b.wire_2 = Kit.Make<Wires>(active: false); b.wire_3 = Kit.Make<Wires>(active: false);
@@ -326,8 +322,8 @@ public class Group1Tests
         var bg = BigGun();
         var lit = Kit.Make<BG_Litres_MAIN>(l =>
         {
-            l.scrMain = bg; l.ps_litres = Comps<ParticleSystem>(7); l.psColor = Comps<ParticleSystem>(4);
-            l.sors = Comps<AudioSource>(19); l.rotators = Comps<Transform>(5); l.everyframe = 3;
+            l.scrMain = bg; l.ps_litres = Kit.Many<ParticleSystem>(7); l.psColor = Kit.Many<ParticleSystem>(4);
+            l.sors = Kit.Many<AudioSource>(19); l.rotators = Kit.Many<Transform>(5); l.everyframe = 3;
             l.leftnums = new float[5]; l.rightnums = new float[8]; l.arrowang = new float[12];
         });
         var button = Kit.Make<BG_Litres_button>(b => { b.scrLitres = lit; b.num = 3; b.gameObject.AddComponent<Animator>(); b.gameObject.AddComponent<AudioSource>(); });
@@ -361,7 +357,7 @@ public class Group1Tests
             m.scrMain = bg; m.wheels_A = wheels; m.wheel = wheels.Select(w => w.transform).ToArray();
             m.lef = new BG_Hanoy_Wheel[6]; m.mid = new BG_Hanoy_Wheel[6]; m.rig = new BG_Hanoy_Wheel[6];
             m.lTransf = new Vector3[6]; m.mTransf = new Vector3[6]; m.rTransf = new Vector3[6];
-            m.sor = Comps<AudioSource>(10); m.sndRobo = new[] { new AudioClip() }; m.res = true;
+            m.sor = Kit.Many<AudioSource>(10); m.sndRobo = new[] { new AudioClip() }; m.res = true;
         });
         Host.Frame();
         void Move(int from, int to)
@@ -391,8 +387,8 @@ public class Group1Tests
         var bg = BigGun();
         var main = Kit.Make<BG_Batteries_Main>(m =>
         {
-            m.scrMain = bg; m.places = new BG_Batteries[7]; m.poses = Comps<Transform>(7); m.poses_Up = Comps<Transform>(7);
-            m.sor = Comps<AudioSource>(2); m.snd = new AudioClip[4];
+            m.scrMain = bg; m.places = new BG_Batteries[7]; m.poses = Kit.Many<Transform>(7); m.poses_Up = Kit.Many<Transform>(7);
+            m.sor = Kit.Many<AudioSource>(2); m.snd = new AudioClip[4];
         });
         var bats = new[] { 0, 1, 2, 4, 5, 6 }.Select(i => Kit.Make<BG_Batteries>(b => { b.scrMain = main; b.numInArray = i; b.right = i > 1; })).ToArray();
         main.ButtonDown(0);
@@ -417,7 +413,7 @@ public class Group1Tests
         Host.Reset();
         var blink = Kit.Make<Blinking>(b => b.shuttime = 0.1f);
         var babka = Kit.Make<BabkaCleaner>(b => { b.speed = 5f; b._endpos.position = new Vector3(1, 0, 0); });
-        var tram = Kit.Make<BackTramMove>(t => { t.speed = 5f; t.toright = true; t.trendpos.position = new Vector3(1, 0, 0); t.goNPC = Objs(1); t.startposesNPC = new Vector3[1]; });
+        var tram = Kit.Make<BackTramMove>(t => { t.speed = 5f; t.toright = true; t.trendpos.position = new Vector3(1, 0, 0); t.goNPC = Kit.Objs(1); t.startposesNPC = new Vector3[1]; });
         var porsh = Kit.Make<BG_FON_Porshen>(p => { p.on = true; p.speedDown = 5f; p.speed = 5f; p.limUp.position = new Vector3(0, 1, 0); });
         Host.Frame();
         Assert.True(blink.morg.activeSelf);

@@ -7,29 +7,12 @@ using Dir = COMPS_Train_7.directionen;
 
 public class Group2Tests
 {
-    // A collider of tag/layer touches c's own collider; the contact's messages run in one frame.
-    static BoxCollider2D Hit(Component c, string tag = "Untagged", int layer = 0, bool trigger = true)
-    {
-        var body = Kit.Body(tag, layer, trigger);
-        Host.Touch(Own(c), body);
-        Host.Frame();
-        return body;
-    }
-
-    static Collider2D Own(Component c)
-    {
-        var col = c.GetComponent<Collider2D>();
-        return col != null ? col : c.gameObject.AddComponent<BoxCollider2D>();
-    }
-
     static void Leave(Component c, Collider2D body)
     {
-        Host.Part(Own(c), body);
+        Host.Part(Kit.Col(c), body);
         Host.Frame();
     }
 
-    static T[] Many<T>(int n) where T : Component => Enumerable.Range(0, n).Select(i => new GameObject().AddComponent<T>()).ToArray();
-    static GameObject[] Objs(int n) => Enumerable.Range(0, n).Select(i => new GameObject()).ToArray();
 
     // 2.2
     static CABIN_GUN Cabin()
@@ -52,7 +35,7 @@ public class Group2Tests
         gun.SetState(2);
         var lever = Kit.Make<CabineLever>(l => { l.scrCabMain = gun; l.scrPan = gun.scrCabPanLedder; });
         lever.scrPan.onn = true;
-        Hit(lever, "hand");
+        Kit.Hit(lever, "hand");
         Assert.Equal(3, gun.state);
         Assert.Equal((0f, 1f, 0f), (lever.sprenLight.color.r, lever.sprenLight.color.g, lever.sprenLight.color.b));
         Assert.Equal(new[] { lever.sndLever }, lever.sor.OneShots);
@@ -65,7 +48,7 @@ public class Group2Tests
         var gun = Cabin();
         gun.SetState(2);
         var lever = Kit.Make<CabineLever>(l => { l.scrCabMain = gun; l.scrPan = gun.scrCabPanLedder; });
-        Hit(lever, "hand");
+        Kit.Hit(lever, "hand");
         Assert.Equal(2, gun.state);
         Assert.Equal(new[] { lever.sndtrk }, lever.sor.OneShots);
     }
@@ -83,13 +66,13 @@ public class Group2Tests
         gun.SetState(3);
         var pan = gun.scrCabPanLoad;
         Assert.True(pan.colid.enabled);
-        Hit(Kit.Make<CabinePanelAdds>(a => { a.scr = pan; a.left = true; }), "hand");
-        Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
+        Kit.Hit(Kit.Make<CabinePanelAdds>(a => { a.scr = pan; a.left = true; }), "hand");
+        Kit.Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
         Assert.Equal(2, pan.fullness);
         Assert.False(hero.keys[17] || hero.keys[18]);
         Assert.True(gun.scrPult.ready);
         Assert.Equal(Color.red, gun.scrPult.spren.color);
-        Hit(gun.scrPult, "hand");
+        Kit.Hit(gun.scrPult, "hand");
         Assert.Equal(4, gun.state);
     }
 
@@ -103,14 +86,14 @@ public class Group2Tests
         gun.SetState(4);
         var pan = gun.scrCabPanTarget;
         var left = Kit.Make<CabinePanelAdds>(a => { a.scr = pan; a.left = true; });
-        Hit(left, "hand");
-        Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
+        Kit.Hit(left, "hand");
+        Kit.Hit(Kit.Make<CabinePanelAdds>(a => a.scr = pan), "hand");
         Assert.False(gun.scrPult.ready);
-        Hit(gun.scrPerf, "hand");
+        Kit.Hit(gun.scrPerf, "hand");
         Assert.True(gun.scrPerf.kartIN);
         Assert.True(gun.scrPult.ready);
         Assert.Equal(Color.yellow, gun.scrPult.spren.color);
-        Hit(left, "hand");
+        Kit.Hit(left, "hand");
         Assert.Equal(1, pan.fullness);
         Assert.True(hero.keys[17]);
         Assert.False(gun.scrPult.ready);
@@ -146,7 +129,7 @@ public class Group2Tests
     {
         c.scrMain = Kit.Make<MainScriptUI>(active: false); c.scrToolBox = Kit.Make<ToolBox>(t => t.scrHero = hero, active: false);
         c.SCRtv = Kit.Make<TV1scene>(active: false); c.scrAlarm = Kit.Make<Alarm>(active: false);
-        c.camScr = hero.scrCam; c.tutorsClouds = Objs(6); c.hero = hero.gameObject;
+        c.camScr = hero.scrCam; c.tutorsClouds = Kit.Objs(6); c.hero = hero.gameObject;
     });
 
     [Fact]
@@ -203,12 +186,12 @@ public class Group2Tests
         var train = Kit.Make<COMPS_Train_7>(t =>
         {
             t.scrCamera = c; t.scrWarTrain = w; t.everyframe = 1;
-            t.sprShadowed = Many<SpriteRenderer>(9); t.worker_anims = Many<Animator>(6); t.compsLights = Objs(6);
+            t.sprShadowed = Kit.Many<SpriteRenderer>(9); t.worker_anims = Kit.Many<Animator>(6); t.compsLights = Kit.Objs(6);
             t.sndEnterOut = new[] { new AudioClip() }; t.camPoses = new[] { new GameObject().transform };
             t.initDir = new[] { Dir.up, Dir.right, Dir.down, Dir.left, Dir.up, Dir.up, Dir.right, Dir.left };
         });
         Host.Frame();
-        Hit(train, "hand");
+        Kit.Hit(train, "hand");
         return train;
     }
 
@@ -266,7 +249,7 @@ public class Group2Tests
         var cp = Kit.Make<CheckPointFactoryControllerScript>(c =>
         {
             c.transform.position = new Vector3(10, 0, 0);
-            c.queueController = q; c.npcPlaceArr = Objs(3); c.scrAnimCamera = Kit.Make<ZavodStartCamera>(active: false);
+            c.queueController = q; c.npcPlaceArr = Kit.Objs(3); c.scrAnimCamera = Kit.Make<ZavodStartCamera>(active: false);
         });
         q.checkPointController = cp;
         return cp;
@@ -342,7 +325,7 @@ public class Group2Tests
         var lift = Lift(btn, rightDoor, rest);
         Transform near = rightDoor ? lift.tRightDoor : lift.tLeftDoor, far = rightDoor ? lift.tLeftDoor : lift.tRightDoor;
         Assert.Equal(rest + 14f, near.localPosition.y);
-        Hit(btn, "Player");
+        Kit.Hit(btn, "Player");
         Host.Run(10f);
         // Snapped to the limit in each FixedUpdate; the kinematic body keeps its last velocity for one step.
         Assert.InRange(lift.transform.position.y, 10f, 10.05f);
@@ -357,7 +340,7 @@ public class Group2Tests
         Host.Reset();
         var btn = Kit.Make<SimpleButtonScript>();
         var lift = Lift(btn, false);
-        var player = Hit(btn, "Player");
+        var player = Kit.Hit(btn, "Player");
         Host.Run(1.5f);
         Leave(btn, player);
         Host.Run(2f);
@@ -388,7 +371,7 @@ public class Group2Tests
         var hero = Kit.Hero();
         var pult = Kit.Make<ControlPult>(p => p.right = true);
         Host.Frame();
-        var player = Hit(pult, "Player");
+        var player = Kit.Hit(pult, "Player");
         Assert.Same(pult, hero.controlPult);
         Assert.True(hero.onPult);
         Assert.Same(pult.target, hero.targetMain);
@@ -427,7 +410,7 @@ public class Group2Tests
         hero.GetInterObj(3, new Sprite(), Vector2.zero);
         var dog = Kit.Make<Dog>();
         var bowl = Kit.Make<DogAttack>(b => { b.miska = true; b.scrHero = hero; b.numKey = 3; b.scrDog = dog; });
-        Hit(bowl, "hand");
+        Kit.Hit(bowl, "hand");
         Assert.True(dog.done);
         Assert.False(dog.col.enabled);
         Assert.Same(dog.miskaWITHBONE, dog.sprenMiska.sprite);
@@ -441,16 +424,16 @@ public class Group2Tests
         var hero = Kit.Hero();
         var dog = Kit.Make<Dog>(d => d.sndRrrrr = new[] { new AudioClip() });
         var bowl = Kit.Make<DogAttack>(b => { b.miska = true; b.scrHero = hero; b.numKey = 3; b.scrDog = dog; });
-        Hit(bowl, "Player");
+        Kit.Hit(bowl, "Player");
         Assert.True(bowl.cloudPack.activeSelf);
-        Hit(bowl, "hand");
+        Kit.Hit(bowl, "hand");
         Assert.False(dog.done);
-        Hit(dog, "pull");
+        Kit.Hit(dog, "pull");
         Host.Run(3.1f);
         Assert.True(dog.anim.GetBool("rrrr"));
         var zone = Kit.Make<DogAttack>(b => b.scrDog = dog);
-        Hit(zone, layer: 10);
-        Hit(zone, layer: 10);
+        Kit.Hit(zone, layer: 10);
+        Kit.Hit(zone, layer: 10);
         Assert.True(dog.done);
         Assert.Equal(new[] { dog.sndKus }, dog.sor.OneShots);
     }
@@ -461,7 +444,7 @@ public class Group2Tests
     {
         Host.Reset();
         var jack = Kit.Make<Domkrat>(d => { d.speedDomk = 1; d.limDown = 0; d.limUp = 2; });
-        Hit(jack, "key");
+        Kit.Hit(jack, "key");
         Host.Run(1f);
         Assert.Equal(1f, jack.sj.anchor.y, 2);
         Assert.Equal(0.5f, jack.imgRound.fillAmount, 2);
@@ -473,12 +456,12 @@ public class Group2Tests
     {
         Host.Reset();
         var jack = Kit.Make<Domkrat>(d => { d.speedDomk = 1; d.limDown = 0; d.limUp = 2; });
-        var key = Hit(jack, "key");
+        var key = Kit.Hit(jack, "key");
         Host.Run(3f);
         Assert.Equal(2f, jack.sj.anchor.y);
         Leave(jack, key);
         Assert.False(jack.canvaz.activeSelf);
-        Host.Touch(Own(jack), key);
+        Host.Touch(Kit.Col(jack), key);
         Host.Run(1f);
         Assert.Equal(1f, jack.sj.anchor.y, 1);
     }
@@ -505,7 +488,7 @@ public class Group2Tests
         var hero = Kit.Hero();
         hero.transform.position = new Vector3(-20, 0, 0);
         var crow = Kit.Make<Crow>(c => { c.speed = 5; c.trEndPos.position = new Vector3(50, 0, 0); });
-        Hit(crow, "Player");
+        Kit.Hit(crow, "Player");
         Host.Run(1f);
         Assert.False(crow.fly);
         hero.transform.position = new Vector3(-4, 0, 0);
@@ -540,7 +523,7 @@ public class Group2Tests
             h.duration = 0.5f;
             for (int i = 0; i < 2; i++) new GameObject().AddComponent<SpriteRenderer>().transform.SetParent(h.transform);
         });
-        var hero = Hit(house, "herotrig");
+        var hero = Kit.Hit(house, "herotrig");
         Host.Run(0.52f);
         Assert.Equal(2, house.sprens.Length);
         Assert.All(house.sprens, s => Assert.True(s.color.a <= 0));
@@ -560,12 +543,12 @@ public class Group2Tests
         });
         var sp = front.sprens.Single();
         Assert.Equal(1f, sp.color.a);
-        var player = Hit(front, "Player");
+        var player = Kit.Hit(front, "Player");
         player.transform.position = new Vector3(-1, 0, 0);
         Leave(front, player);
         Host.Run(2.1f);
         Assert.Equal(1f, sp.color.a);
-        Host.Touch(Own(front), player);
+        Host.Touch(Kit.Col(front), player);
         Host.Frame();
         player.transform.position = new Vector3(1, 0, 0);
         Leave(front, player);
@@ -600,7 +583,7 @@ public class Group2Tests
         var wire = Kit.Make<ElectroWire>(w => { w.tmr = 100; w.shapecontr.gameObject.AddComponent<UnityEngine.U2D.SpriteShapeRenderer>(); w.shape = new UnityEngine.U2D.SpriteShape[1]; });
         Host.Frame();
         Assert.False(wire.spshRen.enabled);
-        Hit(wire, "Player", trigger: false);
+        Kit.Hit(wire, "Player", trigger: false);
         Assert.True(wire.spshRen.enabled);
         Assert.True(wire.sor.isPlaying);
         Assert.True(wire.psElektro.isPlaying);
@@ -614,12 +597,12 @@ public class Group2Tests
     {
         Host.Reset();
         var door = Kit.Make<CloseDoorScript>();
-        Hit(door, layer: 10);
+        Kit.Hit(door, layer: 10);
         Assert.True(door.doorClosed.activeSelf);
         Assert.False(door.doorOpened.activeSelf);
         Assert.True(door.sor.isPlaying);
         door.sor.Stop();
-        Hit(door, layer: 10);
+        Kit.Hit(door, layer: 10);
         Assert.False(door.sor.isPlaying);
     }
 
@@ -628,22 +611,22 @@ public class Group2Tests
     {
         Host.Reset();
         var door = Kit.Make<CloseDoorScript>();
-        Hit(door, "Player", 9);
+        Kit.Hit(door, "Player", 9);
         Assert.False(door.doorClosed.activeSelf);
 
         var plat = Kit.Make<ControllerPlatformScript>(p => p.tran.position = new Vector3(0, 3, 0));
-        Hit(plat);
-        Hit(plat);
+        Kit.Hit(plat);
+        Kit.Hit(plat);
         Assert.Equal(2.5f, plat.tran.position.y);
         Assert.Equal(350f, plat.tran.eulerAngles.z, 3);
 
         var depo = Kit.Make<DEPO_1>();
-        Hit(depo, "Player");
+        Kit.Hit(depo, "Player");
         Assert.False(depo.anim.GetBool("go"));
-        Hit(depo, "hand");
+        Kit.Hit(depo, "hand");
         Assert.True(depo.anim.GetBool("go"));
         depo.anim.ResetTrigger("go");
-        Hit(depo, "hand");
+        Kit.Hit(depo, "hand");
         Assert.False(depo.anim.GetBool("go"));
     }
 
@@ -655,8 +638,8 @@ public class Group2Tests
         Kit.Hero(h => h.skin = 3);
         var death = Kit.Make<DeathHERO>(d =>
         {
-            d.ArmNear1 = Many<Transform>(2); d.ArmNear2 = Many<Transform>(2); d.ArmFar1 = Many<Transform>(2); d.ArmFar2 = Many<Transform>(2);
-            d.LegNear1 = Many<Transform>(2); d.LegNear2 = Many<Transform>(2); d.LegFar1 = Many<Transform>(2); d.LegFar2 = Many<Transform>(2);
+            d.ArmNear1 = Kit.Many<Transform>(2); d.ArmNear2 = Kit.Many<Transform>(2); d.ArmFar1 = Kit.Many<Transform>(2); d.ArmFar2 = Kit.Many<Transform>(2);
+            d.LegNear1 = Kit.Many<Transform>(2); d.LegNear2 = Kit.Many<Transform>(2); d.LegFar1 = Kit.Many<Transform>(2); d.LegFar2 = Kit.Many<Transform>(2);
             d.sndDeath = new[] { new AudioClip(), new AudioClip() };
             d.ArmNear1[0].rotation = Quaternion.Euler(0, 0, 30);
         });
@@ -674,8 +657,8 @@ public class Group2Tests
     public void FactoryCarsAppearOneByOneWhileTheHeroIsNear()
     {
         Host.Reset();
-        var main = Kit.Make<CarMovingAndColor>(c => { c.timer = 1; c.cars = Objs(3); });
-        var hero = Hit(main, "herotrig");
+        var main = Kit.Make<CarMovingAndColor>(c => { c.timer = 1; c.cars = Kit.Objs(3); });
+        var hero = Kit.Hit(main, "herotrig");
         Host.Run(1.1f);
         Assert.Equal(2, main.cars.Count(c => c.activeSelf));
         Host.Run(1f);
@@ -693,7 +676,7 @@ public class Group2Tests
         var car = Kit.Make<CAR_Big_Zavod>(c =>
         {
             c.scrMain = main; c.linemove = true; c.speed = 100; c.trLineEnd.position = new Vector3(10, 0, 0);
-            c.clip = new[] { new AudioClip() }; c.cargo = Objs(2); c.sprenColorsParts = Many<SpriteRenderer>(1); c.poses = Many<Transform>(1);
+            c.clip = new[] { new AudioClip() }; c.cargo = Kit.Objs(2); c.sprenColorsParts = Kit.Many<SpriteRenderer>(1); c.poses = Kit.Many<Transform>(1);
         });
         Assert.Equal(Color.blue, car.sprenColorsParts[0].color);
         Host.Frame(5);
@@ -715,7 +698,7 @@ public class Group2Tests
         var zep = Kit.Make<Cepellin>(c =>
         {
             c.speed = 60000; c.trCam.position = new Vector3(100, 0, 0);
-            c.gos_1 = Objs(3); c.gos_2 = Objs(2); c.go_back = Objs(2); c.sndThunder = new[] { new AudioClip() };
+            c.gos_1 = Kit.Objs(3); c.gos_2 = Kit.Objs(2); c.go_back = Kit.Objs(2); c.sndThunder = new[] { new AudioClip() };
         });
         Host.Frame();
         Assert.Equal(620f, zep.transform.position.x);

@@ -81,7 +81,7 @@ public class Group3HeroTests
         Hero h = Standing();
         var ledder = Kit.Make<Ledder>(l =>
         {
-            Group3Tests_Trigger(l); l.isSimple = true;
+            Kit.Trigger(l); l.isSimple = true;
             l.target.position = new Vector3(0.5f, 0f, 0f); l.upLim.position = new Vector3(0f, 20f, 0f); l.downLim.position = new Vector3(0f, -2f, 0f);
         });
         Host.Touch(h.colStand, ledder.GetComponent<BoxCollider2D>());
@@ -100,14 +100,12 @@ public class Group3HeroTests
         Assert.Empty(Host.Errors);
     }
 
-    static BoxCollider2D Group3Tests_Trigger(Component c) { var col = c.gameObject.AddComponent<BoxCollider2D>(); col.isTrigger = true; return col; }
-
     [Fact]
     public void HeroPullsACrateAndLetsGoWhenWalkingIntoIt()
     {
         Host.Reset();
         Hero h = Standing();
-        var pusher = Kit.Make<HeroPush>(p => { Group3Tests_Trigger(p); p.scrHero = h; });
+        var pusher = Kit.Make<HeroPush>(p => { Kit.Trigger(p); p.scrHero = h; });
         var crate = Kit.Body("pull", trigger: true);
         crate.gameObject.AddComponent<Rigidbody2D>();
         crate.transform.position = new Vector3(1.5f, 0f, 0f);
@@ -131,7 +129,7 @@ public class Group3HeroTests
     {
         Host.Reset();
         Hero h = Standing();
-        var lever = Kit.Make<Lever>(l => { Group3Tests_Trigger(l); l.target.position = new Vector3(1.2f, 0f, 0f); });
+        var lever = Kit.Make<Lever>(l => { Kit.Trigger(l); l.target.position = new Vector3(1.2f, 0f, 0f); });
         Host.Frame();
         Host.Touch(h.colStand, lever.GetComponent<BoxCollider2D>());
         Host.Frame();
@@ -302,7 +300,7 @@ public class Group3HeroTests
     {
         Host.Reset();
         Hero h = Standing();
-        var lever = Kit.Make<Lever>(l => { Group3Tests_Trigger(l); l.isFixLever = true; l.target.position = new Vector3(1.2f, 0f, 0f); });
+        var lever = Kit.Make<Lever>(l => { Kit.Trigger(l); l.isFixLever = true; l.target.position = new Vector3(1.2f, 0f, 0f); });
         Host.Frame();
         Host.Touch(h.colStand, lever.GetComponent<BoxCollider2D>());
         Host.Frame();
@@ -326,7 +324,7 @@ public class Group3HeroTests
     {
         Host.Reset();
         Hero h = Standing();
-        var pult = Kit.Make<ControlPult>(c => { Group3Tests_Trigger(c); c.target.position = new Vector3(1f, 0f, 0f); });
+        var pult = Kit.Make<ControlPult>(c => { Kit.Trigger(c); c.target.position = new Vector3(1f, 0f, 0f); });
         Host.Frame();
         Host.Touch(h.colStand, pult.GetComponent<BoxCollider2D>());
         Host.Frame();

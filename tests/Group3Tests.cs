@@ -5,11 +5,6 @@ using Xunit;
 public class Group3Tests
 {
     static Transform T(string name = "t") { return new GameObject(name).transform; }
-    static AudioClip[] Clips(int n) { var a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(); return a; }
-    static BoxCollider2D Trigger(Component c) { var col = c.gameObject.AddComponent<BoxCollider2D>(); col.isTrigger = true; return col; }
-
-    /// <summary>One contact: touch, a step for Enter, part, a step for Exit.</summary>
-    static void Hit(Collider2D a, Collider2D b) { Host.Touch(a, b); Host.Frame(); Host.Part(a, b); Host.Frame(); }
 
     static MainScriptUI Stage(int stage) { return Kit.Make<MainScriptUI>(m => m.stage = stage, active: false); }
 
@@ -59,10 +54,10 @@ public class Group3Tests
         var lever = Kit.Make<FireLever>(l => l.scrMainCab = gun);
         var hand = Kit.Body("hand", trigger: true);
         gun.state = 5;
-        Hit(hand, Trigger(lever));
+        Kit.Pass(hand, Kit.Trigger(lever));
         Assert.Equal(5, gun.state);
         gun.state = 6;
-        Hit(hand, lever.GetComponent<BoxCollider2D>());
+        Kit.Pass(hand, lever.GetComponent<BoxCollider2D>());
         Assert.Equal(7, gun.state);
         Assert.Equal(2, w.state);
         Assert.Empty(Host.Errors);
@@ -72,8 +67,8 @@ public class Group3Tests
     {
         return Kit.Make<ExplodeTrig>(e =>
         {
-            e.gameObject.AddComponent<AudioSource>(); Trigger(e);
-            e.sndExpl = Clips(1); e.sndFlame = Clips(1);
+            e.gameObject.AddComponent<AudioSource>(); Kit.Trigger(e);
+            e.sndExpl = Kit.Clips(1); e.sndFlame = Kit.Clips(1);
             e.toTurnOn = new[] { new GameObject("on") }; e.toTurnOff = new[] { new GameObject("off") };
         });
     }
@@ -85,7 +80,7 @@ public class Group3Tests
         ExplodeTrig a = Charge(), b = Charge();
         a.scrExps = new[] { b, a };
         b.scrExps = new[] { a };
-        Hit(Kit.Body("Player"), a.GetComponent<BoxCollider2D>());
+        Kit.Pass(Kit.Body("Player"), a.GetComponent<BoxCollider2D>());
         Assert.True(a.fired && b.fired);
         Assert.True(a.toTurnOn[0].activeSelf);
         Assert.False(b.toTurnOff[0].activeSelf);
@@ -111,11 +106,11 @@ public class Group3Tests
         });
         var helic = Kit.Body("helic", trigger: true);
         vez.rbspeedX = 5f;
-        Hit(helic, debris.colBox);
+        Kit.Pass(helic, debris.colBox);
         Assert.Equal(RigidbodyType2D.Static, debris.rb.bodyType);
         Assert.True(debris.audSor.isPlaying);
         vez.rbspeedX = 20f;
-        Hit(helic, debris.colBox);
+        Kit.Pass(helic, debris.colBox);
         Assert.Equal(RigidbodyType2D.Dynamic, debris.rb.bodyType);
         Assert.Equal("BackNearWalls", debris.spren.sortingLayerName);
         Assert.True(vez.rb.velocity.x < 0f);
@@ -133,10 +128,10 @@ public class Group3Tests
         Host.Reset();
         var doll = Kit.Make<FlashDollFalling>(d =>
         {
-            d.gameObject.AddComponent<AudioSource>(); Trigger(d); d.sndLamp = Clips(5); d.everyframe = 3;
+            d.gameObject.AddComponent<AudioSource>(); Kit.Trigger(d); d.sndLamp = Kit.Clips(5); d.everyframe = 3;
             d.flashlight.SetActive(false);
         });
-        Hit(Kit.Body("Player"), doll.GetComponent<BoxCollider2D>());
+        Kit.Pass(Kit.Body("Player"), doll.GetComponent<BoxCollider2D>());
         Assert.True(doll.flashlight.activeSelf);
         Assert.True(doll.getted);
         Assert.False(doll.gameObject.activeSelf);
@@ -146,7 +141,7 @@ public class Group3Tests
 
     static GearBox Box(bool locked)
     {
-        return Kit.Make<GearBox>(b => { Trigger(b); b._locked = locked; b.live = 3; b.keyNum = 3; b.sor.clip = new AudioClip(); });
+        return Kit.Make<GearBox>(b => { Kit.Trigger(b); b._locked = locked; b.live = 3; b.keyNum = 3; b.sor.clip = new AudioClip(); });
     }
 
     [Fact]
@@ -155,12 +150,12 @@ public class Group3Tests
         Host.Reset();
         GearBox box = Box(false);
         var ham = Kit.Body("ham", trigger: true);
-        Hit(ham, box.GetComponent<BoxCollider2D>());
+        Kit.Pass(ham, box.GetComponent<BoxCollider2D>());
         Assert.Equal(1f / 3f, box.imgRoundHam.fillAmount, 4);
         Assert.True(box.canvazHam.activeSelf);
-        Hit(ham, box.GetComponent<BoxCollider2D>());
+        Kit.Pass(ham, box.GetComponent<BoxCollider2D>());
         Assert.False(box.getted);
-        Hit(ham, box.GetComponent<BoxCollider2D>());
+        Kit.Pass(ham, box.GetComponent<BoxCollider2D>());
         Assert.True(box.getted);
         Assert.True(box.anim.GetBool("done"));
         Assert.True(box.jumpedOutObject.activeSelf);
@@ -174,13 +169,13 @@ public class Group3Tests
         Hero h = Kit.Hero();
         GearBox box = Box(true);
         var hand = Kit.Body("hand", trigger: true);
-        Hit(hand, box.GetComponent<BoxCollider2D>());
+        Kit.Pass(hand, box.GetComponent<BoxCollider2D>());
         Assert.False(box.getted);
         Assert.True(box.cloud.activeSelf);
         Host.Run(2.1f);
         Assert.False(box.cloud.activeSelf);
         h.keys[3] = true;
-        Hit(hand, box.GetComponent<BoxCollider2D>());
+        Kit.Pass(hand, box.GetComponent<BoxCollider2D>());
         Assert.True(box.getted);
         Assert.False(h.keys[3]);
         Assert.True(box.goUnlocked.activeSelf);
@@ -191,7 +186,7 @@ public class Group3Tests
     {
         return Kit.Make<Generator>(g =>
         {
-            g.boxcol = Trigger(g); g.keyzzz = new bool[5]; g.spPred = new[] { new Sprite(), new Sprite(), new Sprite() };
+            g.boxcol = Kit.Trigger(g); g.keyzzz = new bool[5]; g.spPred = new[] { new Sprite(), new Sprite(), new Sprite() };
             g.spRenLights = new[] { new GameObject("lamp").AddComponent<SpriteRenderer>() }; g.timerFixxKey = 1f;
         });
     }
@@ -205,10 +200,10 @@ public class Group3Tests
         var hand = Kit.Body("hand", trigger: true);
         var key = Kit.Body("key", trigger: true);
         for (int i = 0; i < 5; i++) h.keys[i] = true;
-        for (int i = 0; i < 4; i++) Hit(hand, gen.boxcol);
+        for (int i = 0; i < 4; i++) Kit.Pass(hand, gen.boxcol);
         Assert.False(gen.collected);
         Assert.True(h.keys[4]);
-        Hit(hand, gen.boxcol);
+        Kit.Pass(hand, gen.boxcol);
         Assert.True(gen.collected);
         Assert.True(gen.cloudKey.activeSelf);
         Host.Touch(key, gen.boxcol);
@@ -243,14 +238,14 @@ public class Group3Tests
     {
         Host.Reset();
         Hero h = Kit.Hero();
-        var drill = Kit.Make<GeneratorUnderground>(g => { Trigger(g); g.scrHero = h; });
+        var drill = Kit.Make<GeneratorUnderground>(g => { Kit.Trigger(g); g.scrHero = h; });
         var hand = Kit.Body("hand", trigger: true);
         for (int i = 5; i <= 10; i++) h.keys[i] = true;
-        for (int i = 0; i < 6; i++) Hit(hand, drill.GetComponent<BoxCollider2D>());
+        for (int i = 0; i < 6; i++) Kit.Pass(hand, drill.GetComponent<BoxCollider2D>());
         Assert.Equal(6, drill.state);
         Assert.Equal(drill.spred_3, drill.spren2.sprite);
         Assert.False(drill.animgen.enabled);
-        Hit(hand, drill.GetComponent<BoxCollider2D>());
+        Kit.Pass(hand, drill.GetComponent<BoxCollider2D>());
         Assert.Equal(7, drill.state);
         Assert.True(drill.animgen.enabled);
         Assert.True(drill.animDrill.GetBool("go"));
@@ -261,9 +256,9 @@ public class Group3Tests
     {
         return Kit.Make<HelicopterUnderground>(c =>
         {
-            c.rb = c.gameObject.AddComponent<Rigidbody2D>(); Trigger(c);
+            c.rb = c.gameObject.AddComponent<Rigidbody2D>(); Kit.Trigger(c);
             c.hero = h.gameObject; c.scrHero = h; c.scrMain = Stage(0); c.live = true;
-            c.sndIronHit = Clips(2); c.everyframe = 2; c.everyframe2 = 5; c.speedchanges = 0.1f; c.inNear = -40f; c.outNear = -30f;
+            c.sndIronHit = Kit.Clips(2); c.everyframe = 2; c.everyframe2 = 5; c.speedchanges = 0.1f; c.inNear = -40f; c.outNear = -30f;
         });
     }
 
@@ -283,10 +278,10 @@ public class Group3Tests
         Host.Run(0.2f);
         Assert.True(heli.fixxxed);
         Host.Part(key, col);
-        Hit(hand, col);
+        Kit.Pass(hand, col);
         Assert.True(heli.loaded);
         Assert.False(h.keys[2]);
-        Hit(hand, col);
+        Kit.Pass(hand, col);
         Assert.True(heli.working);
         Assert.False(h.gameObject.activeSelf);
         Assert.True(heli.heroIn.activeSelf);
@@ -312,7 +307,7 @@ public class Group3Tests
         Hero h = Kit.Hero();
         HelicopterUnderground heli = Heli(h);
         heli.fixxxed = heli.loaded = true;
-        Hit(Kit.Body("hand", trigger: true), heli.GetComponent<BoxCollider2D>());
+        Kit.Pass(Kit.Body("hand", trigger: true), heli.GetComponent<BoxCollider2D>());
         Assert.True(heli.working);
         var hull = Kit.Make<HelicopterUndergroundAdds>(a => { a.gameObject.AddComponent<BoxCollider2D>(); a.rb = heli.rb; a.scrHelicMain = heli; });
         Host.Touch(Kit.Body("Untagged", layer), hull.GetComponent<BoxCollider2D>());
@@ -335,14 +330,14 @@ public class Group3Tests
         Hero h = Kit.Hero();
         HelicopterUnderground heli = Heli(h);
         var col = heli.GetComponent<BoxCollider2D>();
-        Hit(Kit.Body("train", trigger: true), col);
+        Kit.Pass(Kit.Body("train", trigger: true), col);
         Assert.True(heli.jetready);
         var ham = Kit.Body("ham", trigger: true);
-        for (int i = 0; i < 30; i++) Hit(ham, col);
+        for (int i = 0; i < 30; i++) Kit.Pass(ham, col);
         Assert.False(heli.jetpacked);
         Assert.Equal(1f, heli.imgRoundHam.fillAmount);
         heli.sprenJetOnBoard.transform.position = new Vector3(3f, 4f, 0f);
-        Hit(ham, col);
+        Kit.Pass(ham, col);
         Assert.True(heli.jetpacked);
         Assert.True(heli.jetPackObj.activeSelf);
         Assert.False(heli.sprenJetOnBoard.activeSelf);
@@ -354,19 +349,19 @@ public class Group3Tests
     public void PostOfficeHelicopterTakesOffOncePerEnable()
     {
         Host.Reset();
-        var heli = Kit.Make<HellicopterPostOffice>(p => { Trigger(p); p.rotan1 = Kit.Make<RotatorAnim>(); p.rotan2 = Kit.Make<RotatorAnim>(); });
+        var heli = Kit.Make<HellicopterPostOffice>(p => { Kit.Trigger(p); p.rotan1 = Kit.Make<RotatorAnim>(); p.rotan2 = Kit.Make<RotatorAnim>(); });
         var player = Kit.Body("Player");
-        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Kit.Pass(player, heli.GetComponent<BoxCollider2D>());
         Assert.Equal(5f, heli.rotan1.anim.GetFloat("speed"));
         Assert.Equal(5f, heli.rotan2.anim.GetFloat("speed"));
         Assert.True(heli.anim.GetBool("go"));
         heli.anim.SetBool("go", false);
-        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Kit.Pass(player, heli.GetComponent<BoxCollider2D>());
         Assert.False(heli.anim.GetBool("go"));
         heli.gameObject.SetActive(false);
         heli.gameObject.SetActive(true);
         Assert.Equal(2f, heli.rotan1.anim.GetFloat("speed"));
-        Hit(player, heli.GetComponent<BoxCollider2D>());
+        Kit.Pass(player, heli.GetComponent<BoxCollider2D>());
         Assert.True(heli.anim.GetBool("go"));
     }
 
@@ -375,10 +370,10 @@ public class Group3Tests
     {
         Host.Reset();
         var player = Kit.Body("Player");
-        var foam = Kit.Make<FoamHero>(f => { Trigger(f); f.trHero = player.transform; f.upshift = 2f; });
+        var foam = Kit.Make<FoamHero>(f => { Kit.Trigger(f); f.trHero = player.transform; f.upshift = 2f; });
         var col = foam.GetComponent<BoxCollider2D>();
         player.transform.position = new Vector3(-1f, 0f, 0f);
-        Hit(player, col);
+        Kit.Pass(player, col);
         Assert.True(foam.psFoam.isPlaying);
         Assert.Equal(new Vector3(-1f, 2f, 0f), foam.psFoam.transform.position);
         player.transform.position = new Vector3(1f, 0f, 0f);

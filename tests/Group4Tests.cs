@@ -5,16 +5,6 @@ using Xunit;
 
 public class Group4Tests
 {
-    /// <summary>A trigger collider on the script's own object, as the scene gives it.</summary>
-    static BoxCollider2D Trig(Component c)
-    {
-        var col = c.gameObject.AddComponent<BoxCollider2D>();
-        col.isTrigger = true;
-        return col;
-    }
-
-    static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(_ => new AudioClip()).ToArray(); }
-
     // 4.1
     [Fact]
     public void DollLandingOnPlatformHandsOverToHeroAfterThreeSeconds()
@@ -25,8 +15,8 @@ public class Group4Tests
         var doll = Kit.Make<HeroDollFalling>(d =>
         {
             d.gameObject.AddComponent<AudioSource>();
-            col = Trig(d);
-            d.snd_voice = Clips(1); d.snd_hit = Clips(1);
+            col = Kit.Trigger(d);
+            d.snd_voice = Kit.Clips(1); d.snd_hit = Kit.Clips(1);
             d.e1pos = new Vector2[1]; d.e2pos = new Vector2[1];
             d.goHero.SetActive(false);
             d.transform.position = new Vector3(3, -7, 0);
@@ -117,7 +107,7 @@ public class Group4Tests
         var ui = Ui();
         var hero = Kit.Body("Player");
         BoxCollider2D col = null;
-        var h = Kit.Make<HintTemp>(t => { t.scrMain = ui; t.colHero = hero; t.tmr = 0.5f; col = Trig(t); });
+        var h = Kit.Make<HintTemp>(t => { t.scrMain = ui; t.colHero = hero; t.tmr = 0.5f; col = Kit.Trigger(t); });
         Host.Touch(col, hero);
         Host.Frame();
         Assert.True(h.cloud.activeSelf);
@@ -144,7 +134,7 @@ public class Group4Tests
         }, null, false);
         ui.scrLettUIbox = new[] { null, box };
         BoxCollider2D col = null;
-        var letter = Kit.Make<Letter>(l => { l.letternum = 1; l.trigname = "go"; col = Trig(l); });
+        var letter = Kit.Make<Letter>(l => { l.letternum = 1; l.trigname = "go"; col = Kit.Trigger(l); });
         Host.Touch(col, Kit.Body("hand"));
         Host.Frame();
         Assert.True(letter.getted && !letter.gameObject.activeSelf && letter.anim.GetBool("go"));
@@ -230,7 +220,7 @@ public class Group4Tests
         var tr = Kit.Make<MagpieTrigger>();
         var postman = Kit.Make<PostmanOld>();
         BoxCollider2D c = null;
-        var k = Kit.Make<KranTubePuzzle>(p => { p.scrRoll = roll; p.scrMagTr = tr; p.scrPostman = postman; c = Trig(p); });
+        var k = Kit.Make<KranTubePuzzle>(p => { p.scrRoll = roll; p.scrMagTr = tr; p.scrPostman = postman; c = Kit.Trigger(p); });
         col = c;
         return k;
     }
@@ -342,7 +332,7 @@ public class Group4Tests
     {
         Host.Reset();
         BoxCollider2D col = null;
-        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Trig(l); });
+        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Kit.Trigger(l); });
         var player = Kit.Body("Player");
         player.transform.position = new Vector3(0, 2, 0);
         Host.Touch(col, player);
@@ -362,7 +352,7 @@ public class Group4Tests
     {
         Host.Reset();
         BoxCollider2D col = null;
-        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Trig(l); });
+        var w = Kit.Make<LadderWalkThrough>(l => { l.shiftY = 1; col = Kit.Trigger(l); });
         w.transform.position = new Vector3(0, -1, 0);
         var parent = new GameObject("ladder").transform;
         parent.position = new Vector3(0, -10, 0);
@@ -382,7 +372,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Hero();
         BoxCollider2D foot = null;
-        Kit.Make<HeroGrounding>(g => { g.scrHero = hero; foot = Trig(g); });
+        Kit.Make<HeroGrounding>(g => { g.scrHero = hero; foot = Kit.Trigger(g); });
         var wall = Kit.Body("Untagged", 0);
         wall.gameObject.AddComponent<Rigidbody2D>();
         var plat = Kit.Body("Untagged", 11);
@@ -418,7 +408,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Hero();
         BoxCollider2D hand = null;
-        Kit.Make<HeroPush>(p => { p.scrHero = hero; hand = Trig(p); });
+        Kit.Make<HeroPush>(p => { p.scrHero = hero; hand = Kit.Trigger(p); });
         var cart = Cart(out BoxCollider2D col);
         Host.Touch(hand, col);
         Host.Frame();
@@ -474,7 +464,7 @@ public class Group4Tests
         var hero = Kit.Hero();
         var ui = Ui();
         BoxCollider2D col = null;
-        var h = Kit.Make<HintTempLedder>(t => { t.scrMain = ui; t.scrHero = hero; col = Trig(t); });
+        var h = Kit.Make<HintTempLedder>(t => { t.scrMain = ui; t.scrHero = hero; col = Kit.Trigger(t); });
         var player = Kit.Body("Player");
         Host.Touch(col, player);
         Host.Frame();
@@ -513,7 +503,7 @@ public class Group4Tests
         Assert.Contains(HeroSound.instHeroSound.sndBell, HeroSound.instHeroSound.sor.OneShots);
 
         BoxCollider2D lcol = null;
-        var lift = Kit.Make<LiftQuest>(q => { q.numKey = 2; lcol = Trig(q); });
+        var lift = Kit.Make<LiftQuest>(q => { q.numKey = 2; lcol = Kit.Trigger(q); });
         lift.anim.enabled = false;
         var player = Kit.Body("Player");
         Host.Touch(lcol, player);
@@ -553,7 +543,7 @@ public class Group4Tests
         var jet = new GameObject("jet");
         jet.SetActive(false);
         BoxCollider2D col = null;
-        var pick = Kit.Make<JetPackActivator>(j => { j.scrHero = hero; j.jet = jet; j.scrCam = hero.scrCam; col = Trig(j); });
+        var pick = Kit.Make<JetPackActivator>(j => { j.scrHero = hero; j.jet = jet; j.scrCam = hero.scrCam; col = Kit.Trigger(j); });
         Host.Touch(col, Kit.Body("hand", 0, true));
         Host.Frame();
         Assert.True(hero.jet && jet.activeSelf && !pick.gameObject.activeSelf);
@@ -571,7 +561,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Hero();
         BoxCollider2D col = null;
-        var led = Kit.Make<Ledder>(l => { l.right = true; col = Trig(l); });
+        var led = Kit.Make<Ledder>(l => { l.right = true; col = Kit.Trigger(l); });
         Host.Frame();
         Host.Touch(col, hero.colStand);
         Host.Frame();
@@ -593,7 +583,7 @@ public class Group4Tests
         var hero = Kit.Hero();
         var led = Kit.Make<Ledder>();
         BoxCollider2D col = null;
-        Kit.Make<LedderTopTrigger>(t => { t.ledderScript = led; col = Trig(t); });
+        Kit.Make<LedderTopTrigger>(t => { t.ledderScript = led; col = Kit.Trigger(t); });
         Host.Frame();
         Host.Touch(col, hero.colStand);
         Host.Frame();
@@ -635,7 +625,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Hero();
         BoxCollider2D col = null;
-        var lev = Kit.Make<Lever>(l => { col = Trig(l); });
+        var lev = Kit.Make<Lever>(l => { col = Kit.Trigger(l); });
         Host.Frame();
         Host.Touch(col, hero.colStand);
         Host.Frame();
@@ -657,7 +647,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Body("Player");
         BoxCollider2D col = null;
-        var lift = Kit.Make<Lift_LastLev>(l => { l.goHero = hero.gameObject; l.trUp.position = new Vector3(5, 20, 0); col = Trig(l); });
+        var lift = Kit.Make<Lift_LastLev>(l => { l.goHero = hero.gameObject; l.trUp.position = new Vector3(5, 20, 0); col = Kit.Trigger(l); });
         Host.Touch(col, hero);
         Host.Axis("Vertical", 1f);
         Host.Frame(2);
@@ -679,7 +669,7 @@ public class Group4Tests
         Host.Reset();
         var hero = Kit.Body("Player");
         BoxCollider2D col = null;
-        var lift = Kit.Make<LiftAfterWash>(l => { l.hero = hero.gameObject; l.target.transform.position = new Vector3(1, 2, 0); col = Trig(l); });
+        var lift = Kit.Make<LiftAfterWash>(l => { l.hero = hero.gameObject; l.target.transform.position = new Vector3(1, 2, 0); col = Kit.Trigger(l); });
         Host.Touch(col, hero);
         Host.Frame();
         Assert.Same(lift.lift, hero.transform.parent);

@@ -7,19 +7,12 @@ using Xunit;
 // ammo lift, decoration and the debug camera (5.2, 5.4, 5.14-5.22).
 public class Group5MachineTests
 {
-    static BoxCollider2D Trigger(Component c)
-    {
-        var col = c.gameObject.AddComponent<BoxCollider2D>();
-        col.isTrigger = true;
-        return col;
-    }
-
     static LiftZavod CallLift(bool right, out BoxCollider2D player)
     {
         var p = player = Kit.Body("Player");
         p.gameObject.AddComponent<Rigidbody2D>();
-        var lift = Kit.Make<LiftZavod>(l => { l.hero = p.gameObject; l.rightlift = right; Trigger(l); });
-        var button = Kit.Make<ZavodLiftButton>(b => { b.scrLift = lift; Trigger(b); });
+        var lift = Kit.Make<LiftZavod>(l => { l.hero = p.gameObject; l.rightlift = right; Kit.Trigger(l); });
+        var button = Kit.Make<ZavodLiftButton>(b => { b.scrLift = lift; Kit.Trigger(b); });
         Host.Touch(button.GetComponent<BoxCollider2D>(), Kit.Body("hand", 0, true));
         Host.Frame();
         lift.LIFTGETFLOOR();
@@ -77,7 +70,7 @@ public class Group5MachineTests
     public void MagpieTriggerFiresOnceAndOnlyWhenActive()
     {
         Host.Reset();
-        var t = Kit.Make<MagpieTrigger>(m => { m.triggername = "fly"; Trigger(m); });
+        var t = Kit.Make<MagpieTrigger>(m => { m.triggername = "fly"; Kit.Trigger(m); });
         var player = Kit.Body("Player");
         Host.Touch(t.GetComponent<BoxCollider2D>(), player); Host.Frame();
         Assert.False(t.anim.GetBool("fly"));
@@ -115,7 +108,7 @@ public class Group5MachineTests
         {
             b.scrPuzMain = m; b.reset = reset; b.sets = sets; b.snds = new[] { new AudioClip() };
             b.animWorkers = Array.ConvertAll(m.scrWorkers, w => w.anim);
-            Trigger(b);
+            Kit.Trigger(b);
         }).GetComponent<BoxCollider2D>();
 
     static void Press(BoxCollider2D button)
@@ -174,7 +167,7 @@ public class Group5MachineTests
                 p.sndFall = new[] { new AudioClip() };
                 p.transform.position = new Vector3(3f * i, 0f, 0f);
             });
-        var main = Kit.Make<MolochPorshenMain>(m => { m.scrMolPor = pistons; m.delay = 0.5f; m.col.enabled = false; Trigger(m); });
+        var main = Kit.Make<MolochPorshenMain>(m => { m.scrMolPor = pistons; m.delay = 0.5f; m.col.enabled = false; Kit.Trigger(m); });
         Host.Run(1.45f);
         Assert.False(pistons[2].anim.GetBool("go"));
         Host.Run(0.1f);
@@ -242,7 +235,7 @@ public class Group5MachineTests
         {
             m.scrHero = h; m.scrInterObj = item; m.scrRoll = roll; m.scrPuzTubeMain = tubes;
             m.tubes = new[] { new GameObject("tube").transform };
-            Trigger(m);
+            Kit.Trigger(m);
         });
         h.keys[4] = true;
         Press(motor.GetComponent<BoxCollider2D>());
@@ -262,7 +255,7 @@ public class Group5MachineTests
     {
         Host.Reset();
         Hero h = Kit.Hero();
-        var mech = Kit.Make<MechanismTemp>(m => { m.scrHero = h; m.jet.SetActive(false); Trigger(m); });
+        var mech = Kit.Make<MechanismTemp>(m => { m.scrHero = h; m.jet.SetActive(false); Kit.Trigger(m); });
         var key = Kit.Body("key", 0, true);
         Host.Touch(mech.GetComponent<BoxCollider2D>(), key);
         Host.Run(1.5f);
@@ -288,7 +281,7 @@ public class Group5MachineTests
         {
             x.npc1 = Kit.Make<NPC_A>(); x.npc2 = Kit.Make<NPC_A>(); x.npc3 = Kit.Make<NPC_A>();
             x.scrAchives = Kit.Make<SteamAchives>(a => a.achive_name = "BUS");
-            Trigger(x);
+            Kit.Trigger(x);
         });
         var player = Kit.Body("Player");
         Host.Touch(m.GetComponent<BoxCollider2D>(), player); Host.Frame();

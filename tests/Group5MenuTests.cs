@@ -6,21 +6,14 @@ using Xunit;
 // Group 5: intro (5.9), title menu (5.10-5.12), office (5.13).
 public class Group5MenuTests
 {
-    static GameObject[] Objs(int n, bool active = false)
-    {
-        var a = new GameObject[n];
-        for (int i = 0; i < n; i++) { a[i] = new GameObject("o" + i); a[i].SetActive(active); }
-        return a;
-    }
-
     // The title menu as scene 1 holds it: locked level buttons inactive, the backpacks hidden.
     static MenuScript Menu(Action<MenuScript> more = null)
     {
         return Kit.Make<MenuScript>(m =>
         {
             m.gameObject.AddComponent<Animator>();
-            m.levelsBTNS = Objs(95);
-            m.lvlBackPack = Objs(7);
+            m.levelsBTNS = Kit.Objs(95, false);
+            m.lvlBackPack = Kit.Objs(7, false);
             m.spsLevels = new Sprite[95];
             m.sliVol.onValueChanged.AddListener(v => m.SetVol());
             more?.Invoke(m);
@@ -203,7 +196,7 @@ public class Group5MenuTests
     public void OfficeFirstEntryStartsWorkAndBossOrderSetsState2()
     {
         Host.Reset();
-        var o = Kit.Make<MainOffice>(x => { x.arms_pc1 = Objs(4); x.gameObject.AddComponent<BoxCollider2D>().isTrigger = true; });
+        var o = Kit.Make<MainOffice>(x => { x.arms_pc1 = Kit.Objs(4, false); x.gameObject.AddComponent<BoxCollider2D>().isTrigger = true; });
         var player = Kit.Body("Player");
         Host.Touch(o.GetComponent<BoxCollider2D>(), player);
         Host.Frame();

@@ -8,8 +8,8 @@ public class Group6RuleTests
     {
         return Kit.Make<PultZavodPuzzle>(c =>
         {
-            c.sprenBats = Group6Tests.Many<SpriteRenderer>(7);
-            c.sprenLights = Group6Tests.Many<SpriteRenderer>(7);
+            c.sprenBats = Kit.Many<SpriteRenderer>(7);
+            c.sprenLights = Kit.Many<SpriteRenderer>(7);
             c.batWeit = new[] { 3, 1, 3, 1, 3, 1, 1 };
         });
     }
@@ -48,7 +48,7 @@ public class Group6RuleTests
     {
         Host.Reset();
         Kit.Hero();
-        var mover = Kit.Make<MoverZavod>(c => { c.sprenBats = Group6Tests.Many<SpriteRenderer>(3); c.sprenLights = Group6Tests.Many<SpriteRenderer>(3); });
+        var mover = Kit.Make<MoverZavod>(c => { c.sprenBats = Kit.Many<SpriteRenderer>(3); c.sprenLights = Kit.Many<SpriteRenderer>(3); });
         var p = Panel();
         p.scrMover = mover;
         p.sprenBats[4].enabled = true;

@@ -4,17 +4,12 @@ using Xunit;
 
 public class Group6Tests
 {
-    internal static T[] Many<T>(int n) where T : Component
-    {
-        return Enumerable.Range(0, n).Select(i => new GameObject("e" + i).AddComponent<T>()).ToArray();
-    }
-
     // 6.2
     [Fact]
     public void CartSpeedFromBatteriesAndOneGoPerTrip()
     {
         Host.Reset();
-        var m = Kit.Make<MoverZavod>(c => { c.sprenBats = Many<SpriteRenderer>(3); c.sprenLights = Many<SpriteRenderer>(3); });
+        var m = Kit.Make<MoverZavod>(c => { c.sprenBats = Kit.Many<SpriteRenderer>(3); c.sprenLights = Kit.Many<SpriteRenderer>(3); });
         m.sprenBats[0].enabled = true;
         m.SetBettery();
         Assert.Equal(1.5f, m.sor.pitch);
@@ -196,20 +191,18 @@ public class Group6Tests
 
 public class Group6SceneTests
 {
-    static T[] Many<T>(int n) where T : Component => Group6Tests.Many<T>(n);
-
     static PultZavodPuzzle Panel(bool finalblock)
     {
         return Kit.Make<PultZavodPuzzle>(c =>
         {
             c.finalblock = finalblock;
-            c.sprenBats = Many<SpriteRenderer>(7);
-            c.sprenLights = Many<SpriteRenderer>(7);
+            c.sprenBats = Kit.Many<SpriteRenderer>(7);
+            c.sprenLights = Kit.Many<SpriteRenderer>(7);
             c.batWeit = new int[7];
             c.scrAchives = null;
             c.col = c.gameObject.AddComponent<BoxCollider2D>();
             c.col.isTrigger = true;
-            c.scrPuzAdds = Kit.Make<PuzAddsMain>(p => p.sprenLamps = Many<SpriteRenderer>(1));
+            c.scrPuzAdds = Kit.Make<PuzAddsMain>(p => p.sprenLamps = Kit.Many<SpriteRenderer>(1));
             c.scrLightnng = Kit.Make<MolochLightning>();
         });
     }
@@ -410,19 +403,11 @@ public class Group6SceneTests
             c.numofhint = 4;
             c.objToAct.SetActive(false);
         });
-        EnterAndLeave(z, h);
-        EnterAndLeave(z, h);
+        Kit.Pass(z.GetComponent<Collider2D>(), h.colStand);
+        Kit.Pass(z.GetComponent<Collider2D>(), h.colStand);
         Assert.Equal(4, Hero.instHint.numOfHint);
         Assert.Single(ui.sor.OneShots);
         Assert.True(z.objToAct.activeSelf);
-    }
-
-    static void EnterAndLeave(Component zone, Hero h)
-    {
-        Host.Touch(zone.GetComponent<Collider2D>(), h.colStand);
-        Host.Frame();
-        Host.Part(zone.GetComponent<Collider2D>(), h.colStand);
-        Host.Frame();
     }
 
     // 6.12

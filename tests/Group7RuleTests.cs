@@ -14,22 +14,22 @@ public class Group7RuleTests
         var h = Kit.Hero();
         var tr = Kit.Make<SceneTranslator>(x => x.levelTo = 9);
         var wagon = Kit.Body();
-        var m = Kit.Make<PuzAddsMain>(p => { p.sprenLamps = Many<SpriteRenderer>(2); p.scTR = tr; p.coVagon = wagon; });
+        var m = Kit.Make<PuzAddsMain>(p => { p.sprenLamps = Kit.Many<SpriteRenderer>(2); p.scTR = tr; p.coVagon = wagon; });
         m.cabMarker.position = new Vector3(10, 0, 0);
         for (int i = 0; i < 3; i++) m.TriggerGo();
-        Host.Touch(Col(m), h.colStand);
+        Host.Touch(Kit.Col(m), h.colStand);
         Host.Frame();
         h.transform.position = new Vector3(12, 0, 0);
-        Host.Part(Col(m), h.colStand);
+        Host.Part(Kit.Col(m), h.colStand);
         Host.Frame();
         Assert.Equal(3, m.state);
-        Host.Touch(Col(m), wagon);
+        Host.Touch(Kit.Col(m), wagon);
         Host.Frame();
         wagon.transform.position = new Vector3(12, 0, 0);
-        Host.Part(Col(m), wagon);
-        Host.Touch(Col(m), h.colStand);
+        Host.Part(Kit.Col(m), wagon);
+        Host.Touch(Kit.Col(m), h.colStand);
         Host.Frame();
-        Host.Part(Col(m), h.colStand);
+        Host.Part(Kit.Col(m), h.colStand);
         Host.Frame();
         Assert.Equal(4, m.state);
         Assert.True(m.colDoor.enabled);
@@ -49,19 +49,19 @@ public class Group7RuleTests
     public void LightsResetRestoresStartAndSolvedPuzzleIgnoresButtons()
     {
         Host.Reset();
-        var main = Kit.Make<PuzAMain>(p => { p.startPoints = new[] { true, false }; p.points = new bool[2]; p.spRens = Many<SpriteRenderer>(2); });
+        var main = Kit.Make<PuzAMain>(p => { p.startPoints = new[] { true, false }; p.points = new bool[2]; p.spRens = Kit.Many<SpriteRenderer>(2); });
         var a = Kit.Make<Puz_A_Button>(p => { p.scrPuzMain = main; p.sets = new[] { true, false }; });
         var b = Kit.Make<Puz_A_Button>(p => { p.scrPuzMain = main; p.sets = new[] { false, true }; });
         var reset = Kit.Make<Puz_A_Button>(p => { p.scrPuzMain = main; p.reset = true; });
-        Hit(a, "hand");
+        Kit.Hit(a, "hand");
         Assert.Equal(new[] { false, false }, main.points);
         Assert.Same(main.sprLightOff, main.spRens[0].sprite);
-        Hit(reset, "hand");
+        Kit.Hit(reset, "hand");
         Assert.Equal(new[] { true, false }, main.points);
-        Hit(b, "hand");
+        Kit.Hit(b, "hand");
         Assert.True(main.solved);
-        Hit(reset, "hand");
-        Hit(a, "hand");
+        Kit.Hit(reset, "hand");
+        Kit.Hit(a, "hand");
         Assert.Equal(new[] { true, true }, main.points);
     }
 
@@ -72,8 +72,8 @@ public class Group7RuleTests
         Kit.Make<HeroSound>();
         var circle = Kit.Make<PuzzleTubeCircle>(x => x.tubes = new[] { new GameObject("tube") });
         var other = Kit.Body();
-        Host.Touch(Col(circle), circle.tubes[0].AddComponent<BoxCollider2D>());
-        Host.Touch(Col(circle), other);
+        Host.Touch(Kit.Col(circle), circle.tubes[0].AddComponent<BoxCollider2D>());
+        Host.Touch(Kit.Col(circle), other);
         Host.Frame();
         Assert.Same(circle.circleParent, circle.tubes[0].transform.parent);
         Assert.Null(other.transform.parent);
@@ -83,7 +83,7 @@ public class Group7RuleTests
         main.scrRoll = roll;
         main.circ.rotation = Quaternion.AngleAxis(30, Vector3.forward);
         main.GoRot();
-        Hit(roll, "hand");
+        Kit.Hit(roll, "hand");
         Assert.False(roll.animIT.GetBool("go"));
         main.roll.rotation = Quaternion.AngleAxis(45, Vector3.forward);
         Host.Frame();
@@ -92,7 +92,7 @@ public class Group7RuleTests
         main.StopRot();
         Assert.False(roll.solved);
         Assert.False(main.psSteamEnd.isPlaying);
-        Hit(roll, "hand");
+        Kit.Hit(roll, "hand");
         Assert.True(roll.animIT.GetBool("go"));
     }
 
@@ -107,7 +107,7 @@ public class Group7RuleTests
             c.scrCamShake = Kit.Make<CameraShake>(); c.scrAmmo = Kit.Make<BigAmmo>();
         });
         q.StartLevel(1);
-        Hit(cannon, "ammo");
+        Kit.Hit(cannon, "ammo");
         Assert.True(cannon.anim.GetBool("fire"));
         Assert.False(q.ammo.activeSelf);
         Assert.False(q.hero.activeSelf);
@@ -173,17 +173,17 @@ public class Group7RuleTests
         var rob = Kit.Make<RobotInWindow>();
         var bs = new[] { Kit.Make<SimpleButtonScript>(x => x.isQueueList = true), Kit.Make<SimpleButtonScript>(x => x.isQueueList = true) };
         var list = Kit.Make<ButtonQueueList>(l => { l.arrButton = bs; l.scrRob = rob; });
-        var p = Hit(bs[1], "Player");
+        var p = Kit.Hit(bs[1], "Player");
         Assert.Equal(0, list.pushedButtonCount);
-        Host.Part(Col(bs[1]), p);
+        Host.Part(Kit.Col(bs[1]), p);
         Host.Frame(3);
         Assert.False(bs[1].isPushed);
-        p = Hit(bs[0], "Player");
-        Host.Part(Col(bs[0]), p);
+        p = Kit.Hit(bs[0], "Player");
+        Host.Part(Kit.Col(bs[0]), p);
         Host.Frame(5);
         Assert.True(bs[0].isPushed);
         Assert.False(rob.angry);
-        Hit(bs[1], "Player");
+        Kit.Hit(bs[1], "Player");
         Assert.True(rob.angry);
         Assert.True(rob.mouth.activeSelf);
     }
@@ -193,12 +193,12 @@ public class Group7RuleTests
     {
         Host.Reset();
         var dead = Kit.Make<SimpleButtonScript>(x => x.isWorkingByPower = true);
-        Hit(dead, "Player");
+        Kit.Hit(dead, "Player");
         Assert.False(dead.isPushed);
         Assert.True(dead.pushedSpriteNoPower.activeSelf);
         var timed = Kit.Make<SimpleButtonScript>(x => { x.isWorkingByPower = x.isTimingForPower = true; x.timeForPower = 1; });
-        var p = Hit(timed, "pull");
-        Host.Part(Col(timed), p);
+        var p = Kit.Hit(timed, "pull");
+        Host.Part(Kit.Col(timed), p);
         Host.Run(0.5f);
         Assert.True(timed.isPushed);
         Assert.True(timed.popedSpritePower.activeSelf);
@@ -214,20 +214,20 @@ public class Group7RuleTests
         var fin = Kit.Make<TeleportStartPlaceScript>();
         var button = Kit.Make<SimpleButtonScript>();
         var c = Kit.Make<TeleportControllerScript>(t => { t.button = button; t.startPlace = start; t.finalPlace = fin; });
-        Hit(start, "box", 12);
-        var f = Hit(fin, "Player", 10);
-        var p = Hit(button, "Player");
+        Kit.Hit(start, "box", 12);
+        var f = Kit.Hit(fin, "Player", 10);
+        var p = Kit.Hit(button, "Player");
         Host.Run(2f);
         Assert.False(c.startDoor.isTrigger);
         Assert.False(c.finalDoor.isTrigger);
-        Host.Part(Col(fin), f);
+        Host.Part(Kit.Col(fin), f);
         Host.Frame();
         Assert.Equal(0, fin.objectInPlaceCount);
         Host.Run(1f);
-        Host.Part(Col(button), p);
+        Host.Part(Kit.Col(button), p);
         Host.Frame(4);
         Assert.False(button.isPushed);
-        Hit(button, "Player");
+        Kit.Hit(button, "Player");
         Host.Run(1.7f);
         Assert.False(c.startDoor.isTrigger);
         Host.Run(0.2f);
@@ -244,7 +244,7 @@ public class Group7RuleTests
         var rb = box.gameObject.AddComponent<Rigidbody2D>();
         rb.mass = 75;
         rb.velocity = new Vector2(3, 0);
-        Host.Touch(Col(tube), box);
+        Host.Touch(Kit.Col(tube), box);
         Host.Frame();
         Host.Run(0.9f);
         Assert.NotEqual(50f, box.transform.position.x);
@@ -290,10 +290,10 @@ public class Group7RuleTests
         Host.Reset();
         var s = Kit.Make<SteamBox>(b => { b.timerReady = 0.5f; b.timerFly = 1f; b.constForce = 100; });
         s.upLim.position = new Vector3(0, 10, 0);
-        var key = Hit(s, "key");
+        var key = Kit.Hit(s, "key");
         Assert.True(s.canvaz.activeSelf);
         Host.Run(0.3f);
-        Host.Part(Col(s), key);
+        Host.Part(Kit.Col(s), key);
         Host.Run(1f);
         Assert.False(s.canvaz.activeSelf);
         Assert.False(s.psSteam.isPlaying);
@@ -306,7 +306,7 @@ public class Group7RuleTests
         Host.Reset();
         var h = Kit.Hero();
         var t = Kit.Make<SceneTranslator>(x => { x.levelTo = 3; x.demo = true; x.nextCur = 6; x.heroenable = true; x.panelLoading.SetActive(false); });
-        Host.Touch(Col(t), h.colStand);
+        Host.Touch(Kit.Col(t), h.colStand);
         Host.Frame();
         Assert.Equal(6, PlayerPrefs.GetInt("curLevel"));
         Assert.True(t.panelLoading.activeSelf);
@@ -323,11 +323,11 @@ public class Group7RuleTests
         Host.Reset();
         var h = Kit.Hero();
         var t = Kit.Make<TrainEnter>(x => x.levelTo = 7);
-        Host.Touch(Col(t), h.colStand);
+        Host.Touch(Kit.Col(t), h.colStand);
         Host.Frame();
         Assert.True(t.cloud.activeSelf);
         Assert.False(t.panelLoading.activeSelf);
-        Host.Part(Col(t), h.colStand);
+        Host.Part(Kit.Col(t), h.colStand);
         Host.Frame();
         Assert.False(t.cloud.activeSelf);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
@@ -371,17 +371,17 @@ public class Group7RuleTests
         Host.Reset();
         var h = Kit.Hero();
         var z = Kit.Make<SkinChanger>(x => { x.right_back = true; x.skinIn = 1; x.skinOut = 3; });
-        Host.Touch(Col(z), h.colStand);
+        Host.Touch(Kit.Col(z), h.colStand);
         Host.Frame();
         Assert.Equal(0, h.skin);
         h.transform.position = new Vector3(2, 0, 0);
-        Host.Part(Col(z), h.colStand);
+        Host.Part(Kit.Col(z), h.colStand);
         Host.Frame();
         Assert.Equal(1, h.skin);
-        Host.Touch(Col(z), h.colStand);
+        Host.Touch(Kit.Col(z), h.colStand);
         Host.Frame();
         h.transform.position = new Vector3(-2, 0, 0);
-        Host.Part(Col(z), h.colStand);
+        Host.Part(Kit.Col(z), h.colStand);
         Host.Frame();
         Assert.Equal(3, h.skin);
         Assert.True(z.sprenAnother.enabled);
@@ -394,10 +394,10 @@ public class Group7RuleTests
         var r = Kit.Make<RadioPlaying>(x => x.vol = 0.7f);
         Assert.True(r.sor.isPlaying);
         Assert.Equal(0f, r.sor.volume);
-        Hit(r, "hand");
+        Kit.Hit(r, "hand");
         Assert.Equal(0.7f, r.sor.volume);
         Assert.True(r.goON.activeSelf);
-        Hit(r, "hand");
+        Kit.Hit(r, "hand");
         Assert.Equal(0f, r.sor.volume);
         Assert.True(r.goOFF.activeSelf);
     }
@@ -408,15 +408,15 @@ public class Group7RuleTests
         Host.Reset();
         var h = Kit.Hero();
         var tardis = Kit.Make<Tardis>();
-        Hit(tardis, "Player");
-        Hit(tardis, "Player");
+        Kit.Hit(tardis, "Player");
+        Kit.Hit(tardis, "Player");
         Assert.False(tardis.sprenTardis.enabled);
         Assert.True(tardis.objectToAppear.activeSelf);
-        var run = Kit.Make<RunnungMan>(x => x.animRunman = Many<Animator>(2));
-        Hit(run, "Player");
+        var run = Kit.Make<RunnungMan>(x => x.animRunman = Kit.Many<Animator>(2));
+        Kit.Hit(run, "Player");
         Assert.True(run.animRunman[1].GetBool("run"));
         run.animMain.SetBool("go", false);
-        Hit(run, "Player");
+        Kit.Hit(run, "Player");
         Assert.False(run.animMain.GetBool("go"));
 
         var hint = Kit.Make<SpannerHint>(x => x.transform.position = new Vector3(0, 7, 0));
@@ -466,13 +466,13 @@ public class Group7RuleTests
         var h = Kit.Hero();
         var s = Kit.Make<Sliding>();
         Host.Frame();
-        var pull = Hit(s, "pull");
+        var pull = Kit.Hit(s, "pull");
         h._tmrFall = 0;
         Host.Frame(3);
         Assert.Equal(1f, h._tmrFall);
         Assert.True(s.sor.isPlaying);
         Assert.Equal(h.transform.position, s.sor.transform.position);
-        Host.Part(Col(s), pull);
+        Host.Part(Kit.Col(s), pull);
         Host.Frame();
         Assert.False(s.sor.isPlaying);
     }

@@ -7,44 +7,21 @@ using Xunit;
 
 public class Group7Tests
 {
-    /// <summary>n components of type T, each on its own object.</summary>
-    internal static T[] Many<T>(int n) where T : Component
-    {
-        return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
-    }
-
-    /// <summary>The collider on c's object (a trigger added if it has none).</summary>
-    internal static Collider2D Col(Component c)
-    {
-        Collider2D col = c.GetComponent<Collider2D>();
-        if (col == null) (col = c.gameObject.AddComponent<BoxCollider2D>()).isTrigger = true;
-        return col;
-    }
-
-    /// <summary>A trigger body with tag and layer touches c's collider; one frame passes.</summary>
-    internal static BoxCollider2D Hit(Component c, string tag, int layer = 0, bool trigger = true)
-    {
-        var b = Kit.Body(tag, layer, trigger);
-        Host.Touch(Col(c), b);
-        Host.Frame();
-        return b;
-    }
-
     [Fact] // 7.1
     public void CabinPanelThenHandTwiceStartsConveyorWithRealWagon()
     {
         Host.Reset();
         var t = Kit.Make<PuzAddsTrigger>();
-        var m = Kit.Make<PuzAddsMain>(p => { p.trigger = t.gameObject; p.sprenLamps = Many<SpriteRenderer>(1); });
+        var m = Kit.Make<PuzAddsMain>(p => { p.trigger = t.gameObject; p.sprenLamps = Kit.Many<SpriteRenderer>(1); });
         t.scrPuz = m;
         m.SetState(1);
-        var hand = Hit(t, "hand");
+        var hand = Kit.Hit(t, "hand");
         Assert.Equal(2, m.state);
         Assert.False(t.gameObject.activeSelf);
-        Host.Part(Col(t), hand);
+        Host.Part(Kit.Col(t), hand);
         Host.Frame();
         m.TriggerOn();
-        Hit(t, "hand");
+        Kit.Hit(t, "hand");
         Assert.Equal(3, m.state);
         Assert.True(m.goVagon.activeSelf);
         Assert.False(m.fakeVagon.activeSelf);
@@ -55,11 +32,11 @@ public class Group7Tests
     public void ClawRelayHandStartsMover()
     {
         Host.Reset();
-        var mover = Kit.Make<MoverZavod>(z => { z.sprenBats = Many<SpriteRenderer>(3); z.sprenLights = Many<SpriteRenderer>(3); });
+        var mover = Kit.Make<MoverZavod>(z => { z.sprenBats = Kit.Many<SpriteRenderer>(3); z.sprenLights = Kit.Many<SpriteRenderer>(3); });
         mover.sprenBats[0].enabled = true;
         mover.SetBettery();
         var r = Kit.Make<PultZavodPuzzleAdds>(a => a.scrMover = mover);
-        Hit(r, "hand");
+        Kit.Hit(r, "hand");
         Assert.True(r.anim.GetBool("go"));
         Assert.True(mover.anim.GetBool("go"));
         Assert.False(mover.leftcol.enabled);
@@ -69,9 +46,9 @@ public class Group7Tests
     public void LightsAllOnSolvesAndMovesLift()
     {
         Host.Reset();
-        var main = Kit.Make<PuzAMain>(p => { p.startPoints = new bool[2]; p.points = new bool[2]; p.spRens = Many<SpriteRenderer>(2); });
+        var main = Kit.Make<PuzAMain>(p => { p.startPoints = new bool[2]; p.points = new bool[2]; p.spRens = Kit.Many<SpriteRenderer>(2); });
         var b = Kit.Make<Puz_A_Button>(p => { p.scrPuzMain = main; p.sets = new[] { true, true }; });
-        Hit(b, "hand");
+        Kit.Hit(b, "hand");
         Assert.True(main.solved);
         Assert.True(main.animElev.GetBool("move"));
         Assert.Same(main.sprLightOn, main.spRens[1].sprite);
@@ -91,7 +68,7 @@ public class Group7Tests
         main.StopRot();
         Assert.True(roll.solved);
         Assert.True(main.psSteamEnd.isPlaying);
-        Hit(roll, "hand");
+        Kit.Hit(roll, "hand");
         Assert.False(roll.animIT.GetBool("go"));
         Assert.Empty(Host.Errors);
     }
@@ -102,7 +79,7 @@ public class Group7Tests
         {
             m.levels = Enumerable.Range(0, levels).Select(i => new GameObject("level" + i)).ToArray();
             foreach (GameObject l in m.levels) l.SetActive(false);
-            m.btnLevels = Many<Button>(levels);
+            m.btnLevels = Kit.Many<Button>(levels);
             m.scrCam = Kit.Make<CameraNovem>();
         });
         Host.Frame();
@@ -117,7 +94,7 @@ public class Group7Tests
         var flag = Kit.Make<QUESTEndFlag>(f => { f.scrMain = q; f.hero = q.hero; f.ammo = q.ammo; f.scrAmmo = Kit.Make<BigAmmo>(); });
         q.StartLevel(0);
         Assert.True(q.hero.activeSelf);
-        Hit(flag, "ammo");
+        Kit.Hit(flag, "ammo");
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
         Assert.True(q.pnlWin.activeSelf);
         Assert.False(q.hero.activeSelf);
@@ -151,9 +128,9 @@ public class Group7Tests
     {
         Host.Reset();
         var b = Kit.Make<SimpleButtonScript>();
-        var p = Hit(b, "Player");
+        var p = Kit.Hit(b, "Player");
         Assert.True(b.isPushed);
-        Host.Part(Col(b), p);
+        Host.Part(Kit.Col(b), p);
         Host.Frame(2);
         Assert.True(b.isPushed);
         Host.Frame();
@@ -169,10 +146,10 @@ public class Group7Tests
         var fin = Kit.Make<TeleportStartPlaceScript>();
         var button = Kit.Make<SimpleButtonScript>();
         var c = Kit.Make<TeleportControllerScript>(t => { t.button = button; t.startPlace = start; t.finalPlace = fin; });
-        Hit(start, "box", 12);
+        Kit.Hit(start, "box", 12);
         Assert.Equal(1, start.objectInPlaceCount);
         Assert.Equal(0, fin.objectInPlaceCount);
-        Hit(button, "Player");
+        Kit.Hit(button, "Player");
         Host.Run(1.7f);
         Assert.False(c.startDoor.isTrigger);
         Host.Run(0.15f);
@@ -191,7 +168,7 @@ public class Group7Tests
         w.respown.transform.position = new Vector3(40, 9, 0);
         var p = Kit.Body("platform");
         p.transform.position = new Vector3(-2, 3, 0);
-        Host.Touch(Col(w), p);
+        Host.Touch(Kit.Col(w), p);
         Host.Frame(2);
         Assert.Equal(new Vector3(40, 3, 0), p.transform.position);
     }
@@ -202,11 +179,11 @@ public class Group7Tests
         Host.Reset();
         var s = Kit.Make<SteamBox>(b => { b.timerReady = 0.5f; b.timerFly = 1f; b.constForce = 100; b.rb.mass = 1; });
         s.upLim.position = new Vector3(0, 10, 0);
-        var key = Hit(s, "key");
+        var key = Kit.Hit(s, "key");
         Host.Run(0.6f);
         Assert.True(s.anim.GetBool("on"));
         Assert.True(s.spArrow.enabled);
-        Host.Part(Col(s), key);
+        Host.Part(Kit.Col(s), key);
         Host.Run(0.6f);
         Assert.True(s.psSteam.isPlaying);
         Assert.True(s.rb.velocity.y > 0);
@@ -224,7 +201,7 @@ public class Group7Tests
         var r = Kit.Make<Radio>(x => { x.scrVax = vax; x.sor.Play(); });
         Assert.False(r.sor.isPlaying);
         Assert.False(vax.anim.GetBool("sleep"));
-        Hit(r, "hand");
+        Kit.Hit(r, "hand");
         Assert.True(r.sor.isPlaying);
         Assert.True(vax.anim.GetBool("sleep"));
         Assert.True(r.anim.GetBool("on"));
@@ -237,11 +214,11 @@ public class Group7Tests
         var anim = new GameObject().AddComponent<Animator>();
         var t1 = Kit.Make<TicketTrigger>(t => { t.state = 1; t.anim = anim; });
         var t2 = Kit.Make<TicketTrigger>(t => { t.state = 2; t.anim = anim; });
-        Hit(t2, "Player");
+        Kit.Hit(t2, "Player");
         Assert.Equal(0, anim.GetInteger("state"));
         Assert.False(t2.getted);
-        Hit(t1, "Player");
-        Hit(t2, "Player");
+        Kit.Hit(t1, "Player");
+        Kit.Hit(t2, "Player");
         Assert.Equal(2, anim.GetInteger("state"));
         Assert.Equal(2, t2.animPlane.GetInteger("state"));
     }
@@ -251,10 +228,10 @@ public class Group7Tests
     {
         Host.Reset();
         var a = Kit.Make<SteamAchives>(x => x.achive_name = "ACH_TRAIN");
-        Hit(a, "Player");
+        Kit.Hit(a, "Player");
         Assert.Empty(SteamUserStats.Achievements);
         Kit.Make<SteamManager>();
-        Hit(a, "helic");
+        Kit.Hit(a, "helic");
         Assert.Contains("ACH_TRAIN", SteamUserStats.StoredAchievements);
         Assert.Empty(Host.Errors);
     }
@@ -371,7 +348,7 @@ public class Group7Tests
         h.keys[10] = true;
         PlayerPrefs.SetInt("curLevel", 5);
         var t = Kit.Make<TrainEnter>(x => x.levelTo = 7);
-        Host.Touch(Col(t), h.colStand);
+        Host.Touch(Kit.Col(t), h.colStand);
         Host.Frame();
         Assert.False(h.keys[10]);
         Assert.Equal(7, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
@@ -386,11 +363,11 @@ public class Group7Tests
         var h = Kit.Hero();
         PlayerPrefs.SetInt("curLevel", 5);
         var t = Kit.Make<SceneTranslator>(x => { x.levelTo = 4; x.panelLoading.SetActive(false); });
-        Hit(t, "box");
+        Kit.Hit(t, "box");
         Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Assert.False(t.panelLoading.activeSelf);
         Assert.True(h.gameObject.activeSelf);
-        Host.Touch(Col(t), h.colStand);
+        Host.Touch(Kit.Col(t), h.colStand);
         Host.Frame();
         Assert.Equal(4, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(0, PlayerPrefs.GetInt("curLevel"));
@@ -402,7 +379,7 @@ public class Group7Tests
         Host.Reset();
         var h = Kit.Hero();
         var z = Kit.Make<SkinChanger>(x => x.skinOut = 2);
-        Host.Touch(Col(z), h.colStand);
+        Host.Touch(Kit.Col(z), h.colStand);
         Host.Frame();
         Assert.Equal(2, h.skin);
         Assert.True(z.toActivateOBJ.activeSelf);
@@ -426,8 +403,8 @@ public class Group7Tests
         Host.Frame();
         cat.ChangeTutorState(3);
         Assert.True(h.noTools);
-        var hand = Hit(box, "hand");
-        Host.Part(Col(box), hand);
+        var hand = Kit.Hit(box, "hand");
+        Host.Part(Kit.Col(box), hand);
         Host.Frame();
         Assert.False(h.noTools);
         Assert.Equal(4, cat.tutorstate);
@@ -442,7 +419,7 @@ public class Group7Tests
         var h = Kit.Hero();
         h.keys[3] = true;
         var r = Kit.Make<RocketQuestDemostration>(x => { x.scrHero = h; x.scrIntObvjRocklet = 3; x.scrBox = Kit.Make<BoxFireworks>(); });
-        Hit(r, "hand");
+        Kit.Hit(r, "hand");
         Assert.True(r.solved);
         Assert.True(r.scrBox.solved);
         Assert.False(h.keys[3]);

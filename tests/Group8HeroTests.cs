@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>Group 8 jobs that need the hero.</summary>
 public class Group8HeroTests
 {
-    static AudioClip[] Clips(int n) { return Group8Kit.Many(n, i => new AudioClip()); }
-
     static InterObj Item(Hero hero, int num, bool active)
     {
         return Kit.Make<InterObj>(o =>
@@ -14,15 +12,6 @@ public class Group8HeroTests
             o.scrHero = hero; o.numKey = num; o.staticRB = true;
             o.pgCol = o.gameObject.AddComponent<PolygonCollider2D>();
         }, active: active);
-    }
-
-    static void Take(InterObj item)
-    {
-        var hand = Kit.Body("hand", 0, true);
-        Host.Touch(item.pgCol, hand);
-        Host.Frame();
-        Host.Part(item.pgCol, hand);
-        Host.Frame();
     }
 
     [Fact]
@@ -41,21 +30,21 @@ public class Group8HeroTests
         Host.Hold("CamDist");
         Host.Frame();
         Assert.Equal(2, cat.tutorstate);
-        Group8Kit.Pass(tv, "hand");
+        Kit.Pass(tv, "hand");
         Assert.Equal(3, cat.tutorstate);
         Assert.Same(tv.noise, tv.sor.clip);
-        Group8Kit.Pass(tv, "ham");
+        Kit.Pass(tv, "ham");
         Assert.Equal(0f, tv.imgRoundHam.fillAmount);
         var key = Kit.Body("key", 0, true);
-        Host.Touch(Group8Kit.Trig(tv), key);
+        Host.Touch(Kit.Trigger(tv), key);
         Host.Run(0.9f);
         Assert.False(tv.fixxxed);
         Host.Run(0.2f);
         Assert.True(tv.fixxxed);
         Assert.False(tv.psFlareSmoke.isPlaying);
-        Host.Part(Group8Kit.Trig(tv), key);
+        Host.Part(Kit.Trigger(tv), key);
         Host.Frame();
-        for (int i = 0; i < 3; i++) Group8Kit.Pass(tv, "ham");
+        for (int i = 0; i < 3; i++) Kit.Pass(tv, "ham");
         Assert.True(tv.restored);
         Assert.Equal(1f, tv.anim.GetFloat("Repaired"));
         Assert.Equal(5, cat.tutorstate);
@@ -76,35 +65,35 @@ public class Group8HeroTests
         var mkf = Kit.Make<WashMKF>(m =>
         {
             m.scrHero = hero; m.scrShkaf = shkaf; m.scrWashMain = lift; m.scrintObj = key;
-            m.sndUp = Clips(2); m.sndDown = Clips(2); m.interspeed = 1f;
+            m.sndUp = Kit.Clips(2); m.sndDown = Kit.Clips(2); m.interspeed = 1f;
         });
-        Group8Kit.Pass(mkf, "hand");
+        Kit.Pass(mkf, "hand");
         Host.Run(3f);
         Assert.Equal(0, mkf.state);
-        Group8Kit.Pass(lift, "hand");
+        Kit.Pass(lift, "hand");
         Assert.True(lift.touched);
-        Group8Kit.Pass(mkf, "hand");
+        Kit.Pass(mkf, "hand");
         Host.Run(3f);
         Assert.Equal(1, mkf.state);
-        Group8Kit.Pass(shkaf, "hand");
+        Kit.Pass(shkaf, "hand");
         Assert.Equal(0, shkaf.state);
-        Group8Kit.Pass(mkf, "hand");
+        Kit.Pass(mkf, "hand");
         Host.Run(3f);
         Assert.Equal(2, mkf.state);
         Assert.True(key.gameObject.activeSelf);
-        Take(key);
+        Kit.Pass(key.pgCol, Kit.Body("hand", 0, true));
         Assert.True(hero.keys[3]);
-        for (int i = 0; i < 3; i++) Group8Kit.Pass(shkaf, "hand");
+        for (int i = 0; i < 3; i++) Kit.Pass(shkaf, "hand");
         Assert.False(hero.keys[3]);
         Assert.True(hero.keys[1]);
         Assert.True(hero.keys[2]);
-        for (int i = 0; i < 3; i++) Group8Kit.Pass(lift, "hand");
+        for (int i = 0; i < 3; i++) Kit.Pass(lift, "hand");
         Assert.Equal(3, lift.state);
         Assert.True(lift.animlift.enabled);
         Assert.True(lift.relegreen.activeSelf);
         Assert.True(lift.sor.isPlaying);
         Assert.False(hero.keys[1] || hero.keys[2]);
-        Group8Kit.Pass(lift, "hand");
+        Kit.Pass(lift, "hand");
         Assert.Equal(2, lift.state);
         Assert.False(lift.animlift.enabled);
         Assert.Empty(Host.Errors);
@@ -117,10 +106,10 @@ public class Group8HeroTests
         var hero = Kit.Hero();
         hero.GetInterObj(1, new Sprite(), Vector2.zero);
         var can = Kit.Make<Under_CanistraRobot>(c => c.scrHero = hero);
-        Group8Kit.Pass(can, "hand");
+        Kit.Pass(can, "hand");
         Assert.False(can.canistraIn);
         can.flashlight.SetActive(false);
-        Group8Kit.Pass(can, "hand");
+        Kit.Pass(can, "hand");
         Assert.True(can.canistraIn);
         Assert.False(hero.keys[1]);
         Host.Run(7.5f);
@@ -128,7 +117,7 @@ public class Group8HeroTests
         Host.Run(0.7f);
         Assert.True(can.filled);
         Assert.Contains(HeroSound.instHeroSound.sndBell, HeroSound.instHeroSound.sor.OneShots);
-        Group8Kit.Pass(can, "hand");
+        Kit.Pass(can, "hand");
         Assert.True(hero.keys[2]);
         Assert.True(can.getted);
         Assert.Empty(Host.Errors);
@@ -172,22 +161,22 @@ public class Group8HeroTests
         Host.Reset();
         var hero = Kit.Hero();
         var door = Kit.Make<WallOpeningDoorScript>(d => { d._locked = true; d.keyNum = 4; d.closedCollider = d.gameObject.AddComponent<PolygonCollider2D>(); });
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.True(door.cloud.activeSelf);
         Host.Run(2.1f);
         Assert.False(door.cloud.activeSelf);
         hero.GetInterObj(4, new Sprite(), Vector2.zero);
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.False(hero.keys[4]);
         Assert.True(door.doorClosed.activeSelf);
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.True(door.doorOpened.activeSelf);
         Assert.False(door.doorClosed.activeSelf);
         Assert.True(door.closedCollider.isTrigger);
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.False(door.closedCollider.isTrigger);
         door.blocked = true;
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.False(door.doorOpened.activeSelf);
         Assert.False(door.cloud.activeSelf);
         Assert.Same(door.sndTrkTrk, door.sor.OneShots[door.sor.OneShots.Count - 1]);
@@ -208,20 +197,20 @@ public class Group8HeroTests
         var parts = Group8Kit.Many(2, i => Kit.Make<ZavodPuzzlePart>(p => { p.scrMain = main; p.scrPult = pult; p.upspeed = 10f; p.downspeed = 10f; p.waittime = window; }));
         main.scrPuzPart = parts;
         main.gameObject.SetActive(true);
-        Group8Kit.Pass(parts[0], "key");
+        Kit.Pass(parts[0], "key");
         Assert.False(parts[0].act);
         hero.GetInterObj(5, new Sprite(), Vector2.zero);
-        Group8Kit.Pass(pult, "hand");
+        Kit.Pass(pult, "hand");
         Assert.True(pult.opened);
         Assert.False(hero.keys[5]);
         Host.Run(0.5f);
         Assert.Equal(3f, pult.vorota.position.y);
         var key = Kit.Body("key", 0, true);
-        Host.Touch(Group8Kit.Trig(parts[0]), key);
+        Host.Touch(Kit.Trigger(parts[0]), key);
         Host.Run(1.1f);
         Assert.True(main.full[0]);
-        Host.Part(Group8Kit.Trig(parts[0]), key);
-        Host.Touch(Group8Kit.Trig(parts[1]), key);
+        Host.Part(Kit.Trigger(parts[0]), key);
+        Host.Touch(Kit.Trigger(parts[1]), key);
         Host.Run(1.1f);
         Assert.Equal(solved, main.anim.GetBool("ok"));
         Assert.Equal(solved, parts[0].done && parts[1].done);
@@ -246,19 +235,19 @@ public class Group8HeroTests
         hero.gameObject.AddComponent<UnityEngine.Rendering.SortingGroup>();
         var anim = Kit.Make<TramwaderAnim>();
         Host.Frame();
-        Group8Kit.Pass(wire, "hand");
+        Kit.Pass(wire, "hand");
         Assert.True(wire.connected);
-        Group8Kit.Pass(box, "hand");
+        Kit.Pass(box, "hand");
         Assert.False(wire.loading);
         moloh.solved = true;
-        Group8Kit.Pass(box, "hand");
+        Kit.Pass(box, "hand");
         Assert.True(wire.loading);
         Host.Run(0.45f);
         Assert.Equal(0, ded.state);
         Host.Run(0.1f);
         Assert.Equal(2, ZavodTramDED.init.state);
         Assert.True(wire.boxMain.enabled);
-        Group8Kit.Pass(tram, "Player");
+        Kit.Pass(tram, "Player");
         Assert.Equal(3, ded.state);
         Assert.Same(tram.parent, hero.transform.parent);
         Assert.Equal(new Vector3(3f, 1f, 0f), hero.transform.position);
@@ -266,7 +255,7 @@ public class Group8HeroTests
         Assert.True(tram.animMain.GetBool("go"));
         Assert.True(tram.scrCrow1.fly);
         anim.SetTriggers();
-        Group8Kit.Pass(anim, "Player");
+        Kit.Pass(anim, "Player");
         Assert.Null(hero.transform.parent);
         Assert.Same(heroTarget, hero.scrCam.target);
         Assert.False(anim.colliders.activeSelf);
@@ -285,14 +274,14 @@ public class Group8HeroTests
         {
             e.scrTrLev = Kit.Make<SceneTranslator>(s => s.levelTo = 7);
             e.objScr = new[] { boom };
-            e.expScr = new[] { Kit.Make<ExplodeTrig>(x => { x.gameObject.AddComponent<AudioSource>(); x.sndExpl = Clips(1); x.sndFlame = Clips(1); }) };
+            e.expScr = new[] { Kit.Make<ExplodeTrig>(x => { x.gameObject.AddComponent<AudioSource>(); x.sndExpl = Kit.Clips(1); x.sndFlame = Kit.Clips(1); }) };
             e.heroforce = 500f;
         });
-        Group8Kit.Pass(end, "Player");
+        Kit.Pass(end, "Player");
         Assert.False(end.colFlor.enabled);
         Assert.True(boom.getted);
         Assert.True(end.expScr[0].fired);
-        Group8Kit.Pass(end, "Player");
+        Kit.Pass(end, "Player");
         Host.Run(4.8f);
         Assert.Equal(0, loads);
         Host.Run(2f);
@@ -315,7 +304,7 @@ public class Group8HeroTests
         });
         ui.levelStages[3].SetActive(false);
         Host.Frame();
-        Host.Touch(Group8Kit.Trig(tr), hero.colStand);
+        Host.Touch(Kit.Trigger(tr), hero.colStand);
         Host.Frame();
         Assert.Equal(2, ui.stage);
         Assert.True(ui.levelStages[3].activeSelf);
@@ -332,15 +321,15 @@ public class Group8HeroTests
         Host.Reset();
         var hero = Kit.Hero();
         var c = Kit.Make<ZavodHandClothes>(x => x.skinnum = 2);
-        Group8Kit.Pass(c, "Player");
+        Kit.Pass(c, "Player");
         Assert.True(c.anim.GetBool("go"));
         Assert.Equal(2, hero.sprmesh[0].frame);
         hero.sprmesh[0].frame = 0;
-        Group8Kit.Pass(c, "Player");
+        Kit.Pass(c, "Player");
         Assert.Equal(0, hero.sprmesh[0].frame);
         c.gameObject.SetActive(false);
         c.gameObject.SetActive(true);
-        Group8Kit.Pass(c, "Player");
+        Kit.Pass(c, "Player");
         Assert.Equal(2, hero.sprmesh[0].frame);
         Assert.Empty(Host.Errors);
     }

@@ -3,27 +3,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Group 8 helpers: a script's own trigger, and a hand (or other tool) passing through it.</summary>
+/// <summary>Group 8 helpers: n values made by a function, and a transform placed at a point.</summary>
 static class Group8Kit
 {
-    public static BoxCollider2D Trig(Component c)
-    {
-        var b = c.GetComponent<BoxCollider2D>();
-        if (b == null) b = c.gameObject.AddComponent<BoxCollider2D>();
-        b.isTrigger = true;
-        return b;
-    }
-
-    /// <summary>A collider with the tag enters the script's trigger and leaves again.</summary>
-    public static void Pass(Component c, string tag, BoxCollider2D by = null)
-    {
-        by = by ?? Kit.Body(tag, 0, true);
-        Host.Touch(Trig(c), by);
-        Host.Frame();
-        Host.Part(Trig(c), by);
-        Host.Frame();
-    }
-
     public static T[] Many<T>(int n, System.Func<int, T> make) { return Enumerable.Range(0, n).Select(make).ToArray(); }
 
     public static Transform At(float x, float y = 0f)
@@ -66,16 +48,16 @@ public class Group8Tests
             t.visToInvis = new[] { hidden };
             t.l_LEFTLIM = -77f;
         });
-        Host.Touch(Group8Kit.Trig(tr), hero);
+        Host.Touch(Kit.Trigger(tr), hero);
         Host.Frame();
         Assert.Equal(5, PlayerPrefs.GetInt("saves"));
-        Host.Part(Group8Kit.Trig(tr), hero);
+        Host.Part(Kit.Trigger(tr), hero);
         Host.Frame();
         Assert.True(hidden.activeSelf);
         Assert.Equal(-77f, cam._Left);
         // An earlier zone never lowers the checkpoint.
         var early = Kit.Make<Translator>(t => { t.gameObject.AddComponent<SpriteRenderer>(); t.hero = hero.gameObject; t.cam = cam; t.savenum = 2; t.notchangeHintSprite = true; });
-        Group8Kit.Pass(early, null, hero);
+        Kit.Pass(early, null, hero);
         Assert.Equal(5, PlayerPrefs.GetInt("saves"));
         Assert.Empty(Host.Errors);
     }
@@ -102,7 +84,7 @@ public class Group8Tests
         var states = new int[3];
         for (int i = 0; i < 3; i++)
         {
-            Group8Kit.Pass(tv, "hand");
+            Kit.Pass(tv, "hand");
             states[i] = tv.animTV.GetInteger("state");
         }
         Assert.Equal(new[] { 1, 2, 0 }, states);
@@ -121,7 +103,7 @@ public class Group8Tests
             m.scrWashDor = door; m.speed = 3f;
             m.posUp.transform.position = new Vector3(0f, 3f, 0f);
         });
-        Host.Touch(Group8Kit.Trig(mech), Kit.Body("key", 0, true));
+        Host.Touch(Kit.Trigger(mech), Kit.Body("key", 0, true));
         Host.Run(0.5f);
         Assert.InRange(mech.imgRoundKey.fillAmount, 0.3f, 0.7f);
         Host.Run(0.7f);
@@ -147,7 +129,7 @@ public class Group8Tests
             g.sors = Group8Kit.Many(4, i => new GameObject().AddComponent<AudioSource>());
         });
         var button = Kit.Make<Under_Gates>(b => { b.mainscr = gates; b.numsTransf = new[] { true, false, false, false }; });
-        Host.Touch(Group8Kit.Trig(button), Kit.Body("hand", 0, true));
+        Host.Touch(Kit.Trigger(button), Kit.Body("hand", 0, true));
         Host.Run(0.6f);
         Assert.Equal(0f, gates.trGates[0].position.x);
         Assert.Equal(10f, gates.trGates[1].position.x);
@@ -174,7 +156,7 @@ public class Group8Tests
         var cook = Kit.Make<Povariha>();
         var v = Kit.Make<Ventil>(x => { x.steams = new[] { Steam(true), Steam(false) }; x.on = true; x.scrPov = cook; });
         Assert.All(v.cols, c => Assert.True(c.enabled));
-        Group8Kit.Pass(v, "hand");
+        Kit.Pass(v, "hand");
         Assert.All(v.cols, c => Assert.False(c.enabled));
         Assert.All(v.sors, s => Assert.False(s.isPlaying));
         Assert.False(v.anim.GetBool("on"));
@@ -192,8 +174,8 @@ public class Group8Tests
     {
         Host.Reset();
         var v = Kit.Make<Ventil>(x => { x.steams = new[] { Steam(true) }; x.on = true; x.once = once; });
-        Group8Kit.Pass(v, "hand");
-        Group8Kit.Pass(v, "hand");
+        Kit.Pass(v, "hand");
+        Kit.Pass(v, "hand");
         Assert.True(v.anim.GetBool("on"));
         Assert.Equal(jets, v.cols[0].enabled);
         Assert.Equal(jets, v.pses[0].isPlaying);
@@ -214,7 +196,7 @@ public class Group8Tests
             x.wheelForce = 100f; x.multchangespeed = 5f; x.critAngle = 30f;
             x.outPos.position = new Vector3(7f, 2f, 0f);
         });
-        Group8Kit.Pass(v, "hand");
+        Kit.Pass(v, "hand");
         Assert.True(v.on);
         Assert.False(hero.activeSelf);
         Assert.Same(v.camTarget, v.scrCam.target);
@@ -266,12 +248,12 @@ public class Group8Tests
         var train = Train(hero);
         var button = Kit.Make<WarTrainAdds_B>(b => { b.scrWarTrain = train; b.num = 1; });
         var door = Kit.Make<WarTrainAdds>(d => d.scrTrain = train);
-        Group8Kit.Pass(button, "hand");
+        Kit.Pass(button, "hand");
         Assert.Equal(3, train.stateRepair);
         Assert.True(train.canEnter);
         Assert.Equal(new Vector2(2000f, 0f), train.speed);
         Assert.True(train.scrLift_1.locked);
-        Group8Kit.Pass(door, "hand");
+        Kit.Pass(door, "hand");
         Assert.True(train.onboard);
         Assert.False(hero.activeSelf);
         Host.Axis("Horizontal", 1f);
@@ -324,13 +306,13 @@ public class Group8Tests
         var que = Kit.Make<CheckPointFactoryControllerScript>(active: false);
         var cam = Kit.Make<ZavodStartCamera>(c => { c.scrQue = que; c.speed = 2f; });
         var key = Kit.Body("key", 0, true);
-        Host.Touch(Group8Kit.Trig(cam), key);
+        Host.Touch(Kit.Trigger(cam), key);
         Host.Frame();
         Assert.False(cam.canvazKey.activeSelf);
         cam.Queue_Breaking();
-        Host.Part(Group8Kit.Trig(cam), key);
+        Host.Part(Kit.Trigger(cam), key);
         Host.Frame();
-        Host.Touch(Group8Kit.Trig(cam), key);
+        Host.Touch(Kit.Trigger(cam), key);
         Host.Run(0.4f);
         Assert.True(cam.broken);
         Assert.False(que.works);
@@ -347,7 +329,7 @@ public class Group8Tests
         Host.Reset();
         var lift = Kit.Make<LiftZavod>();
         var b = Kit.Make<ZavodLiftButton>(x => x.scrLift = lift);
-        Group8Kit.Pass(b, "hand");
+        Kit.Pass(b, "hand");
         Assert.True(lift.animMain.GetBool("call"));
         Assert.Empty(Host.Errors);
     }
@@ -359,14 +341,14 @@ public class Group8Tests
     {
         Host.Reset();
         var t = Kit.Make<TriggerGO>(x => { x.trigname = "go"; x.objtag = "Player"; x.notonce = notonce; });
-        Group8Kit.Pass(t, "Player");
+        Kit.Pass(t, "Player");
         Assert.True(t.anim.GetBool("go"));
         t.anim.ResetTrigger("go");
-        Group8Kit.Pass(t, "Player");
+        Kit.Pass(t, "Player");
         Assert.Equal(notonce, t.anim.GetBool("go"));
         t.gameObject.SetActive(false);
         t.gameObject.SetActive(true);
-        Group8Kit.Pass(t, "Player");
+        Kit.Pass(t, "Player");
         Assert.True(t.anim.GetBool("go"));
     }
 
@@ -376,10 +358,10 @@ public class Group8Tests
         Host.Reset();
         var plate = Kit.Make<TriggerButtonScript>();
         var player = Kit.Body("Player");
-        Host.Touch(Group8Kit.Trig(plate), player);
+        Host.Touch(Kit.Trigger(plate), player);
         Host.Frame(3);
         Assert.True(plate.isPushed);
-        Host.Part(Group8Kit.Trig(plate), player);
+        Host.Part(Kit.Trigger(plate), player);
         Host.Frame(2);
         Assert.True(plate.isPushed);
         Host.Frame();

@@ -1,6 +1,7 @@
 // Test helpers: they play the scene's part, building objects with their inspector fields filled
 // as a level holds them.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -56,6 +57,60 @@ public static class Kit
         col.isTrigger = trigger;
         return col;
     }
+
+    /// <summary>The trigger on c's own object, as the scene gives it: its BoxCollider2D (added if it has none), set to trigger.</summary>
+    public static BoxCollider2D Trigger(Component c)
+    {
+        var col = c.GetComponent<BoxCollider2D>();
+        if (col == null) col = c.gameObject.AddComponent<BoxCollider2D>();
+        col.isTrigger = true;
+        return col;
+    }
+
+    /// <summary>The collider on c's object; if it has none, a BoxCollider2D is added, a trigger unless trigger is false.</summary>
+    public static Collider2D Col(Component c, bool trigger = true)
+    {
+        Collider2D col = c.GetComponent<Collider2D>();
+        if (col == null) (col = c.gameObject.AddComponent<BoxCollider2D>()).isTrigger = trigger;
+        return col;
+    }
+
+    /// <summary>A body with tag and layer touches c's collider (one of the body's kind is added if c has none); one frame passes.</summary>
+    public static BoxCollider2D Hit(Component c, string tag = "Untagged", int layer = 0, bool trigger = true)
+    {
+        var b = Body(tag, layer, trigger);
+        Host.Touch(Col(c, trigger), b);
+        Host.Frame();
+        return b;
+    }
+
+    /// <summary>One contact: touch, a step for Enter, part, a step for Exit.</summary>
+    public static void Pass(Collider2D a, Collider2D b) { Host.Touch(a, b); Host.Frame(); Host.Part(a, b); Host.Frame(); }
+
+    /// <summary>A collider with the tag (or by) enters c's own trigger and leaves again.</summary>
+    public static void Pass(Component c, string tag, BoxCollider2D by = null)
+    {
+        by = by ?? Body(tag, 0, true);
+        Host.Touch(Trigger(c), by);
+        Host.Frame();
+        Host.Part(Trigger(c), by);
+        Host.Frame();
+    }
+
+    /// <summary>n components of type T, each on its own object.</summary>
+    public static T[] Many<T>(int n) where T : Component
+    {
+        return Enumerable.Range(0, n).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
+    }
+
+    /// <summary>n objects o0, o1, ..., active unless active is false.</summary>
+    public static GameObject[] Objs(int n, bool active = true)
+    {
+        return Enumerable.Range(0, n).Select(i => { var o = new GameObject("o" + i); if (!active) o.SetActive(false); return o; }).ToArray();
+    }
+
+    /// <summary>n audio clips.</summary>
+    public static AudioClip[] Clips(int n) { return Enumerable.Range(0, n).Select(_ => new AudioClip()).ToArray(); }
 
     /// <summary>A main camera, as every level holds one.</summary>
     public static Camera MainCamera()
