@@ -343,6 +343,10 @@ public class ElevatorScript : MonoBehaviour {
 	void FixedUpdate ()
     {
         ControlOfButton2();
+
+        // A Kinematic body still moves by its velocity, so a parked body has it cleared here.
+        if (rb.bodyType == RigidbodyType2D.Kinematic)
+            rb.velocity = Vector2.zero;
     }
 
     //

@@ -167,6 +167,10 @@ public class IronDoorScript : MonoBehaviour
         ControlOfPult();
         ControlOfLever();
         ControlOfButton();
+
+        // A Kinematic body still moves by its velocity, so a parked body has it cleared here.
+        if (rb.bodyType == RigidbodyType2D.Kinematic)
+            rb.velocity = Vector2.zero;
     }
     /// <summary>
     /// Pressing the opposite pult button mid-travel swaps targetFloor and currentFloor without a

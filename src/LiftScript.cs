@@ -303,6 +303,10 @@ public class LiftScript : MonoBehaviour
             ControlOfLeverMoveBack();
 
         ControlOfButton();
+
+        // A Kinematic body still moves by its velocity, so a parked body has it cleared here.
+        if (rb.bodyType == RigidbodyType2D.Kinematic)
+            rb.velocity = Vector2.zero;
     }
 
     // Переключение целевого уровня обратно, если в процессе движения встроенной кнопкой поменяли направление

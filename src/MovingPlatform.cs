@@ -319,7 +319,9 @@ public class MovingPlatform : MonoBehaviour {
             }
         }
         
-        
+        // A Kinematic body still moves by its velocity, so a parked body has it cleared here.
+        if (rb.bodyType == RigidbodyType2D.Kinematic)
+            rb.velocity = Vector2.zero;
     }
 
     /// <summary>

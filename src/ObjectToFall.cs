@@ -32,6 +32,8 @@ public class ObjectToFall : MonoBehaviour
         transform.position = startpos;
         getted = false;
         rb.bodyType = RigidbodyType2D.Kinematic;
+        rb.velocity = Vector2.zero;
+        rb.angularVelocity = 0;
         transform.rotation = Quaternion.identity;
         gameObject.SetActive(true);
     }

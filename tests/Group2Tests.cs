@@ -327,8 +327,7 @@ public class Group2Tests
         Assert.Equal(rest + 14f, near.localPosition.y);
         Kit.Hit(btn, "Player");
         Host.Run(10f);
-        // Snapped to the limit in each FixedUpdate; the kinematic body keeps its last velocity for one step.
-        Assert.InRange(lift.transform.position.y, 10f, 10.05f);
+        Assert.Equal(10f, lift.transform.position.y);
         Assert.Equal(rest, near.localPosition.y);
         Assert.Equal(14f, far.localPosition.y);
         Assert.Contains(lift.sndStop, lift.GetComponent<AudioSource>().OneShots);
@@ -344,7 +343,10 @@ public class Group2Tests
         Host.Run(1.5f);
         Leave(btn, player);
         Host.Run(2f);
-        Assert.InRange(lift.transform.position.y, 0.1f, 5f);
+        float y = lift.transform.position.y;
+        Assert.InRange(y, 0.1f, 5f);
+        Host.Run(3f);
+        Assert.Equal(y, lift.transform.position.y);
         Assert.Contains(lift.sndStop, lift.GetComponent<AudioSource>().OneShots);
     }
 

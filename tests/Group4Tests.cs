@@ -173,6 +173,8 @@ public class Group4Tests
         Assert.Equal(5f, lift.transform.position.y);
         Assert.Equal(RigidbodyType2D.Kinematic, lift.rb.bodyType);
         Assert.True(!pult.upPushed && pult.isUpLimPosition);
+        Host.Run(1f);
+        Assert.Equal(5f, lift.transform.position.y);
     }
 
     // 4.14
@@ -681,12 +683,18 @@ public class Group4Tests
     }
 
     // 4.18
+    static MovingPlatform Plat() => Kit.Make<MovingPlatform>(c =>
+    {
+        c.gameObject.AddComponent<Rigidbody2D>();
+        c.upLim.position = new Vector3(0, 100, 0);
+    });
+
     [Fact]
     public void PlatformsSlowAndStopWhileTheHeroIsDeadAndRestartAfter()
     {
         Host.Reset();
         var hero = Kit.Hero();
-        var plats = new[] { Kit.Make<MovingPlatform>(null, null, false), Kit.Make<MovingPlatform>(null, null, false) };
+        var plats = new[] { Plat(), Plat() };
         Kit.Make<HeroDeathPlatformUpdater>(u => u.mPlatArr = plats);
         Host.Frame();
         hero.Death();
@@ -695,6 +703,9 @@ public class Group4Tests
         Assert.Equal(0.25f, plats[0].speedToDown, 4);
         Host.Frame();
         Assert.True(plats.All(p => !p.enableMoving));
+        var ys = plats.Select(p => p.transform.position.y).ToArray();
+        Host.Frame(10);
+        Assert.Equal(ys, plats.Select(p => p.transform.position.y));
         hero.gameObject.SetActive(true);
         Host.Frame();
         Assert.True(plats.All(p => p.enableMoving && p.speedToDown == 4));
@@ -719,6 +730,8 @@ public class Group4Tests
         Host.Send(door, "FixedUpdate");
         Assert.Equal(13f, door.transform.position.y);
         Assert.Equal(RigidbodyType2D.Kinematic, door.rb.bodyType);
+        Host.Frame(10);
+        Assert.Equal(13f, door.transform.position.y);
         button.isPushed = false;
         Host.Frame();
         Assert.Equal(new Vector2(0, -5), door.rb.velocity);
@@ -739,8 +752,11 @@ public class Group4Tests
         Host.Frame();
         Assert.Equal(new Vector2(0, 1.5f), door.rb.velocity);
         lever.leverParameter = 0;
-        Host.Run(0.9f);
+        Host.Frame();
+        float y = door.transform.position.y;
+        Host.Run(0.8f);
         Assert.Equal(RigidbodyType2D.Kinematic, door.rb.bodyType);
+        Assert.Equal(y, door.transform.position.y);
         Host.Run(0.2f);
         Assert.Equal(RigidbodyType2D.Dynamic, door.rb.bodyType);
         Assert.Equal(new Vector2(0, -2), door.rb.velocity);

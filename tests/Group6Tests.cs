@@ -45,6 +45,13 @@ public class Group6Tests
         for (int i = 0; i < 30 && !p.GetMoveToUp(); i++) Host.Frame();
         Assert.Equal(0f, p.transform.position.y, 3);
         Assert.True(stop.sor.isPlaying);
+        p.startPauseTime = 0.4f;
+        p.gameObject.SetActive(false);
+        p.gameObject.SetActive(true);
+        Host.Frame();
+        float y = p.transform.position.y;
+        Host.Run(0.3f);
+        Assert.Equal(y, p.transform.position.y);
     }
 
     // 6.6
@@ -114,7 +121,6 @@ public class Group6Tests
         Host.Frame();
         prop.gameObject.SetActive(false);
         prop.gameObject.SetActive(true);
-        prop.rb.velocity = Vector2.zero;
         Host.Touch(col, player);
         Host.Frame();
         Assert.Equal(first, prop.rb.velocity.x, 3);
@@ -260,6 +266,7 @@ public class Group6SceneTests
         var p = Kit.Make<MovingPlatform>(c =>
         {
             c.gameObject.AddComponent<Rigidbody2D>();
+            c.upLim.position = new Vector3(0, 100, 0);
             var ctl = c.gameObject.AddComponent<PlatformButtonControllerScript>();
             ctl.turnOffOn = true;
             ctl.button = button;
@@ -272,6 +279,9 @@ public class Group6SceneTests
         button.isPushed = false;
         Host.Frame();
         Assert.False(p.enableMoving);
+        float y = p.transform.position.y;
+        Host.Frame(10);
+        Assert.Equal(y, p.transform.position.y);
     }
 
     // Held button: a press releases the hold at the lower limit, the release sends it back.
