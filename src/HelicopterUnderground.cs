@@ -312,7 +312,7 @@ public class HelicopterUnderground : MonoBehaviour
 				StopWorking();
 				psExplode.Play();
 				Hero.instance.Death();
-				Hero.instance.rbdeathHero.velocity = new Vector2(rb.velocity.x * 3f, rb.velocity.y);
+				(Hero.instance.deathHero.activeSelf ? Hero.instance.rbdeathHero : Hero.instance.rbdeathHeroLeft).velocity = new Vector2(rb.velocity.x * 3f, rb.velocity.y);
 				sorAlert.Stop();
 				sorAlert.PlayOneShot(sndExplode);
 				live = false;
@@ -333,7 +333,7 @@ public class HelicopterUnderground : MonoBehaviour
 				ParticleSystem.EmissionModule emission = psSmoke.emission;
 				emission.rateOverTime = 30f;
 				Hero.instance.Death();
-				Hero.instance.rbdeathHero.velocity = new Vector2(rb.velocity.x * 3f, rb.velocity.y);
+				(Hero.instance.deathHero.activeSelf ? Hero.instance.rbdeathHero : Hero.instance.rbdeathHeroLeft).velocity = new Vector2(rb.velocity.x * 3f, rb.velocity.y);
 				sorAlert.Stop();
 				sorAlert.PlayOneShot(sndExplodeElektro);
 				live = false;

@@ -411,7 +411,7 @@ public class MainScriptUI : MonoBehaviour
             case 2:sor.PlayOneShot(sndHintAppear,0.5f);
             switch(dir){
                 case 0:
-                    if(but_muse!=null)      SetButState(1);else SetButState(0);
+                    if(but_muse.gameObject.activeInHierarchy)      SetButState(1);else SetButState(0);
                     break;
                 case 2:                     SetButState(3);
                     break;

@@ -33,7 +33,7 @@ public class TriggerGO : MonoBehaviour
                 }
             }
         }
-        else
+        else if (col.CompareTag(objtag))
         {
             if (anim != null)
             {

@@ -268,6 +268,7 @@ public class Group3Tests
         Host.Reset();
         Hero h = Kit.Hero();
         h.keys[2] = true;
+        h.transform.localScale = new Vector3(-1, 1, 1);
         HelicopterUnderground heli = Heli(h);
         var col = heli.GetComponent<BoxCollider2D>();
         var key = Kit.Body("key", trigger: true);
@@ -290,9 +291,12 @@ public class Group3Tests
         Host.Touch(key, col);
         Host.Run(2f);
         Assert.Equal(0.6f, heli.life, 2);
+        heli.rb.velocity = new Vector2(2, -1);
         heli.Death(0);
         Assert.False(heli.live);
         Assert.True(h.isDeath);
+        Assert.True(h.deathHeroLeft.activeSelf);
+        Assert.Equal(new Vector2(6, -1), h.rbdeathHeroLeft.velocity);
         Assert.False(heli.heroIn.activeSelf);
         Assert.Empty(Host.Errors);
     }

@@ -140,6 +140,7 @@ public class Group5LevelTests
     {
         Host.Reset();
         var u = Level();
+        u.but_muse.gameObject.SetActive(false);
         bool contrast = u.contrstEF.enabled;
         Host.Hold("Cancel"); Host.Frame();
         Assert.Equal(0f, Time.timeScale);
@@ -150,6 +151,9 @@ public class Group5LevelTests
         Assert.Equal(2, u.state_buttons);
         Host.Hold("Jump"); Host.Frame();
         Assert.NotEqual(contrast, u.contrstEF.enabled);
+        Host.Let("Jump");
+        Move("Vertical", 1f);    // contrast: past the hidden music button to sound (0)
+        Assert.Equal(0, u.state_buttons);
         Host.Hold("Cancel"); Host.Frame();
         Assert.Equal(1f, Time.timeScale);
         Host.Run(0.9f);

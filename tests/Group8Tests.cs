@@ -341,6 +341,8 @@ public class Group8Tests
     {
         Host.Reset();
         var t = Kit.Make<TriggerGO>(x => { x.trigname = "go"; x.objtag = "Player"; x.notonce = notonce; });
+        Kit.Pass(t, "Enemy");
+        Assert.False(t.anim.GetBool("go"));
         Kit.Pass(t, "Player");
         Assert.True(t.anim.GetBool("go"));
         t.anim.ResetTrigger("go");
