@@ -74,6 +74,8 @@ public class Generator : MonoBehaviour
 			s.sprite = spriteLightOff;
 		}
 		lightofLamp.SetActive(false);
+		boxcol.enabled = true;
+		_timerFixxKey = 0;
 		fixxxed = false;
 		collected = false;
 		lightsOn = false;

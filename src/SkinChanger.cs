@@ -17,10 +17,11 @@ public class SkinChanger : MonoBehaviour
 
     /// <summary>
     /// Re-enabling restores the "inside" look: spren shown, sprenAnother hidden, toActivateOBJ off,
-    /// toDisActivateOBJ on.
+    /// toDisActivateOBJ on, and re-arms the one-way change.
     /// </summary>
     private void OnEnable()
     {
+        changed = false;
         if (sprenAnother != null)
         {
             sprenAnother.enabled = false;
@@ -42,7 +43,7 @@ public class SkinChanger : MonoBehaviour
     public void OnTriggerEnter2D(Collider2D col)
     {
         // One-way mode: when right_back is false the skin changes once on entry and changed blocks
-        // any repeat until reset from outside this class.
+        // any repeat until the zone is enabled again.
         if (col.CompareTag("Player") && !changed && !right_back)
         {
             Hero.instance.SetSkins(skinOut);

@@ -214,6 +214,15 @@ public class Group3Tests
         Assert.True(gen.lightsOn);
         Assert.True(gen.lightofLamp.activeSelf);
         Assert.Equal(gen.spriteLightOn, gen.spRenLights[0].sprite);
+        Host.Part(key, gen.boxcol);
+        gen.gameObject.SetActive(false);   // the stage restarts
+        gen.gameObject.SetActive(true);
+        for (int i = 0; i < 5; i++) { h.keys[i] = true; Kit.Pass(hand, gen.boxcol); }
+        Host.Touch(key, gen.boxcol);
+        Host.Run(0.5f);
+        Assert.False(gen.fixxxed);
+        Host.Run(0.6f);
+        Assert.True(gen.fixxxed);
         Assert.Empty(Host.Errors);
     }
 
