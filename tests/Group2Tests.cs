@@ -711,6 +711,21 @@ public class Group2Tests
         Assert.True(zep.psLightning.isPlaying);
     }
 
+    [Fact]
+    public void CloudStripScrollsOneSpriteWidthThenStartsOver()
+    {
+        Host.Reset();
+        var c = Kit.Make<CloudsMove>(x =>
+        {
+            x.speed = 5;
+            x.spren.sprite = new Sprite { bounds = new Bounds(Vector3.zero, new Vector3(10, 1, 0)) };
+        });
+        Host.Run(1f);
+        Assert.Equal(5f, c.transform.position.x, 1);
+        Host.Run(1.1f);
+        Assert.InRange(c.transform.position.x, 0f, 1f);
+    }
+
     // 2.19
     [Fact]
     public void SetZGivesTheNegatedTruncatedZAsSortingOrder()

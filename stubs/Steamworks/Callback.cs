@@ -1,4 +1,5 @@
 // Stand-in for the Steamworks.NET plugin: Callback<T>, handlers for events from the Steam client.
+using System;
 using System.Collections.Generic;
 
 namespace Steamworks
@@ -17,18 +18,22 @@ namespace Steamworks
         public static Callback<T> Create(DispatchDelegate func)
         {
             var callback = new Callback<T>(func);
-            CallbackRegistry.All.Add(callback);
+            CallbackRegistry.All.Add(new KeyValuePair<Type, Action<object>>(typeof(T), param => callback.handler((T)param)));
             return callback;
         }
     }
 
     internal static class CallbackRegistry
     {
-        internal static readonly List<object> All = new List<object>();
+        internal static readonly List<KeyValuePair<Type, Action<object>>> All = new List<KeyValuePair<Type, Action<object>>>();
+
+        /// <summary>Events the client has sent that SteamAPI.RunCallbacks has not handed on yet, in order.</summary>
+        internal static readonly Queue<object> Pending = new Queue<object>();
 
         internal static void Clear()
         {
             All.Clear();
+            Pending.Clear();
         }
     }
 }

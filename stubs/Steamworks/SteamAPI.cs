@@ -16,6 +16,28 @@ namespace Steamworks
             return IsInitialized;
         }
 
+        /// <summary>Hands each event the client has sent to the callbacks registered for its type.</summary>
+        public static void RunCallbacks()
+        {
+            while (CallbackRegistry.Pending.Count > 0)
+            {
+                object param = CallbackRegistry.Pending.Dequeue();
+                foreach (var callback in CallbackRegistry.All.ToArray())
+                {
+                    if (callback.Key == param.GetType())
+                    {
+                        callback.Value(param);
+                    }
+                }
+            }
+        }
+
+        /// <summary>Stand-in only, for the host's part: the Steam client sends an event, such as the overlay opening.</summary>
+        public static void Raise<T>(T param)
+        {
+            CallbackRegistry.Pending.Enqueue(param);
+        }
+
         /// <summary>
         /// Stand-in only, for the host's reset: forgets the connection, achievements, the Steam Deck flag
         /// and registered callbacks.

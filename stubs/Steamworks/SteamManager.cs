@@ -1,5 +1,6 @@
 // Stand-in for the SteamManager helper script that comes with Steamworks.NET: starts the Steam API
-// when its object wakes. The API stays up for the whole run (until SteamAPI.ResetStandIn).
+// when its object wakes and runs its callbacks each frame. The API stays up for the whole run (until
+// SteamAPI.ResetStandIn).
 using UnityEngine;
 
 public class SteamManager : MonoBehaviour
@@ -19,6 +20,14 @@ public class SteamManager : MonoBehaviour
         if (!Steamworks.SteamAPI.Init())
         {
             Debug.Log("[Steamworks.NET] SteamAPI.Init() failed.");
+        }
+    }
+
+    private void Update()
+    {
+        if (Initialized)
+        {
+            Steamworks.SteamAPI.RunCallbacks();
         }
     }
 }

@@ -6,8 +6,11 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        /// <summary>The sprite's extent in local units: empty, as the stand-in's sprites have no pixels.</summary>
-        public Bounds bounds { get { return new Bounds(); } }
+        /// <summary>
+        /// The sprite's extent in local units, empty unless set. The setter is stand-in only, for the
+        /// host's part: a scene gives each sprite the size the engine would take from its texture.
+        /// </summary>
+        public Bounds bounds { get; set; }
     }
 
     public class Material : Object
