@@ -18,14 +18,18 @@ namespace Steamworks
         public static Callback<T> Create(DispatchDelegate func)
         {
             var callback = new Callback<T>(func);
-            CallbackRegistry.All.Add(new KeyValuePair<Type, Action<object>>(typeof(T), param => callback.handler((T)param)));
+            // Each registered handler takes the events of its own type only.
+            CallbackRegistry.All.Add(param =>
+            {
+                if (param is T p) callback.handler(p);
+            });
             return callback;
         }
     }
 
     internal static class CallbackRegistry
     {
-        internal static readonly List<KeyValuePair<Type, Action<object>>> All = new List<KeyValuePair<Type, Action<object>>>();
+        internal static readonly List<Action<object>> All = new List<Action<object>>();
 
         /// <summary>Events the client has sent that SteamAPI.RunCallbacks has not handed on yet, in order.</summary>
         internal static readonly Queue<object> Pending = new Queue<object>();

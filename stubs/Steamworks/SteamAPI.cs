@@ -24,10 +24,7 @@ namespace Steamworks
                 object param = CallbackRegistry.Pending.Dequeue();
                 foreach (var callback in CallbackRegistry.All.ToArray())
                 {
-                    if (callback.Key == param.GetType())
-                    {
-                        callback.Value(param);
-                    }
+                    callback(param);
                 }
             }
         }
