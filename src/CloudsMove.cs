@@ -27,7 +27,7 @@ public class CloudsMove : MonoBehaviour
         {
             tr.position=stPos;
         }else{
-            tr.position=Vector3.MoveTowards(tr.position,endPos,speed*Time.deltaTime);
+            tr.position=Vector3.MoveTowards(tr.position,endPos,Mathf.Abs(speed)*Time.deltaTime);
         }
      }
 }
