@@ -715,25 +715,18 @@ public class Group2Tests
     public void CloudStripScrollsOneSpriteWidthThenStartsOver()
     {
         Host.Reset();
-        var c = Kit.Make<CloudsMove>(x =>
+        foreach (float dir in new[] { 1f, -1f })   // right, then left
         {
-            x.speed = 5;
-            x.spren.sprite = new Sprite { bounds = new Bounds(Vector3.zero, new Vector3(10, 1, 0)) };
-        });
-        Host.Run(1f);
-        Assert.Equal(5f, c.transform.position.x, 1);
-        Host.Run(1.1f);
-        Assert.InRange(c.transform.position.x, 0f, 1f);
-
-        var left = Kit.Make<CloudsMove>(x =>
-        {
-            x.speed = -5;
-            x.spren.sprite = new Sprite { bounds = new Bounds(Vector3.zero, new Vector3(10, 1, 0)) };
-        });
-        Host.Run(1f);
-        Assert.Equal(-5f, left.transform.position.x, 1);
-        Host.Run(1.1f);
-        Assert.InRange(left.transform.position.x, -1f, 0f);
+            var c = Kit.Make<CloudsMove>(x =>
+            {
+                x.speed = 5 * dir;
+                x.spren.sprite = new Sprite { bounds = new Bounds(Vector3.zero, new Vector3(10, 1, 0)) };
+            });
+            Host.Run(1f);
+            Assert.Equal(5f * dir, c.transform.position.x, 1);
+            Host.Run(1.1f);
+            Assert.InRange(c.transform.position.x * dir, 0f, 1f);
+        }
     }
 
     // 2.19
