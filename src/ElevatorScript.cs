@@ -342,6 +342,14 @@ public class ElevatorScript : MonoBehaviour {
 	
 	void FixedUpdate ()
     {
+        // A new target is picked only when the lift is settled.
+        if (targetFloor == currentFloor)
+        {
+            FindTargetFloor();
+        }
+        SwitchTargetFloor();
+        ControlOfPult();
+        ControlOfLever();
         ControlOfButton2();
 
         // A Kinematic body still moves by its velocity, so a parked body has it cleared here.

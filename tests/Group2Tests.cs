@@ -350,6 +350,28 @@ public class Group2Tests
         Assert.Contains(lift.sndStop, lift.GetComponent<AudioSource>().OneShots);
     }
 
+    [Fact]
+    public void ElevatorOnAPanelOrALeverRidesUpToo()
+    {
+        Host.Reset();
+        var pult = Kit.Make<ControlPult>();
+        var lever = Kit.Make<Lever>(l => l.isFixLever = true);
+        ElevatorScript Ride(ControlPult p, Lever l) => Kit.Make<ElevatorScript>(e =>
+        {
+            e.gameObject.AddComponent<Rigidbody2D>();
+            e.controlPult = p; e.lever = l; e.arrFloors = new float[] { 0, 10 }; e.speedVertical = 5;
+        });
+        ElevatorScript byPult = Ride(pult, null), byLever = Ride(null, lever);
+        pult.buttonParaneter = 1;
+        lever.SetLeverParameter(1);
+        Host.Frame();
+        pult.buttonParaneter = 0;
+        Host.Run(3f);
+        Assert.Equal(10f, byPult.transform.position.y);
+        Assert.False(pult.upPushed);
+        Assert.Equal(10f, byLever.transform.position.y);
+    }
+
     [Theory]
     [InlineData(true, true, true)]
     [InlineData(true, false, false)]
