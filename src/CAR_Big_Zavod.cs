@@ -52,7 +52,7 @@ public class CAR_Big_Zavod : MonoBehaviour
     {
         tr.position = startpos;
         count = 0;
-        if (poses != null)
+        if (poses.Length != 0)
         {
             curpos = poses[0];
         }

@@ -700,7 +700,7 @@ public class Group2Tests
         var car = Kit.Make<CAR_Big_Zavod>(c =>
         {
             c.scrMain = main; c.linemove = true; c.speed = 100; c.trLineEnd.position = new Vector3(10, 0, 0);
-            c.clip = new[] { new AudioClip() }; c.cargo = Kit.Objs(2); c.sprenColorsParts = Kit.Many<SpriteRenderer>(1); c.poses = Kit.Many<Transform>(1);
+            c.clip = new[] { new AudioClip() }; c.cargo = Kit.Objs(2); c.sprenColorsParts = Kit.Many<SpriteRenderer>(1);
         });
         Assert.Equal(Color.blue, car.sprenColorsParts[0].color);
         Host.Frame(5);
