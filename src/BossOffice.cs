@@ -111,6 +111,7 @@ public class BossOffice : MonoBehaviour
                 pic1.SetActive(true);
                 pic2.SetActive(false);
                 entered = false;
+                tmrOn = false;
                 questONEgived = false;
                 anim.SetBool("given1", false);
                 scrInOb.gameObject.SetActive(true);

@@ -85,6 +85,11 @@ public class Group1HeroTests
         var boss = Kit.Make<BossOffice>(b => { b.scrMainOffice = office; b.scrInOb = Item(hero, 5); b.crytime = 1f; b.cldr = b.gameObject.AddComponent<BoxCollider2D>(); });
         var player = Kit.Body("Player", 0, true);
         Kit.Pass(Kit.Col(boss, false), player);
+        boss.gameObject.SetActive(false);   // disabled while crying: no order without a new entry
+        boss.gameObject.SetActive(true);
+        Host.Run(1.05f);
+        Assert.Equal(0, boss.state);
+        Kit.Pass(Kit.Col(boss, false), player);
         Assert.Equal(1, boss.state);
         Assert.Equal(0, office.anim.GetInteger("sttint"));
         Host.Run(1.05f);
