@@ -74,7 +74,7 @@ public class ControlPult : MonoBehaviour
             downPushed=false;
             upSpritePushed.SetActive(true);
             downSpritePushed.SetActive(false);
-            if (sor != null) sor.Play();
+            if (sor != null && !sor.isPlaying) sor.Play();
         }
         else if (buttonParaneter == -1f)
         {
@@ -82,7 +82,7 @@ public class ControlPult : MonoBehaviour
             downPushed=true;
             upSpritePushed.SetActive(false);
             downSpritePushed.SetActive(true);
-            if (sor != null) sor.Play();
+            if (sor != null && !sor.isPlaying) sor.Play();
         }
     }
 

@@ -403,6 +403,8 @@ public class Group2Tests
         Host.Frame();
         Assert.True(pult.upPushed);
         Assert.True(pult.upSpritePushed.activeSelf);
+        Host.Frame(5);
+        Assert.True(pult.sor.time > 0.05f);   // the click plays through while the button is held
         Leave(pult, player);
         Assert.Null(hero.controlPult);
         Assert.False(hero.onPult);

@@ -12,6 +12,7 @@ namespace UnityEngine
         AudioClip current;
         float vol = 1f, pit = 1f;
         bool playing, paused;
+        float startedAt;
 
         /// <summary>Stand-in only, for tests: each clip PlayOneShot played, in order (the engine would sound them).</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
@@ -34,7 +35,10 @@ namespace UnityEngine
         /// <summary>From Play until Stop (or Pause); a source on an inactive object or disabled is silent.</summary>
         public bool isPlaying { get { return playing && !paused && isActiveAndEnabled; } }
 
-        public void Play() { playing = true; paused = false; }
+        /// <summary>Playback position in seconds: game time since Play, which restarts it (the stand-in has no clip lengths).</summary>
+        public float time { get { return playing ? Time.time - startedAt : 0f; } }
+
+        public void Play() { playing = true; paused = false; startedAt = Time.time; }
         public void Stop() { playing = paused = false; }
         public void Pause() { if (playing) paused = true; }
         public void UnPause() { paused = false; }
