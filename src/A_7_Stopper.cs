@@ -63,7 +63,7 @@ public class A_7_Stopper : MonoBehaviour
         collForw.enabled = true;
         if (braker3 != null)
         {
-            braker3.position = new Vector2(braker3.position.x, limUp.position.y);
+            braker3.position = new Vector2(braker3.position.x, limDown.position.y);
         }
     }
     public void OnTriggerEnter2D(Collider2D co)
