@@ -100,6 +100,7 @@ public class BG_Litres_MAIN : MonoBehaviour
 				sprenekranTV.sprite = sprTV_2;
 				arrowPump.rotation = Quaternion.identity;
 				arrPumpAng = 0;
+				toLeftPump = false;
 				arrowAct = false;
 				// These widths are the empty-barrel sizes the liquid sprites return to on reset.
 				sprenLiquidLeft.size = new Vector2(0.7562345f, sprenLiquidLeft.size.y);
