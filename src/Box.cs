@@ -58,7 +58,12 @@ public class Box : MonoBehaviour
         hitHer = false;
         if (fallingDenis) sor.PlayOneShot(woosh, 0.2f);
         transform.position = startpos;
-        // Life resets, but sprites hidden at hit 10 (frontSprite, upSprite) are not re-shown here.
+        // Sprites hidden at hit 10 are shown again.
+        if (life >= 10)
+        {
+            frontSprite.SetActive(true);
+            upSprite.SetActive(true);
+        }
         life = 0;
         col.enabled = true;
         spren.sprite = spr1;
