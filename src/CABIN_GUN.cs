@@ -82,6 +82,16 @@ public class CABIN_GUN : MonoBehaviour
     public SpriteRenderer sprenArrow;
     public EvilWheel scrWheel;
 
+    // The panel start positions are taken once, where the scene placed them. They are the points
+    // the scroll loops wrap back to.
+    void Awake()
+    {
+        stposPar1 = par1.localPosition;
+        stposPar2 = par2.localPosition;
+        stposGraph = graph.localPosition;
+        stposText = text.localPosition;
+    }
+
         void OnEnable()
         {
             ekranTarget.SetActive(false);
@@ -93,12 +103,11 @@ public class CABIN_GUN : MonoBehaviour
 
             colDoor.enabled = true;
             on = false;
-            // Panel start positions are recaptured on every enable. They are the points the scroll
-            // loops wrap back to.
-            stposPar1 = par1.localPosition;
-            stposPar2 = par2.localPosition;
-            stposGraph = graph.localPosition;
-             stposText = text.localPosition;
+            // The scrolling panels go back to their start positions.
+            par1.localPosition = stposPar1;
+            par2.localPosition = stposPar2;
+            graph.localPosition = stposGraph;
+             text.localPosition = stposText;
             SetState(0);
 
         }
