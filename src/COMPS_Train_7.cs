@@ -109,23 +109,23 @@ public class COMPS_Train_7 : MonoBehaviour
             if (canEnter)
             {
                 // Only a full axis value of exactly ±1 counts, so small or partial stick tilts are
-                // ignored.
+                // ignored. A diagonal counts once, as its first direction in this order.
                 if (Input.GetAxis("Vertical") == 1)
                 {
                     canEnter = false;
                     Check((int)directionen.up);
                 }
-                if (Input.GetAxis("Horizontal") == 1)
+                else if (Input.GetAxis("Horizontal") == 1)
                 {
                     canEnter = false;
                     Check((int)directionen.right);
                 }
-                if (Input.GetAxis("Vertical") == -1)
+                else if (Input.GetAxis("Vertical") == -1)
                 {
                     canEnter = false;
                     Check((int)directionen.down);
                 }
-                if (Input.GetAxis("Horizontal") == -1)
+                else if (Input.GetAxis("Horizontal") == -1)
                 {
                     canEnter = false;
                     Check((int)directionen.left);
