@@ -84,11 +84,15 @@ public class CAR_Big_Zavod : MonoBehaviour
         // and Atan2(0,0) gives an angle of 0.
         Vector2 dt = (curpos.position - tr.position).normalized;
         float angle = Mathf.Atan2(dt.y, dt.x) * Mathf.Rad2Deg;
-        // Angles below -90 are turned by 180 so the sprite does not end up upside down. For
-        // example, -135 becomes 45.
+        // Angles below -90 or above 90 are turned by 180 so the sprite does not end up upside
+        // down. For example, -135 becomes 45 and 135 becomes -45.
         if (angle < -90)
         {
             angle += 180;
+        }
+        else if (angle > 90)
+        {
+            angle -= 180;
         }
         // The 0.5 s smooth time eases the turn over several physics steps instead of snapping to
         // the new heading.
