@@ -284,6 +284,7 @@ public class IronDoorScript : MonoBehaviour
                     moving = false;
                     rb.bodyType = RigidbodyType2D.Kinematic;
                     t.position = new Vector2(t.position.x, upLimit);
+                    currentFloor = targetFloor;
                     controlPult.buttonReset();
 
                     // The upper limit is reported only after buttonReset, so the reset does not
@@ -327,6 +328,7 @@ public class IronDoorScript : MonoBehaviour
                     moving = false;
                     rb.bodyType = RigidbodyType2D.Kinematic;
                     t.position = new Vector2(t.position.x, downLimit);
+                    currentFloor = targetFloor;
                     controlPult.buttonReset();
 
                     controlPult.haveDownLimited();

@@ -829,4 +829,26 @@ public class Group4Tests
         Press(pult, -1);
         Assert.Equal(new Vector2(0, -3), lift.rb.velocity);
     }
+
+    // The pult door parks at its floor and at the top, and takes the next press from the top.
+    [Fact]
+    public void PultDoorParksAtEachFloorAndTurnsBackFromTheTop()
+    {
+        Host.Reset();
+        var pult = Kit.Make<ControlPult>();
+        var door = Kit.Make<IronDoorScript>(d =>
+        {
+            d.gameObject.AddComponent<Rigidbody2D>();
+            d.controlPult = pult; d.arrFloors = new[] { 0f, 4f, 8f }; d.speedVertical = 3;
+        });
+        Press(pult, 1);
+        Host.Run(2f);
+        Assert.Equal(4f, door.transform.position.y);
+        Press(pult, 1);
+        Host.Run(2f);
+        Assert.True(door.transform.position.y == 8 && pult.isUpLimPosition);
+        Press(pult, -1);
+        Assert.Equal(new Vector2(0, -3), door.rb.velocity);
+    }
+
 }
