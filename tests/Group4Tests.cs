@@ -851,4 +851,22 @@ public class Group4Tests
         Assert.Equal(new Vector2(0, -3), door.rb.velocity);
     }
 
+    [Fact]
+    public void FreeLeverDoorStopsWhereItStandsWhenLetGo()
+    {
+        Host.Reset();
+        var lever = Kit.Make<Lever>(null, null, false);
+        var door = Kit.Make<IronDoorScript>(d =>
+        {
+            d.gameObject.AddComponent<Rigidbody2D>();
+            d.lever = lever; d.speedVertical = 3;
+        });
+        lever.leverParameter = 0.5f;
+        Host.Run(0.5f);
+        lever.leverParameter = 0;
+        Host.Frame();
+        float y = door.transform.position.y;
+        Host.Run(0.5f);
+        Assert.True(y > 0.5f && door.transform.position.y == y);
+    }
 }
