@@ -4,8 +4,8 @@ public class MoverZavod : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		// Enabling clears all batteries and lights, shows red, and leaves only the left side
-		// active.
+		// Enabling clears all batteries and lights, stops the motor, shows red, and leaves only
+		// the left side active.
 		this.sprenBats[0].enabled = false;
 		this.sprenBats[1].enabled = false;
 		this.sprenBats[2].enabled = false;
@@ -19,6 +19,8 @@ public class MoverZavod : MonoBehaviour
 		this.leftLamp.enabled = true;
 		this.rightLamp.enabled = false;
 		this.anim.SetBool("motoron", false);
+		this.sor.Stop();
+		this.speed = 0f;
 		this.canpush = true;
 	}
 

@@ -21,6 +21,11 @@ public class Group6Tests
         m.anim.ResetTrigger("go");
         m.StartMove();
         Assert.False(m.anim.GetBool("go"));
+        m.gameObject.SetActive(false);
+        m.gameObject.SetActive(true);
+        Assert.False(m.sor.isPlaying);
+        m.StartMove();
+        Assert.False(m.anim.GetBool("go"));
     }
 
     // 6.3
