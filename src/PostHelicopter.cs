@@ -28,6 +28,7 @@ public class PostHelicopter : MonoBehaviour
         postman.SetActive(true);
         letter.SetActive(true);
         postman.transform.parent = postparent;
+        postman.transform.position = postmanstartpos;
         shadowpostman.SetActive(true);
     }
 

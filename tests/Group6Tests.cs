@@ -137,13 +137,15 @@ public class Group6Tests
     {
         Host.Reset();
         var home = new GameObject("street").transform;
-        var h = Kit.Make<PostHelicopter>(c => c.postman.transform.SetParent(home));
+        var h = Kit.Make<PostHelicopter>(c => { c.postman.transform.SetParent(home); c.postman.transform.position = new Vector3(2, 1, 0); });
         h.GetPostmanToCopter();
         Assert.Same(h.copterparent, h.postman.transform.parent);
         Assert.False(h.shadowpostman.activeSelf);
+        h.copterparent.position = new Vector3(30, 10, 0);
         h.gameObject.SetActive(false);
         h.gameObject.SetActive(true);
         Assert.Same(home, h.postman.transform.parent);
+        Assert.Equal(new Vector3(2, 1, 0), h.postman.transform.position);
         Assert.True(h.shadowpostman.activeSelf);
     }
 
