@@ -38,7 +38,8 @@ public class HeroDeathPlatformUpdater : MonoBehaviour
 
     /// <summary>
     /// While the hero is dead, every platform loses 0.25 of speedToDown per physics step. The first
-    /// to reach 0 stops all platforms and ends the step. With downSpeed 4 that takes 16 steps.
+    /// to reach 0 stops all platforms and ends the step. With downSpeed 4 that takes 16 steps. A
+    /// revive, also one before the stop, gives the platforms downSpeed back.
     /// </summary>
     void FixedUpdate()
     {
@@ -60,7 +61,7 @@ public class HeroDeathPlatformUpdater : MonoBehaviour
                 }
             }
         }
-        else if(!Hero.instance.isDeath && isDeadAndStopMove)
+        else if(!Hero.instance.isDeath && (isDeadAndStopMove || mPlatArr.Length > 0 && mPlatArr[0].speedToDown < downSpeed))
         {
             isDeadAndStopMove = false;
 
