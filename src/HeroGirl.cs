@@ -159,9 +159,10 @@ public class HeroGirl : MonoBehaviour
 
     if (tmrLook <= 0f)
     {
-      // A look change during a blink replaces the blink sprite, and the blink end then restores
-      // the older saved sprite.
-      spren.sprite = eyes[Random.Range(0, eyes.Length)];
+      // A look change during a blink is saved for the blink end to restore, so the blink sprite
+      // stays until then.
+      curSprite = eyes[Random.Range(0, eyes.Length)];
+      if (!mig) spren.sprite = curSprite;
       tmrLook = Random.Range(0.5f, 3.2f);
     } else
     {
