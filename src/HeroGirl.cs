@@ -37,6 +37,7 @@ public class HeroGirl : MonoBehaviour
     tmrBlink = 1f;
     tmrLook = 1f;
     isFacingRight = true;
+    transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
   }
 
   /// <summary>
