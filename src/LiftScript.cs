@@ -826,7 +826,7 @@ public class LiftScript : MonoBehaviour
 
                         rb.bodyType = RigidbodyType2D.Kinematic;
 
-                        if (sor && playSoundDown)
+                        if (sor && (playSoundUp || playSoundDown))
                         {
                             playSoundUp = false;
                             playSoundDown = false;
