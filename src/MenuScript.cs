@@ -570,7 +570,7 @@ public class MenuScript : MonoBehaviour
             scr_but_cur = scrB;
             cur_num = scrB.num;
 
-            if (scr_last_but_cur != null)
+            if (scr_last_but_cur != null && scr_last_but_cur != scrB)
             {
                 if (scr_last_but_cur.psEnter.isPlaying)
                 {
