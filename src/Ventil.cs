@@ -58,6 +58,20 @@ public class Ventil : MonoBehaviour
                 cols[i].enabled = true;
             }
         }
+        else
+        {
+            // An off valve turns its jets off again, even if they were on when it was disabled.
+            for (int i = 0; i < steams.Length; i++)
+            {
+                sors[i].Stop();
+                pses[i].Stop();
+                cols[i].enabled = false;
+            }
+            foreach (var Blstm in bsList)
+            {
+                Blstm.enabledSteam = false;
+            }
+        }
         anim.SetBool("on", _on);
     }
     public void OnTriggerEnter2D(Collider2D co)

@@ -183,6 +183,21 @@ public class Group8Tests
     }
 
     [Fact]
+    public void ValveStartingOffIsOffAgainWhenReEnabled()
+    {
+        Host.Reset();
+        var v = Kit.Make<Ventil>(x => x.steams = new[] { Steam(true) });
+        Kit.Pass(v, "hand");
+        Assert.True(v.cols[0].enabled);
+        v.gameObject.SetActive(false);
+        v.gameObject.SetActive(true);
+        Assert.False(v.anim.GetBool("on"));
+        Assert.False(v.cols[0].enabled);
+        Assert.False(v.pses[0].isPlaying);
+        Assert.False(v.bsList[0].enabledSteam);
+    }
+
+    [Fact]
     public void VehicleDrivesWithStickAndLetsHeroOut()
     {
         Host.Reset();
