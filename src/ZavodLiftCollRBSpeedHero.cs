@@ -11,9 +11,9 @@ public class ZavodLiftCollRBSpeedHero : MonoBehaviour
      {
          if (collision.gameObject.CompareTag("Player"))
          {             
-             // The lift velocity is added on every physics step of contact, so the hero is carried
-             // with the lift.
-             rbHero.velocity += rbLift.velocity;
+             // On every physics step of contact the hero takes the lift's vertical speed, so the
+             // hero is carried with the lift.
+             rbHero.velocity = new Vector2(rbHero.velocity.x, rbLift.velocity.y);
          }
      }
 

@@ -172,8 +172,8 @@ public class Group8RuleTests
         var box = carry.GetComponent<BoxCollider2D>();
         Host.Touch(box, Kit.Body("Untagged"));
         Host.Touch(box, Kit.Body("Player"));
-        Host.Frame(3);
-        Assert.Equal(4f, carry.rbHero.velocity.y);
+        Host.Frame(4);
+        Assert.Equal(2f, carry.rbHero.velocity.y);
         var back = Kit.Make<ZavodLiftBack>(b => b.npc.transform.localPosition = new Vector3(2f, 0f, 0f));
         back.NPC_OFF();
         Assert.False(back.npc.activeSelf);
