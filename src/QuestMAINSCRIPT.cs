@@ -118,11 +118,13 @@ public class QuestMAINSCRIPT : MonoBehaviour
     }
     /// <summary>
     /// Hiding the level first means that re-enabling it in StartLevel fires the levels' OnEnable
-    /// resets, such as QuestLEVEL's spawn positions.
+    /// resets, such as QuestLEVEL's spawn positions. With the win panel up, LevelComplete has
+    /// already moved curlevel past the finished level, so it is stepped back to replay that one.
     /// </summary>
     public void Replay()
     
     {
+        if (pnlWin.activeSelf) { curlevel -= 1; }
         hero.SetActive(false);
         levels[curlevel].SetActive(false);
         StartLevel(curlevel);

@@ -118,6 +118,10 @@ public class Group7RuleTests
         Assert.Equal(0, PlayerPrefs.GetInt("level"));
         cannon.EndOfLevel();
         Assert.Equal(2, PlayerPrefs.GetInt("level"));
+        q.Replay();
+        Assert.True(q.levels[1].activeSelf);
+        Assert.False(q.levels[2].activeSelf);
+        Assert.False(q.pnlWin.activeSelf);
         q.MainMenu();
         Assert.True(q.btnLevels[2].interactable);
         q.StartLevel(0);

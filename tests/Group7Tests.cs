@@ -81,6 +81,7 @@ public class Group7Tests
             foreach (GameObject l in m.levels) l.SetActive(false);
             m.btnLevels = Kit.Many<Button>(levels);
             m.scrCam = Kit.Make<CameraNovem>();
+            m.pnlWin.SetActive(false);
         });
         Host.Frame();
         return q;
