@@ -74,6 +74,7 @@ public class PuzAddsMain : MonoBehaviour
         visvar = 1;
         inside = false;
         transition = false;
+        vagondone = false;
         sprenCover.color = Color.white;
         state = 0;
         goVagon.SetActive(false);

@@ -40,6 +40,13 @@ public class Group7RuleTests
         Host.Run(0.2f);
         Assert.True(m.anim.GetBool("go"));
         Assert.False(h.gameObject.activeSelf);
+        m.gameObject.SetActive(false);
+        m.gameObject.SetActive(true);
+        for (int i = 0; i < 3; i++) m.TriggerGo();
+        var player = Kit.Body("Player");
+        player.transform.position = new Vector3(12, 0, 0);
+        Kit.Pass(Kit.Col(m), player);
+        Assert.Equal(3, m.state);
         m.EndLevel();
         Host.Frame();
         Assert.Equal(9, SceneManager.GetActiveScene().buildIndex);
