@@ -29,8 +29,11 @@ public class WashMech : MonoBehaviour
     }
     public void OnEnable()
     {
-        // Each enable resets the puzzle: empty key ring, hidden key canvas, cover raised, target
-        // object off.
+        // Each enable resets the puzzle: empty key ring, hidden key canvas, cover raised and still,
+        // target object off, not fixed.
+        fixxxed = false;
+        godown = false;
+        goup = false;
         imgRoundKey.fillAmount = 0;
         canvazKey.SetActive(false);
         coverthing.transform.position = posUp.transform.position;

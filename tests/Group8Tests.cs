@@ -112,6 +112,12 @@ public class Group8Tests
         Assert.True(door.opend.activeSelf);
         Assert.False(door.closed.activeSelf);
         Assert.True(mech.objtoact.activeSelf);
+        mech.gameObject.SetActive(false);
+        Host.Frame();
+        mech.gameObject.SetActive(true);
+        Assert.False(mech.objtoact.activeSelf);
+        Host.Run(0.5f);
+        Assert.InRange(mech.imgRoundKey.fillAmount, 0.3f, 0.7f);
         Assert.Empty(Host.Errors);
     }
 
