@@ -97,8 +97,9 @@ public class WashMKF : MonoBehaviour
     }
     public void VoiceDown()
     {
-        // The reply cuts off sorUp; it is resumed with Play when the dialogue ends.
-        sorUp.Pause();
+        // The reply cuts off sorUp, stopped rather than paused so that VoiceUp's sounds on it are
+        // heard; Play starts it again when the dialogue ends.
+        sorUp.Stop();
         int rnd = Random.Range(0, sndDown.Length);
         sorDown.PlayOneShot(sndDown[rnd]);
     }

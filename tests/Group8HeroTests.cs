@@ -78,7 +78,9 @@ public class Group8HeroTests
         Kit.Pass(shkaf, "hand");
         Assert.Equal(0, shkaf.state);
         Kit.Pass(mkf, "hand");
-        Host.Run(3f);
+        Host.Run(1.5f);
+        Assert.Contains(mkf.sndVjuhKey, mkf.sorUp.OneShots);
+        Host.Run(1.5f);
         Assert.Equal(2, mkf.state);
         Assert.True(key.gameObject.activeSelf);
         Kit.Pass(key.pgCol, Kit.Body("hand", 0, true));

@@ -14,8 +14,9 @@ namespace UnityEngine
         bool playing, paused;
         float startedAt;
 
-        /// <summary>Stand-in only, for tests: each clip PlayOneShot played, in order (the engine would sound them).</summary>
+        /// <summary>Stand-in only, for tests: each clip PlayOneShot played, in order (the engine would sound them; a paused source's once it resumes).</summary>
         public readonly List<AudioClip> OneShots = new List<AudioClip>();
+        readonly List<AudioClip> held = new List<AudioClip>();
 
         public AudioClip clip
         {
@@ -38,16 +39,19 @@ namespace UnityEngine
         /// <summary>Playback position in seconds: game time since Play, which restarts it (the stand-in has no clip lengths).</summary>
         public float time { get { return playing ? Time.time - startedAt : 0f; } }
 
-        public void Play() { playing = true; paused = false; startedAt = Time.time; }
-        public void Stop() { playing = paused = false; }
+        public void Play() { playing = true; paused = false; startedAt = Time.time; Resume(); }
+        public void Stop() { playing = paused = false; held.Clear(); }
         public void Pause() { if (playing) paused = true; }
-        public void UnPause() { paused = false; }
+        public void UnPause() { paused = false; Resume(); }
+
+        // One-shots played on a paused source are paused with it: they sound once Play or UnPause resumes it.
+        void Resume() { OneShots.AddRange(held); held.Clear(); }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             if (ReferenceEquals(clip, null)) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
             if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
-            OneShots.Add(clip);
+            (paused ? held : OneShots).Add(clip);
         }
     }
 
