@@ -22,12 +22,13 @@ public class ZavodTramDED : MonoBehaviour
     void Awake()
     {
         init = this;
+        faceright = true;
     }
     void OnEnable()
     {
-        // OnEnable resets to state 0 facing right; head, eye and hint objects must match that
-        // facing in the scene.
-        faceright = true;
+        // OnEnable resets to state 0 facing right, flipping back a head left facing left; head,
+        // eye and hint objects must face right in the scene, as Awake's faceright says.
+        if (!faceright) Flip();
         SetState(0);
         anim.SetInteger("state", state);
         cloud.SetActive(false);
