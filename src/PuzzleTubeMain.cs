@@ -18,9 +18,9 @@ public class PuzzleTubeMain : MonoBehaviour
     public void GoRot()
     {
         sorGen.PlayOneShot(sndRotate);
-        // The circle's angle at the start becomes a fixed offset, so the circle keeps its relative
-        // pose to the roll instead of snapping to it.
-        angle = circ.rotation.eulerAngles.z;
+        // The circle's angle to the roll at the start becomes a fixed offset, so the circle keeps
+        // its relative pose to the roll instead of snapping to it.
+        angle = circ.rotation.eulerAngles.z - roll.rotation.eulerAngles.z;
         moving = true;
     }
 

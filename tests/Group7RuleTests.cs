@@ -89,12 +89,13 @@ public class Group7RuleTests
         var roll = Kit.Make<RollTybeMechanism>(r => r.scrMain = main);
         main.scrRoll = roll;
         main.circ.rotation = Quaternion.AngleAxis(30, Vector3.forward);
+        main.roll.rotation = Quaternion.AngleAxis(10, Vector3.forward);
         main.GoRot();
         Kit.Hit(roll, "hand");
         Assert.False(roll.animIT.GetBool("go"));
         main.roll.rotation = Quaternion.AngleAxis(45, Vector3.forward);
         Host.Frame();
-        Assert.Equal(75f, main.circ.eulerAngles.z, 3);
+        Assert.Equal(65f, main.circ.eulerAngles.z, 3);
         main.spr2.transform.position = new Vector3(2, 0, 0);
         main.StopRot();
         Assert.False(roll.solved);
