@@ -359,8 +359,10 @@ public class Group7Tests
         Assert.Equal(95f, q.npcQueque[1].GetTargetPosition().x);
     }
 
-    [Fact] // gap: the exits of the walk over npcQueueList
-    public void QueueOnlyFirstNpcBehindHeroJumpsAhead()
+    [Theory] // gap: the exits of the walks over npcQueueList: five or more gaps at once, two when the 30-step timer fires
+    [InlineData(70, 1)]
+    [InlineData(90, 30)]
+    public void QueueOnlyFirstNpcBehindHeroJumpsAhead(float heroX, int steps)
     {
         Host.Reset();
         var h = Kit.Hero(x => x.transform.position = new Vector3(-500, 0, 0));
@@ -369,8 +371,8 @@ public class Group7Tests
         NPC_A b = Npc(30), c = Npc(20);
         q.AddNPCinTailQueueList(b);
         q.AddNPCinTailQueueList(c);
-        h.transform.position = new Vector3(70, 0, 0);
-        Host.Frame();
+        h.transform.position = new Vector3(heroX, 0, 0);
+        Host.Frame(steps);
         Assert.True(q.npcQueque[0].specialTargetPosition);
         Assert.Equal(100f, q.npcQueque[0].GetTargetPosition().x);
         Assert.False(b.specialTargetPosition);
