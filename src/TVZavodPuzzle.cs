@@ -20,11 +20,12 @@ public class TVZavodPuzzle : MonoBehaviour
     int evrfrm;
 
     /// <summary>
-    /// The state field is not reset here, so a re-enabled TV keeps its last state.
+    /// The state field is not reset here, so a re-enabled TV keeps its last state, and curRen is
+    /// the screen left showing.
     /// </summary>
     void OnEnable()
     {
-        curRen = sprenEkran;
+        curRen = sprenEkran2.enabled ? sprenEkran2 : sprenEkran;
         sorTV.Stop();
     }
 
