@@ -134,7 +134,6 @@ public class PuzAddsMain : MonoBehaviour
                     sor.PlayOneShot(vorotaOpen);
                     sprenBut1.color = Color.green;
                     anim.SetBool("open", true);
-                    sor.PlayOneShot(vorotaOpen);
                     trigger.SetActive(false);
                     trigger.transform.position = pos2.position;
                 }
