@@ -559,7 +559,7 @@ public class TrainLastSceneFinale : MonoBehaviour
         }
         if (!done)
         {
-            if (canray)
+            if (canray || rayon)
             {
                 if (rayon)
                 {
