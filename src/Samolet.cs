@@ -13,6 +13,11 @@ public class Samolet : MonoBehaviour
     public Transform tr;
     public Transform limUp,limdown,left,right;
     public Vector3 start, final;
+    float speedSet;
+    private void Awake()
+    {
+        speedSet = speed;
+    }
     private void OnEnable()
     {
         if (sor != null)
@@ -22,9 +27,8 @@ public class Samolet : MonoBehaviour
             sor.Play();
             sor.pitch = Random.Range(0.911f, 1.32f);
         }
-        // The random factor multiplies the stored speed, so repeated enables compound it; for
-        // example, two enables at ×1.1 give ×1.21.
-        speed *= Random.Range(0.9f, 1.1f);
+        // Each enable draws the speed anew from the inspector value, within ±10% of it.
+        speed = speedSet * Random.Range(0.9f, 1.1f);
         sprenFront.color = color[Random.Range(0, color.Length)];
         sprenWing.color = color[Random.Range(0, color.Length)];
 
