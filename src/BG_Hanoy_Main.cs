@@ -82,9 +82,9 @@ public class BG_Hanoy_Main : MonoBehaviour
     /// </summary>
     public float state = 1f;
     public float stateTarget;
-    float tmr;
+    float tmrEyes;
     //
-    float tmr2;
+    float tmrState;
     bool eyes;
     public RotatorSimple[] rots;
     //
@@ -281,22 +281,22 @@ public class BG_Hanoy_Main : MonoBehaviour
         //
         if (eyes)
         {
-            if (tmr <= 0)
+            if (tmrEyes <= 0)
             {
                 roboeyes.enabled = false;
                 eyes = false;
             }
             else
             {
-                tmr -= Time.fixedDeltaTime;
+                tmrEyes -= Time.fixedDeltaTime;
                 // Eye flicker: random alpha each step for the one second after a refused move.
                 roboeyes.color = new Color(roboeyes.color.r, roboeyes.color.g, roboeyes.color.b, UnityEngine.Random.Range(0.5f, 1));
             }
         }
         //
-        if (tmr2 > 0)
+        if (tmrState > 0)
         {
-            tmr2 -= Time.fixedDeltaTime;
+            tmrState -= Time.fixedDeltaTime;
             state = Mathf.MoveTowards(state, stateTarget, 2 * Time.fixedDeltaTime);
             animMain.SetFloat("state", state);
         }
@@ -435,7 +435,7 @@ public class BG_Hanoy_Main : MonoBehaviour
             {
                 //send num
                 stateTarget = num;
-                tmr2 = 3;
+                tmrState = 3;
                 // Buttons 0..2 pick a shaft: with nothing held, lift its topmost wheel; while
                 // holding one, place it on that shaft. Button 3 starts the reset.
                 switch (num)
@@ -444,7 +444,7 @@ public class BG_Hanoy_Main : MonoBehaviour
                         if (!taken)
                         {
                            
-                                bool n = true;
+                                bool shaftEmpty = true;
                                 // Scans from slot 5 down, so the first non-empty slot is the top
                                 // of the stack.
                                 for (int i = 5; i > -1; i--)
@@ -469,27 +469,27 @@ public class BG_Hanoy_Main : MonoBehaviour
                                         sprenBut1.color = Color.red;
                                         sprenBut2.color = Color.red;
                                         sprenBut3.color = Color.red;
-                                        n = false;
+                                        shaftEmpty = false;
                                         break;
                                     }
                                     else
                                     {
-                                        n = true;
+                                        shaftEmpty = true;
                                     }
                                 }
                                 // An empty shaft gives nothing to lift: eyes flicker and the robot
                                 // speaks.
-                                if (n)
+                                if (shaftEmpty)
                                 {
                                     roboeyes.enabled = true;
-                                    tmr = 1;
+                                    tmrEyes = 1;
                                     eyes = true;
                                     Say();
                                 }
                         }
                         else
                         {
-                            bool n = true;
+                            bool shaftEmpty = true;
                             for (int i = 5; i > -1; i--)
                             {
                                 if (lef[i] != null)
@@ -516,20 +516,20 @@ public class BG_Hanoy_Main : MonoBehaviour
                                     else
                                     {
                                         roboeyes.enabled = true;
-                                        tmr = 1;
+                                        tmrEyes = 1;
                                         eyes = true;
                                         Say();
                                     }
-                                    n = false;
+                                    shaftEmpty = false;
                                     break;
                                 }
                                 else
                                 {
-                                    n = true;
+                                    shaftEmpty = true;
                                 }
                             }
                             // Empty shaft: any wheel may go to slot 0.
-                            if (n)
+                            if (shaftEmpty)
                             {
                                 sorCur.Play();
                                 //
@@ -554,7 +554,7 @@ public class BG_Hanoy_Main : MonoBehaviour
                         if (!taken)
                         {
                             //
-                            bool n = true;
+                            bool shaftEmpty = true;
                             for (int i = 5; i > -1; i--)
                             {
                                 if (mid[i] != null)
@@ -580,25 +580,25 @@ public class BG_Hanoy_Main : MonoBehaviour
                                     sprenBut1.color = Color.red;
                                     sprenBut2.color = Color.red;
                                     sprenBut3.color = Color.red;
-                                    n = false;
+                                    shaftEmpty = false;
                                     break;
                                 }
                                 else
                                 {
-                                    n = true;
+                                    shaftEmpty = true;
                                 }
                             }
-                            if (n)
+                            if (shaftEmpty)
                             {
                                 roboeyes.enabled = true;
-                                tmr = 1;
+                                tmrEyes = 1;
                                 eyes = true;
                                 Say();
                             }
                         }
                         else
                         {
-                            bool n = true;
+                            bool shaftEmpty = true;
                             for (int i = 5; i > -1; i--)
                             {
                                 if (mid[i] != null)
@@ -622,19 +622,19 @@ public class BG_Hanoy_Main : MonoBehaviour
                                     else
                                     {
                                         roboeyes.enabled = true;
-                                        tmr = 1;
+                                        tmrEyes = 1;
                                         eyes = true;
                                         Say();
                                     }
-                                    n = false;
+                                    shaftEmpty = false;
                                     break;
                                 }
                                 else
                                 {
-                                    n = true;
+                                    shaftEmpty = true;
                                 }
                             }
-                            if (n)
+                            if (shaftEmpty)
                             {
                                 sorCur.Play();
                                 curTransf = mTransf;
@@ -656,7 +656,7 @@ public class BG_Hanoy_Main : MonoBehaviour
                         if (!taken)
                         {
                             //
-                            bool n = true;
+                            bool shaftEmpty = true;
                             for (int i = 5; i > -1; i--)
                             {
                                 if (rig[i] != null)
@@ -680,25 +680,25 @@ public class BG_Hanoy_Main : MonoBehaviour
                                     sprenBut1.color = Color.red;
                                     sprenBut2.color = Color.red;
                                     sprenBut3.color = Color.red;
-                                    n = false;
+                                    shaftEmpty = false;
                                     break;
                                 }
                                 else
                                 {
-                                    n = true;
+                                    shaftEmpty = true;
                                 }
                             }
-                            if (n)
+                            if (shaftEmpty)
                             {
                                 roboeyes.enabled = true;
-                                tmr = 1;
+                                tmrEyes = 1;
                                 eyes = true;
                                 Say();
                             }
                         }
                         else
                         {
-                            bool n = true;
+                            bool shaftEmpty = true;
                             for (int i = 5; i > -1; i--)
                             {
                                 if (rig[i] != null)
@@ -722,19 +722,19 @@ public class BG_Hanoy_Main : MonoBehaviour
                                     else
                                     {
                                         roboeyes.enabled = true;
-                                        tmr = 1;
+                                        tmrEyes = 1;
                                         eyes = true;
                                         Say();
                                     }
-                                    n = false;
+                                    shaftEmpty = false;
                                     break;
                                 }
                                 else
                                 {
-                                    n = true;
+                                    shaftEmpty = true;
                                 }
                             }
-                            if (n)
+                            if (shaftEmpty)
                             {
                                 sorCur.Play();
                                 curTransf = rTransf;
