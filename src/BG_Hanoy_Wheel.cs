@@ -16,7 +16,7 @@ public class BG_Hanoy_Wheel : MonoBehaviour
 	#region MonoBeh
 	void OnEnable ()
 	{
-		spren = GetComponent<SpriteRenderer>() as SpriteRenderer;
+		spren = GetComponent<SpriteRenderer>();
 	}
 
 	void FixedUpdate ()

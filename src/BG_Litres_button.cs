@@ -13,8 +13,8 @@ public class BG_Litres_button : MonoBehaviour
 	{}
 	public void Start ()
 	{
-		anim = GetComponent<Animator>() as Animator;
-		sor = GetComponent<AudioSource>() as AudioSource;
+		anim = GetComponent<Animator>();
+		sor = GetComponent<AudioSource>();
 	}
 	public void OnTriggerEnter2D (Collider2D col)
 	{
