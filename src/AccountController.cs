@@ -366,7 +366,7 @@ public class AccountController : MonoBehaviour
     private string GenerateRandomPassword()
     {
         //generate random password string
-        return System.Guid.NewGuid().ToString();
+        return Guid.NewGuid().ToString();
     }
 
     #endregion
@@ -395,7 +395,7 @@ public class AccountController : MonoBehaviour
 
             default:
                 // Reached only for values that are not one of the three declared platforms.
-                throw new System.Exception(string.Format("Unknown user platform: {0}", this.UserPlatform));
+                throw new Exception(string.Format("Unknown user platform: {0}", this.UserPlatform));
         }
     }
 
@@ -432,7 +432,7 @@ public class AccountController : MonoBehaviour
         // Throws instead of returning an empty name when nobody is signed in.
         if(string.IsNullOrWhiteSpace(SignedInAccountName))
         {
-            throw new System.Exception("SignedInAccountName is not set.");
+            throw new Exception("SignedInAccountName is not set.");
         }
 
         return GetAccountDisplayNameForUi(SignedInAccountName);

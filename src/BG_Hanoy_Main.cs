@@ -117,7 +117,7 @@ public class BG_Hanoy_Main : MonoBehaviour
     public void RoboVoice()
     {
         // Int Range excludes the upper bound, so every clip index can be picked.
-        sor[9].PlayOneShot(sndRobo[UnityEngine.Random.Range(0,sndRobo.Length)]);
+        sor[9].PlayOneShot(sndRobo[Random.Range(0,sndRobo.Length)]);
     }
     public void QQQStart()
     {
@@ -290,7 +290,7 @@ public class BG_Hanoy_Main : MonoBehaviour
             {
                 tmrEyes -= Time.fixedDeltaTime;
                 // Eye flicker: random alpha each step for the one second after a refused move.
-                roboeyes.color = new Color(roboeyes.color.r, roboeyes.color.g, roboeyes.color.b, UnityEngine.Random.Range(0.5f, 1));
+                roboeyes.color = new Color(roboeyes.color.r, roboeyes.color.g, roboeyes.color.b, Random.Range(0.5f, 1));
             }
         }
         //
@@ -819,7 +819,7 @@ public class BG_Hanoy_Main : MonoBehaviour
         {
             // Int Range with bounds -10 and -15 gives a value in -14..-10; the upper bound is
             // excluded.
-            wh.angleperrate = UnityEngine.Random.Range(-10, -15);
+            wh.angleperrate = Random.Range(-10, -15);
         }
         //
     }

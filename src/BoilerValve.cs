@@ -16,7 +16,7 @@ public class BoilerValve : MonoBehaviour
     public Hero scrHero;
     public BoxCollider2D boxcol;
     public GameObject canvazKey;
-    public UnityEngine.UI.Image imgRoundKey;
+    public Image imgRoundKey;
     public SpriteRenderer spRen;
     public Sprite spVal, spKey;
 
