@@ -79,8 +79,8 @@ public class BigGunovoMAIN : MonoBehaviour
         switch (state)
         {
             case 0:
-                foreach (GameObject item in kargos)
-                    item.SetActive(false);
+                foreach (GameObject cargo in kargos)
+                    cargo.SetActive(false);
                 copterfly = false;
                 // The copter is parked at its start point before being hidden, so state 8 always
                 // flies it from the same place.
@@ -90,10 +90,10 @@ public class BigGunovoMAIN : MonoBehaviour
                 rocksPack.SetActive(false);
                 foregrndPack.SetActive(false);
                 masksCont.SetActive(false);
-                foreach (BG_FON_Porshen item in porsh)
+                foreach (BG_FON_Porshen piston in porsh)
                 {
-                    item.enabled = false;
-                    item.on = false;
+                    piston.enabled = false;
+                    piston.on = false;
                 }
                 psContFly.Stop();
                 psCont.Stop();
@@ -159,10 +159,10 @@ public class BigGunovoMAIN : MonoBehaviour
                 break;
 
             case 3: // ===========================================
-                foreach (BG_FON_Porshen item in porsh)
+                foreach (BG_FON_Porshen piston in porsh)
                 {
-                    item.enabled = true;
-                    item.on = true;
+                    piston.enabled = true;
+                    piston.on = true;
                 }
                 wire_2.onn = true;
                 transform.position = trBut_2.position;

@@ -7,7 +7,7 @@ public class BlinkSteamController : MonoBehaviour
     public float _timePause = 2;
     private float timeToPause = 2;
     private float timer;
-    private float duration;
+    private float steamCount;
     private float numOfPauseSteam;
 
     private void Awake()
@@ -19,7 +19,7 @@ public class BlinkSteamController : MonoBehaviour
             bsArr[i] = steamsArr[i].GetComponent<BlinkSteam>();
         }
 
-        duration = bsArr.Length;
+        steamCount = bsArr.Length;
 
     }
 

@@ -57,8 +57,8 @@ public class BoilerRoom : MonoBehaviour
     {
         // The first nonzero count fails the check and turns the steam back on; an empty nnum
         // passes at once.
-        foreach (int item in nnum)
-            if (item != 0)
+        foreach (int count in nnum)
+            if (count != 0)
             {
                 SteamOnn();
                 checking = false;

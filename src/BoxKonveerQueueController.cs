@@ -20,9 +20,9 @@ public class BoxKonveerQueueController : MonoBehaviour
 
         timer = time;
 
-        foreach (GameObject item in gObjArr)
+        foreach (GameObject box in gObjArr)
         {
-            item.SetActive(false);
+            box.SetActive(false);
         }
 
         // The first box goes out at once; later boxes follow every time seconds.

@@ -62,8 +62,8 @@ public class ButtonQueueList : MonoBehaviour
             
             // Counts only the leading pushed buttons, so completion needs every button pushed. An
             // empty array never completes.
-            foreach (SimpleButtonScript item in arrButton){
-                if (!item.isPushed)
+            foreach (SimpleButtonScript button in arrButton){
+                if (!button.isPushed)
                 {
                     break;
                 }

@@ -346,9 +346,9 @@ public class CABIN_GUN : MonoBehaviour
             evrfrm++;
             if (evrfrm == everyframe)
             {
-                foreach (var i in sprensblink)
+                foreach (var spren in sprensblink)
                 {
-                    i.color = new Color(1, 1, 1, Random.Range(0.65f, 1));
+                    spren.color = new Color(1, 1, 1, Random.Range(0.65f, 1));
                 }
 
                 par1.localScale = new Vector3(1, Random.Range(0.7f, 1), 1);
@@ -358,13 +358,13 @@ public class CABIN_GUN : MonoBehaviour
                 evrfrm = 0;
             }
 
-            foreach (var g in fallleterz)
+            foreach (var letter in fallleterz)
             {
-                g.Translate(0, speed, 0);
-                if (g.position.y <= limdown.position.y)
+                letter.Translate(0, speed, 0);
+                if (letter.position.y <= limdown.position.y)
                 {
                     // A falling letter that passes limdown wraps to a random x at limup.
-                    g.position = new Vector3(Random.Range(limleft.position.x, limright.position.x), limup.position.y, 0);
+                    letter.position = new Vector3(Random.Range(limleft.position.x, limright.position.x), limup.position.y, 0);
                 }
             }
 
