@@ -53,7 +53,7 @@ public class CameraHeroFollow : MonoBehaviour
     {
         // Every 0.5 s a new random wobble offset within a 1.5 radius is chosen for the inner
         // transform.
-        target = UnityEngine.Random.insideUnitSphere * 1.5f;
+        target = Random.insideUnitSphere * 1.5f;
     }
 
     void Update()

@@ -11,7 +11,7 @@ public class CoverHouseNew : MonoBehaviour
     private float visvar;
 
     public SpriteRenderer[] sprens;
-    public UnityEngine.U2D.SpriteShapeRenderer[] shren;
+    public SpriteShapeRenderer[] shren;
 
     public bool inside;
     public bool transition;

@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public class ElectroWire : MonoBehaviour
 {
-    public UnityEngine.U2D.SpriteShape[] shape;
-    public UnityEngine.U2D.SpriteShapeController shapecontr;
-    public UnityEngine.U2D.SpriteShapeRenderer spshRen;
+    public SpriteShape[] shape;
+    public SpriteShapeController shapecontr;
+    public SpriteShapeRenderer spshRen;
     public float duration;
     public float tmr;
     public bool flashing;
@@ -18,7 +18,7 @@ public class ElectroWire : MonoBehaviour
 
     private void Awake()
     {
-        spshRen = shapecontr.gameObject.GetComponent<UnityEngine.U2D.SpriteShapeRenderer>();
+        spshRen = shapecontr.gameObject.GetComponent<SpriteShapeRenderer>();
         spshRen.enabled = false;
     }
 
