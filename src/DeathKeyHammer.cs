@@ -15,8 +15,8 @@ public class DeathKeyHammer : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        Vector2 vector = new Vector2(Random.Range(xmin, xmax), Random.Range(ymin, ymax));
-        rb.AddForce(vector);
+        Vector2 force = new Vector2(Random.Range(xmin, xmax), Random.Range(ymin, ymax));
+        rb.AddForce(force);
         float rot = Random.Range(rotmin, rotmax);
         rb.AddTorque(rot);
     }

@@ -94,11 +94,11 @@ public class ElevatorScript : MonoBehaviour {
                 // 8, 5} gives 2 and 8. The first entry is expected to be the lowest.
                 downLimit = arrFloors[0];
                 upLimit = downLimit;
-                foreach (float i in arrFloors)
+                foreach (float floor in arrFloors)
                 {
-                    if (upLimit < i)
+                    if (upLimit < floor)
                     {
-                        upLimit = i;
+                        upLimit = floor;
                     }
                 }
                 // If every floor is equal, a 10-unit range is forced so the limits never coincide.
@@ -121,11 +121,11 @@ public class ElevatorScript : MonoBehaviour {
             {
                 downLimit = arrFloors[0];
                 upLimit = downLimit;
-                foreach (float i in arrFloors)
+                foreach (float floor in arrFloors)
                 {
-                    if (upLimit < i)
+                    if (upLimit < floor)
                     {
-                        upLimit = i;
+                        upLimit = floor;
                     }
                 }
                 if (upLimit == downLimit)
@@ -295,7 +295,7 @@ public class ElevatorScript : MonoBehaviour {
         isOpenedLeftDoor = true;
         isOpenedRightDoor = true;
         
-        // time is set here but not read by the code shown.
+        // time is set here but never read.
         time = 2f;
         timer = 0;
         timerOpenDoor = 0;
