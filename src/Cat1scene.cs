@@ -138,7 +138,7 @@ public class Cat1scene : MonoBehaviour
     //TUTOR
     public void ChangeTutorState(int tutnum)
     {
-        // Each step shows cloud tutnum+1 and opens the hint 1.5 s later (3.5 s at step 5). Other
+        // Steps 1-4 show cloud tutnum+1; each step opens the hint 1.5 s later (3.5 s at 5). Other
         // values only store the state.
         tutorstate=tutnum;
         switch(tutorstate)
