@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Player-boardable helicopter. The player fixes it with the key, loads the canister, then boards
@@ -18,7 +18,7 @@ public class HelicopterUnderground : MonoBehaviour
 
 	public float life;
 
-	public UnityEngine.UI.Image imgLifeBar;
+	public Image imgLifeBar;
 
 	public bool live;
 
@@ -176,9 +176,9 @@ public class HelicopterUnderground : MonoBehaviour
 
 	public GameObject canvazHam;
 
-	public UnityEngine.UI.Image imgRoundKey;
+	public Image imgRoundKey;
 
-	public UnityEngine.UI.Image imgRoundHam;
+	public Image imgRoundHam;
 
 	public MainScriptUI scrMain;
 
@@ -443,7 +443,7 @@ public class HelicopterUnderground : MonoBehaviour
 		}
 		if (col.CompareTag("ham"))
 		{
-			sorAlert.PlayOneShot(sndIronHit[UnityEngine.Random.Range(0, sndIronHit.Length)]);
+			sorAlert.PlayOneShot(sndIronHit[Random.Range(0, sndIronHit.Length)]);
 			// Every hammer hit kicks the helicopter upward, even before the jetpack can be freed.
 			rb.AddForce(new Vector2(0f, 10000f * upHitFprce));
 			if (jetready && !jetpacked)
@@ -586,8 +586,8 @@ public class HelicopterUnderground : MonoBehaviour
 			// zero or negative value never matches and the effect never fires.
 			if (evrfrm == everyframe)
 			{
-				sprenLight.color = new Color(1f, 1f, 1f, UnityEngine.Random.Range(0.5f, 1f));
-				_light.intensity = UnityEngine.Random.Range(7.11f, 8.99f);
+				sprenLight.color = new Color(1f, 1f, 1f, Random.Range(0.5f, 1f));
+				_light.intensity = Random.Range(7.11f, 8.99f);
 				evrfrm = 0;
 			}
 			// Vertical input picks the thrust, rotor, sound pitch and rotor-disc alpha targets;
@@ -684,7 +684,7 @@ public class HelicopterUnderground : MonoBehaviour
 			if (evrfrm2 == everyframe2)
 			{
 				// Shake grows as life falls: full health gives 0.1 of powershake, empty gives 1.1.
-				rb.AddForce(UnityEngine.Random.insideUnitCircle * powershake * (1.1f - life) * 10000f);
+				rb.AddForce(Random.insideUnitCircle * powershake * (1.1f - life) * 10000f);
 				evrfrm2 = 0;
 			}
 		}
