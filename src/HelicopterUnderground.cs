@@ -257,8 +257,8 @@ public class HelicopterUnderground : MonoBehaviour
 			lightPack.SetActive(false);
 			colProp_1.enabled = false;
 			colProp_2.enabled = false;
-			ParticleSystem.VelocityOverLifetimeModule velocityOverLifetime2 = psSmoke.velocityOverLifetime;
-			velocityOverLifetime2.y = 0f;
+			ParticleSystem.VelocityOverLifetimeModule velocityOverLifetime = psSmoke.velocityOverLifetime;
+			velocityOverLifetime.y = 0f;
 		}
 	}
 
@@ -382,7 +382,7 @@ public class HelicopterUnderground : MonoBehaviour
 	{
 		heroIn.SetActive(true);
 		hero.SetActive(false);
-		CameraNovem.init.target = base.transform;
+		CameraNovem.init.target = transform;
 		CameraNovem.init.SetCameraParameters(inNear, inFar, -10000f, -10000f, 10000f, 10000f, -10000f, 100000f);
 		CameraNovem.init.damping = 0.35f;
 		working = true;
@@ -525,7 +525,7 @@ public class HelicopterUnderground : MonoBehaviour
 	public void OnTriggerStay2D(Collider2D col)
 	{
 		// Key contact heals only once both fixed and loaded.
-		if (col.CompareTag("key") && fixxxed && loaded && fixxxed && loaded)
+		if (col.CompareTag("key") && fixxxed && loaded)
 		{
 			Repairing();
 		}
