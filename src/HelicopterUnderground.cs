@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Player-boardable helicopter. The player fixes it with the key, loads the canister, then boards
-/// with the hand; a "train" trigger later shuts it down for good, and 30 hammer hits free the
+/// with the hand; a "train" trigger later shuts it down for good, and 31 hammer hits free the
 /// jetpack.
 /// </summary>
 public class HelicopterUnderground : MonoBehaviour
