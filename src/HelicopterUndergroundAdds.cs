@@ -65,9 +65,9 @@ public class HelicopterUndergroundAdds : MonoBehaviour
 	public void PSStart(Vector2 colpos)
 	{
 		_direction = (colpos - (Vector2)trCenter.position).normalized;
-		// 57.29578 converts radians to degrees; initialRotation offsets for the sprite's facing,
+		// initialRotation offsets for the sprite's facing,
 		// e.g. a contact straight up with up (-90) gives 0.
-		_angle = Mathf.Atan2(_direction.y, _direction.x) * 57.29578f + (int)initialRotation;
+		_angle = Mathf.Atan2(_direction.y, _direction.x) * Mathf.Rad2Deg + (int)initialRotation;
 		psSparks.transform.position = colpos;
 		psSparks.transform.rotation = Quaternion.Euler(_angle, -90f, 0f);
 		psSparks.Play();
