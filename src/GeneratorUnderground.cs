@@ -131,8 +131,8 @@ public class GeneratorUnderground : MonoBehaviour
 		if (collision.CompareTag("hand"))
 		{
 			// At state 6 all fuses are in, so a touch starts the drill instead of asking for
-			// another fuse; touches at state 7 do nothing visible because SetIntObj finds no
-			// switch case above 7 only if the hero holds no more fuses.
+			// another fuse; touches after that show nothing: SetIntObj only takes a fuse the
+			// hero may still hold, and SetState has no case above 7.
 			if (state == 6)
 			{
 				state++;
