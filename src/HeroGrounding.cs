@@ -8,12 +8,12 @@ public class HeroGrounding : MonoBehaviour
 
   public Hero scrHero;
 
-  int ii;
+  int layer;
 
   private void OnTriggerStay2D(Collider2D collision)
   {
-    ii = collision.gameObject.layer;
-    if (ii == 8 || ii == 11 || ii == 12)
+    layer = collision.gameObject.layer;
+    if (layer == 8 || layer == 11 || layer == 12)
     {
       if (collision.gameObject.GetComponent<Rigidbody2D>())
       {
@@ -30,8 +30,8 @@ public class HeroGrounding : MonoBehaviour
 
   private void OnTriggerEnter2D(Collider2D collision)
   {
-    ii = collision.gameObject.layer;
-    if (ii == 8 || ii == 11 || ii == 12)
+    layer = collision.gameObject.layer;
+    if (layer == 8 || layer == 11 || layer == 12)
     {
       if (collision.gameObject.GetComponent<Rigidbody2D>())
       {
@@ -43,8 +43,8 @@ public class HeroGrounding : MonoBehaviour
 
   private void OnTriggerExit2D(Collider2D collision)
   {
-    ii = collision.gameObject.layer;
-    if (ii == 8 || ii == 11 || ii == 12)
+    layer = collision.gameObject.layer;
+    if (layer == 8 || layer == 11 || layer == 12)
     {
       // Any ground-layer exit clears groundRB, even if the hero is still standing on another body.
       if (scrHero.groundRB != null)
