@@ -154,10 +154,9 @@ public class Lever : MonoBehaviour
             }
             else
             {
-                // New-style levers rotate a bone toward the hand; 57.29578 converts radians to
-                // degrees.
+                // New-style levers rotate a bone toward the hand.
                 _direction = (handTarget.position - bonetorot.position).normalized;
-                bonetorot.rotation = Quaternion.AngleAxis(Mathf.Atan2(_direction.y, _direction.x) * 57.29578f, Vector3.forward);
+                bonetorot.rotation = Quaternion.AngleAxis(Mathf.Atan2(_direction.y, _direction.x) * Mathf.Rad2Deg, Vector3.forward);
             }
         }
     }
