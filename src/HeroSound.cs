@@ -55,8 +55,7 @@ public class HeroSound : MonoBehaviour
 
   public void HammerOn()
   {
-    int ran = Random.Range(0, hamEmptyStrike.Length);
-    sor.PlayOneShot(hamEmptyStrike[ran], volHamEmpty);
+    sor.PlayOneShot(hamEmptyStrike[Random.Range(0, hamEmptyStrike.Length)], volHamEmpty);
   }
 
   public void SetOnCurActionTrigger()
