@@ -5,13 +5,13 @@ public class MineAmmoUp : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.upLim = this.upPos.position;
-		this.startpos = base.transform.position;
+		upLim = upPos.position;
+		startpos = transform.position;
 		// Starts at a random height between the rest position and the upper limit, so several
 		// platforms sharing one prefab fall out of step.
-		base.transform.position = new Vector3(base.transform.position.x, UnityEngine.Random.Range(this.startpos.y, this.upLim.y), base.transform.position.z);
-		this.up = true;
-		this.sor.pitch = 0.8f;
+		transform.position = new Vector3(transform.position.x, UnityEngine.Random.Range(startpos.y, upLim.y), transform.position.z);
+		up = true;
+		sor.pitch = 0.8f;
 	}
 
 	/// <summary>
@@ -20,26 +20,26 @@ public class MineAmmoUp : MonoBehaviour
 	/// </summary>
 	public void ChangeDir()
 	{
-		if (this.up)
+		if (up)
 		{
-			this.ammo.SetActive(false);
-			this.sor.pitch = 1.2f;
-			this.up = false;
+			ammo.SetActive(false);
+			sor.pitch = 1.2f;
+			up = false;
 			return;
 		}
-		this.ammo.SetActive(true);
-		this.sor.pitch = 0.8f;
-		this.up = true;
+		ammo.SetActive(true);
+		sor.pitch = 0.8f;
+		up = true;
 	}
 
 	private void FixedUpdate()
 	{
-		if (this.up)
+		if (up)
 		{
-			base.transform.Translate(0f, this.speed, 0f);
-			if (base.transform.position.y >= this.upLim.y)
+			transform.Translate(0f, speed, 0f);
+			if (transform.position.y >= upLim.y)
 			{
-				this.ChangeDir();
+				ChangeDir();
 				return;
 			}
 		}
@@ -47,10 +47,10 @@ public class MineAmmoUp : MonoBehaviour
 		{
 			// Descends 1.75 times faster than it rises; with speed 0.02 it climbs 0.02 and drops
 			// 0.035 per physics step.
-			base.transform.Translate(0f, -this.speed * 1.75f, 0f);
-			if (base.transform.position.y <= this.startpos.y)
+			transform.Translate(0f, -speed * 1.75f, 0f);
+			if (transform.position.y <= startpos.y)
 			{
-				this.ChangeDir();
+				ChangeDir();
 			}
 		}
 	}

@@ -8,12 +8,12 @@ public class MolochLightning : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		this.on = false;
-		foreach (SpriteRenderer spriteRenderer in this.spRen)
+		on = false;
+		foreach (SpriteRenderer spriteRenderer in spRen)
 		{
 			spriteRenderer.sprite = null;
 		}
-		foreach (AudioSource audioSource in this.sor)
+		foreach (AudioSource audioSource in sor)
 		{
 			audioSource.Stop();
 		}
@@ -21,8 +21,8 @@ public class MolochLightning : MonoBehaviour
 
 	public void TurnOn()
 	{
-		this.on = true;
-		foreach (AudioSource audioSource in this.sor)
+		on = true;
+		foreach (AudioSource audioSource in sor)
 		{
 			audioSource.Play();
 		}
@@ -30,20 +30,20 @@ public class MolochLightning : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if (this.on)
+		if (on)
 		{
-			this.evrfrm++;
+			evrfrm++;
 			// Equality test, so everyframe must be at least 1; at 0 the counter passes it and
 			// never swaps sprites.
-			if (this.evrfrm == this.everyframe)
+			if (evrfrm == everyframe)
 			{
-				foreach (SpriteRenderer spriteRenderer in this.spRen)
+				foreach (SpriteRenderer spriteRenderer in spRen)
 				{
 					// All renderers get independently chosen sprites from the same pool, giving a
 					// flicker.
-					spriteRenderer.sprite = this.sp[UnityEngine.Random.Range(0, this.sp.Length)];
+					spriteRenderer.sprite = sp[UnityEngine.Random.Range(0, sp.Length)];
 				}
-				this.evrfrm = 0;
+				evrfrm = 0;
 			}
 		}
 	}

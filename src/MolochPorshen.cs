@@ -5,11 +5,11 @@ public class MolochPorshen : MonoBehaviour
 {
 	public void Start()
 	{
-		this.thisCollider = base.GetComponent<BoxCollider2D>();
-		this.sorit = base.GetComponent<AudioSource>();
+		thisCollider = GetComponent<BoxCollider2D>();
+		sorit = GetComponent<AudioSource>();
 		// Fall sounds go through the hero's push/pull source, not the piston's own.
-		this.sor = Hero.instance.sorPushPull;
-		this.sr.sortingOrder = this.order;
+		sor = Hero.instance.sorPushPull;
+		sr.sortingOrder = order;
 	}
 
 	/// <summary>
@@ -20,10 +20,10 @@ public class MolochPorshen : MonoBehaviour
 	{
 		if (col.CompareTag("Player"))
 		{
-			this.boxcol.enabled = false;
-			this.sorit.PlayOneShot(this.sndPull);
-			int num = UnityEngine.Random.Range(0, this.sndFall.Length);
-			this.sor.PlayOneShot(this.sndFall[num]);
+			boxcol.enabled = false;
+			sorit.PlayOneShot(sndPull);
+			int num = UnityEngine.Random.Range(0, sndFall.Length);
+			sor.PlayOneShot(sndFall[num]);
 		}
 	}
 
@@ -31,25 +31,25 @@ public class MolochPorshen : MonoBehaviour
 	{
 		if (collision.gameObject.layer == 10)
 		{
-			this.playerCollider = collision.gameObject.GetComponent<Collider2D>();
+			playerCollider = collision.gameObject.GetComponent<Collider2D>();
 			// Falls only when the player's collider lies within 0.6 units of this piston's
 			// horizontal edges on both sides, so a glancing touch at the side does nothing.
-			if (this.playerCollider.bounds.min.x > this.thisCollider.bounds.min.x - 0.6f && this.playerCollider.bounds.max.x < this.thisCollider.bounds.max.x + 0.6f)
+			if (playerCollider.bounds.min.x > thisCollider.bounds.min.x - 0.6f && playerCollider.bounds.max.x < thisCollider.bounds.max.x + 0.6f)
 			{
 				// Turns solid into trigger so the player is not pushed by the falling piston;
 				// IsNotTrigger restores it.
-				this.thisCollider.isTrigger = true;
-				this.boxcol.enabled = false;
-				this.sorit.PlayOneShot(this.sndPull);
-				int num = UnityEngine.Random.Range(0, this.sndFall.Length);
-				this.sor.PlayOneShot(this.sndFall[num]);
+				thisCollider.isTrigger = true;
+				boxcol.enabled = false;
+				sorit.PlayOneShot(sndPull);
+				int num = UnityEngine.Random.Range(0, sndFall.Length);
+				sor.PlayOneShot(sndFall[num]);
 			}
 		}
 	}
 
 	public void IsNotTrigger()
 	{
-		this.thisCollider.isTrigger = false;
+		thisCollider.isTrigger = false;
 	}
 
 	public Animator anim;

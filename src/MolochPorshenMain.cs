@@ -8,37 +8,37 @@ public class MolochPorshenMain : MonoBehaviour
 	/// </summary>
 	public void OnEnable()
 	{
-		this.go = true;
-		this.count = 0;
-		this.tmr = this.delay;
-		foreach (MolochPorshen molochPorshen in this.scrMolPor)
+		go = true;
+		count = 0;
+		tmr = delay;
+		foreach (MolochPorshen molochPorshen in scrMolPor)
 		{
-			molochPorshen.anim.SetFloat("speed", this._speed);
+			molochPorshen.anim.SetFloat("speed", _speed);
 		}
-		for (int i = 0; i < this.scrMolPor.Length; i++)
+		for (int i = 0; i < scrMolPor.Length; i++)
 		{
-			this.scrMolPor[i].order = 100 - i;
+			scrMolPor[i].order = 100 - i;
 		}
 	}
 
 	public void FixedUpdate()
 	{
-		if (this.go)
+		if (go)
 		{
 			// Fires one piston per delay; after the last index go turns off so count never exceeds
 			// the array.
-			if (this.tmr <= 0f)
+			if (tmr <= 0f)
 			{
-				this.scrMolPor[this.count].anim.SetTrigger("go");
-				this.count++;
-				if (this.count >= this.scrMolPor.Length)
+				scrMolPor[count].anim.SetTrigger("go");
+				count++;
+				if (count >= scrMolPor.Length)
 				{
-					this.go = false;
+					go = false;
 				}
-				this.tmr = this.delay;
+				tmr = delay;
 				return;
 			}
-			this.tmr -= Time.fixedDeltaTime;
+			tmr -= Time.fixedDeltaTime;
 		}
 	}
 
@@ -46,10 +46,10 @@ public class MolochPorshenMain : MonoBehaviour
 	{
 		// Runs once: col being enabled marks that the player already landed, and all pistons
 		// become solid again.
-		if (collision.gameObject.CompareTag("Player") && !this.col.enabled)
+		if (collision.gameObject.CompareTag("Player") && !col.enabled)
 		{
-			this.col.enabled = true;
-			foreach (MolochPorshen molochPorshen in this.scrMolPor)
+			col.enabled = true;
+			foreach (MolochPorshen molochPorshen in scrMolPor)
 			{
 				molochPorshen.IsNotTrigger();
 			}
@@ -58,10 +58,10 @@ public class MolochPorshenMain : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		if (collision.gameObject.CompareTag("Player") && !this.col.enabled)
+		if (collision.gameObject.CompareTag("Player") && !col.enabled)
 		{
-			this.col.enabled = true;
-			foreach (MolochPorshen molochPorshen in this.scrMolPor)
+			col.enabled = true;
+			foreach (MolochPorshen molochPorshen in scrMolPor)
 			{
 				molochPorshen.IsNotTrigger();
 			}

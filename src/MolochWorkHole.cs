@@ -4,31 +4,31 @@ public class MolochWorkHole : MonoBehaviour
 {
 	private void Start()
 	{
-		this.startpos = this.chain.position;
+		startpos = chain.position;
 	}
 
 	private void Update()
 	{
 		// Slides the chain by speed/100 each frame and snaps it back to the start after dist,
 		// giving an endless loop; speed 5 moves 0.05 per frame.
-		if (this.toright)
+		if (toright)
 		{
-			if (this.chain.position.x >= this.startpos.x + this.dist)
+			if (chain.position.x >= startpos.x + dist)
 			{
-				this.chain.position = this.startpos;
+				chain.position = startpos;
 				return;
 			}
-			this.chain.Translate(this.speed / 100f, 0f, 0f);
+			chain.Translate(speed / 100f, 0f, 0f);
 			return;
 		}
 		else
 		{
-			if (this.chain.position.x <= this.startpos.x - this.dist)
+			if (chain.position.x <= startpos.x - dist)
 			{
-				this.chain.position = this.startpos;
+				chain.position = startpos;
 				return;
 			}
-			this.chain.Translate(-this.speed / 100f, 0f, 0f);
+			chain.Translate(-speed / 100f, 0f, 0f);
 			return;
 		}
 	}

@@ -7,29 +7,29 @@ public class MolohButton : MonoBehaviour
 	{
 		// A hand press is ignored once the puzzle is solved; a reset button restores starting
 		// states, others toggle the workers marked in sets.
-		if (collision.CompareTag("hand") && !this.scrPuzMain.solved)
+		if (collision.CompareTag("hand") && !scrPuzMain.solved)
 		{
-			this.sor.Play();
-			this.anim.SetTrigger("go");
-			if (this.reset)
+			sor.Play();
+			anim.SetTrigger("go");
+			if (reset)
 			{
-				this.scrPuzMain.ResetWorkers(this.min, this.max);
+				scrPuzMain.ResetWorkers(min, max);
 			}
 			else
 			{
-				this.scrPuzMain.SETWorkers(this.sets);
+				scrPuzMain.SETWorkers(sets);
 			}
-			this.SoundPlay();
+			SoundPlay();
 		}
 		// While the player stands near a non-reset button, the workers it would toggle are
 		// highlighted; exit clears them.
-		if (collision.CompareTag("Player") && !this.reset && !this.scrPuzMain.solved)
+		if (collision.CompareTag("Player") && !reset && !scrPuzMain.solved)
 		{
-			for (int i = 0; i < this.sets.Length; i++)
+			for (int i = 0; i < sets.Length; i++)
 			{
-				if (this.sets[i])
+				if (sets[i])
 				{
-					this.animWorkers[i].SetBool("lights", true);
+					animWorkers[i].SetBool("lights", true);
 				}
 			}
 		}
@@ -41,41 +41,41 @@ public class MolohButton : MonoBehaviour
 	/// </summary>
 	public void SoundPlay()
 	{
-		if (this.left)
+		if (left)
 		{
-			this.sorLeft.Stop();
-			if (this.reset)
+			sorLeft.Stop();
+			if (reset)
 			{
-				this.sorLeft.PlayOneShot(this.sndgudok);
+				sorLeft.PlayOneShot(sndgudok);
 				return;
 			}
-			int num = UnityEngine.Random.Range(0, this.snds.Length);
-			this.sorLeft.PlayOneShot(this.snds[num]);
+			int num = UnityEngine.Random.Range(0, snds.Length);
+			sorLeft.PlayOneShot(snds[num]);
 			return;
 		}
 		else
 		{
-			this.sorRight.Stop();
-			if (this.reset)
+			sorRight.Stop();
+			if (reset)
 			{
-				this.sorRight.PlayOneShot(this.sndgudok);
+				sorRight.PlayOneShot(sndgudok);
 				return;
 			}
-			int num2 = UnityEngine.Random.Range(0, this.snds.Length);
-			this.sorRight.PlayOneShot(this.snds[num2]);
+			int num2 = UnityEngine.Random.Range(0, snds.Length);
+			sorRight.PlayOneShot(snds[num2]);
 			return;
 		}
 	}
 
 	public void OnTriggerExit2D(Collider2D collision)
 	{
-		if (collision.CompareTag("Player") && !this.reset)
+		if (collision.CompareTag("Player") && !reset)
 		{
-			for (int i = 0; i < this.sets.Length; i++)
+			for (int i = 0; i < sets.Length; i++)
 			{
-				if (this.sets[i])
+				if (sets[i])
 				{
-					this.animWorkers[i].SetBool("lights", false);
+					animWorkers[i].SetBool("lights", false);
 				}
 			}
 		}

@@ -4,7 +4,7 @@ public class MolohMain : MonoBehaviour
 {
 	private void Awake()
 	{
-		MolohMain.init = this;
+		init = this;
 	}
 
 	/// <summary>
@@ -13,12 +13,12 @@ public class MolohMain : MonoBehaviour
 	/// </summary>
 	public void OnEnable()
 	{
-		this.sorElektroBox.Stop();
-		this.solved = false;
-		this.pswork = false;
-		this.animEkran.SetBool("on", false);
-		this.ResetWorkers(0, 12);
-		foreach (ParticleSystem particleSystem in this.pss)
+		sorElektroBox.Stop();
+		solved = false;
+		pswork = false;
+		animEkran.SetBool("on", false);
+		ResetWorkers(0, 12);
+		foreach (ParticleSystem particleSystem in pss)
 		{
 			particleSystem.Stop();
 		}
@@ -26,11 +26,11 @@ public class MolohMain : MonoBehaviour
 
 	public void ResetWorkers(int _min, int _max)
 	{
-		for (int i = 0; i < this.scrWorkers.Length; i++)
+		for (int i = 0; i < scrWorkers.Length; i++)
 		{
-			this.scrWorkers[i].wrk = this.start_work_or_not[i];
-			this.scrWorkers[i].anim.SetBool("work", this.start_work_or_not[i]);
-			this.work_or_not[i] = this.start_work_or_not[i];
+			scrWorkers[i].wrk = start_work_or_not[i];
+			scrWorkers[i].anim.SetBool("work", start_work_or_not[i]);
+			work_or_not[i] = start_work_or_not[i];
 		}
 	}
 
@@ -38,80 +38,80 @@ public class MolohMain : MonoBehaviour
 	{
 		// Assumed solved, then cleared by any worker left idle, so the puzzle is won only when
 		// every worker works after the toggle.
-		this.solved = true;
-		for (int i = 0; i < this.scrWorkers.Length; i++)
+		solved = true;
+		for (int i = 0; i < scrWorkers.Length; i++)
 		{
 			// vars must be at least as long as scrWorkers.
 			if (vars[i])
 			{
-				this.scrWorkers[i].wrk = !this.scrWorkers[i].wrk;
-				this.work_or_not[i] = !this.work_or_not[i];
-				this.scrWorkers[i].anim.SetBool("work", this.work_or_not[i]);
+				scrWorkers[i].wrk = !scrWorkers[i].wrk;
+				work_or_not[i] = !work_or_not[i];
+				scrWorkers[i].anim.SetBool("work", work_or_not[i]);
 			}
-			if (!this.work_or_not[i])
+			if (!work_or_not[i])
 			{
-				this.solved = false;
+				solved = false;
 			}
 		}
-		if (this.solved)
+		if (solved)
 		{
-			this.SolvationFunc();
+			SolvationFunc();
 		}
 	}
 
 	public void SolvationFunc()
 	{
 		CameraShake.Shake(2f, 1.5f, CameraShake.ShakeMode.XYZ);
-		this.scrLightning.TurnOn();
-		this.anim.SetBool("molochon", true);
-		this.sor.PlayOneShot(this.sndSolvation);
-		this.sor.Play();
+		scrLightning.TurnOn();
+		anim.SetBool("molochon", true);
+		sor.PlayOneShot(sndSolvation);
+		sor.Play();
 		ZavodTramDED.init.SetState(1);
 		if (ZavorTramWire.init.connected)
 		{
 			ZavorTramWire.init.ConnectionOnOFF();
 		}
-		this.animEkran.SetBool("on", true);
-		this.sorElektroBox.Play();
-		if (this.scrAchives != null)
+		animEkran.SetBool("on", true);
+		sorElektroBox.Play();
+		if (scrAchives != null)
 		{
-			this.scrAchives.SetAchive();
+			scrAchives.SetAchive();
 		}
 		// Particles start 2 seconds after solving, counted down in Update.
-		this.tmrps = 2f;
+		tmrps = 2f;
 	}
 
 	private void Update()
 	{
 		// Every tmrval seconds each worker gets a small random delay before changing pose, so they
 		// do not move in unison.
-		if (this.tmr <= 0f)
+		if (tmr <= 0f)
 		{
-			MolohWorker[] array = this.scrWorkers;
+			MolohWorker[] array = scrWorkers;
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i].StartTimer();
 			}
-			this.tmr = this.tmrval;
+			tmr = tmrval;
 		}
 		else
 		{
-			this.tmr -= Time.deltaTime;
+			tmr -= Time.deltaTime;
 		}
-		if (this.solved && !this.pswork)
+		if (solved && !pswork)
 		{
 			// Runs once per solve; pswork stops the particles and sound from repeating.
-			if (this.tmrps <= 0f)
+			if (tmrps <= 0f)
 			{
-				foreach (ParticleSystem particleSystem in this.pss)
+				foreach (ParticleSystem particleSystem in pss)
 				{
 					particleSystem.Play();
 				}
-				this.sor.PlayOneShot(this.sndPs);
-				this.pswork = true;
+				sor.PlayOneShot(sndPs);
+				pswork = true;
 				return;
 			}
-			this.tmrps -= Time.deltaTime;
+			tmrps -= Time.deltaTime;
 		}
 	}
 

@@ -7,35 +7,35 @@ public class MotorTubePuzzle : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		this.numKey = this.scrInterObj.numKey;
-		this.works = false;
-		this.candle.enabled = false;
-		this.cloudHint.SetActive(false);
+		numKey = scrInterObj.numKey;
+		works = false;
+		candle.enabled = false;
+		cloudHint.SetActive(false);
 	}
 
 	public void OnTriggerEnter2D(Collider2D co)
 	{
 		if (co.CompareTag("hand"))
 		{
-			if (this.works)
+			if (works)
 			{
 				// A running motor can be taken back only while the roll mechanism is unsolved and
 				// the hero does not already hold its key.
-				if (!this.scrHero.keys[this.numKey] && !this.scrRoll.solved)
+				if (!scrHero.keys[numKey] && !scrRoll.solved)
 				{
-					this.scrHero.GetInterObj(this.numKey, this.scrInterObj.spRen.sprite, base.transform.position);
-					this.Works();
+					scrHero.GetInterObj(numKey, scrInterObj.spRen.sprite, transform.position);
+					Works();
 				}
 			}
-			else if (this.scrHero.keys[this.numKey])
+			else if (scrHero.keys[numKey])
 			{
-				this.scrHero.GetOFFInterObj(this.numKey);
-				this.Works();
+				scrHero.GetOFFInterObj(numKey);
+				Works();
 			}
 		}
-		if (co.CompareTag("Player") && !this.scrRoll.solved && !this.works)
+		if (co.CompareTag("Player") && !scrRoll.solved && !works)
 		{
-			this.cloudHint.SetActive(true);
+			cloudHint.SetActive(true);
 		}
 	}
 
@@ -43,45 +43,45 @@ public class MotorTubePuzzle : MonoBehaviour
 	{
 		if (col.CompareTag("Player"))
 		{
-			this.cloudHint.SetActive(false);
+			cloudHint.SetActive(false);
 		}
 	}
 
 	public void Works()
 	{
-		if (this.works)
+		if (works)
 		{
-			this.candle.enabled = false;
-			this.sor.Stop();
-			this.sor.PlayOneShot(this.sndStopMotor);
-			this.lamp.sprite = this.lampOff;
+			candle.enabled = false;
+			sor.Stop();
+			sor.PlayOneShot(sndStopMotor);
+			lamp.sprite = lampOff;
 			HeroSound.instHeroSound.RingMyBell();
-			this.anim.SetInteger("state", 0);
+			anim.SetInteger("state", 0);
 			// Stopping hands the tubes back to mainBox.
-			for (int i = 0; i < this.tubes.Length; i++)
+			for (int i = 0; i < tubes.Length; i++)
 			{
-				this.tubes[i].transform.SetParent(this.mainBox.transform);
+				tubes[i].transform.SetParent(mainBox.transform);
 			}
-			this.circleCol.SetActive(false);
+			circleCol.SetActive(false);
 		}
 		else
 		{
-			this.candle.enabled = true;
-			this.sor.Play();
-			this.sor.PlayOneShot(this.sndStartMot);
-			this.lamp.sprite = this.lampOnn;
-			this.arrows.sprite = this.sprArrow;
-			this.anim.SetInteger("state", this.state);
-			this.circleCol.SetActive(true);
+			candle.enabled = true;
+			sor.Play();
+			sor.PlayOneShot(sndStartMot);
+			lamp.sprite = lampOnn;
+			arrows.sprite = sprArrow;
+			anim.SetInteger("state", state);
+			circleCol.SetActive(true);
 			// Registers this motor's circle as the one the tube puzzle rotates around.
-			if (this.scrPuzTubeMain.circ != this.circle.transform)
+			if (scrPuzTubeMain.circ != circle.transform)
 			{
-				this.scrPuzTubeMain.circ = this.circle.transform;
+				scrPuzTubeMain.circ = circle.transform;
 			}
-			this.cloudHint.SetActive(false);
+			cloudHint.SetActive(false);
 		}
 		// Toggled last, since both branches test the old value.
-		this.works = !this.works;
+		works = !works;
 	}
 
 	public Animator anim;
