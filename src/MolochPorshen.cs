@@ -22,8 +22,7 @@ public class MolochPorshen : MonoBehaviour
 		{
 			boxcol.enabled = false;
 			sorit.PlayOneShot(sndPull);
-			int num = UnityEngine.Random.Range(0, sndFall.Length);
-			sor.PlayOneShot(sndFall[num]);
+			sor.PlayOneShot(sndFall[UnityEngine.Random.Range(0, sndFall.Length)]);
 		}
 	}
 
@@ -41,8 +40,7 @@ public class MolochPorshen : MonoBehaviour
 				thisCollider.isTrigger = true;
 				boxcol.enabled = false;
 				sorit.PlayOneShot(sndPull);
-				int num = UnityEngine.Random.Range(0, sndFall.Length);
-				sor.PlayOneShot(sndFall[num]);
+				sor.PlayOneShot(sndFall[UnityEngine.Random.Range(0, sndFall.Length)]);
 			}
 		}
 	}

@@ -49,8 +49,7 @@ public class MolohButton : MonoBehaviour
 				sorLeft.PlayOneShot(sndgudok);
 				return;
 			}
-			int num = UnityEngine.Random.Range(0, snds.Length);
-			sorLeft.PlayOneShot(snds[num]);
+			sorLeft.PlayOneShot(snds[UnityEngine.Random.Range(0, snds.Length)]);
 			return;
 		}
 		else
@@ -61,8 +60,7 @@ public class MolohButton : MonoBehaviour
 				sorRight.PlayOneShot(sndgudok);
 				return;
 			}
-			int num2 = UnityEngine.Random.Range(0, snds.Length);
-			sorRight.PlayOneShot(snds[num2]);
+			sorRight.PlayOneShot(snds[UnityEngine.Random.Range(0, snds.Length)]);
 			return;
 		}
 	}

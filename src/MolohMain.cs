@@ -87,10 +87,10 @@ public class MolohMain : MonoBehaviour
 		// do not move in unison.
 		if (tmr <= 0f)
 		{
-			MolohWorker[] array = scrWorkers;
-			for (int i = 0; i < array.Length; i++)
+			MolohWorker[] workers = scrWorkers;
+			for (int i = 0; i < workers.Length; i++)
 			{
-				array[i].StartTimer();
+				workers[i].StartTimer();
 			}
 			tmr = tmrval;
 		}

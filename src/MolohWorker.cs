@@ -23,8 +23,7 @@ public class MolohWorker : MonoBehaviour
 		{
 			return;
 		}
-		int value = UnityEngine.Random.Range(0, 6);
-		anim.SetFloat("Blend", value);
+		anim.SetFloat("Blend", UnityEngine.Random.Range(0, 6));
 		// Steps state forward or backward around the cycle 0, 1, 2 with equal chance, so the pose
 		// always changes.
 		if (UnityEngine.Random.Range(0, 2) < 1)
