@@ -22,7 +22,7 @@ public class MobAndTVController : MonoBehaviour
     bool timerSwitchedLever;
     public float timerSwitchLever;
 
-    int LevelParameter = 1;
+    int lastLeverParameter = 1;
 
     void Awake()
     {
@@ -37,7 +37,7 @@ public class MobAndTVController : MonoBehaviour
 
 
 
-        LevelParameter = 1;
+        lastLeverParameter = 1;
 
         movingToTarget = false;
         movingToStartPosition = false;
@@ -127,12 +127,12 @@ public class MobAndTVController : MonoBehaviour
 
 
 
-        // LevelParameter keeps the last handled lever state, so each block runs once per lever
+        // lastLeverParameter keeps the last handled lever state, so each block runs once per lever
         // change rather than every physics step.
-        if (lever.leverParameter == 1f && LevelParameter != 1)
+        if (lever.leverParameter == 1f && lastLeverParameter != 1)
         {
             StopTimerCount();
-            LevelParameter = 1;
+            lastLeverParameter = 1;
 
 
             foreach (NPC_A npc in npcControlled)
@@ -146,7 +146,7 @@ public class MobAndTVController : MonoBehaviour
             }
            
         }
-        if (lever.leverParameter == -1f && LevelParameter != -1)
+        if (lever.leverParameter == -1f && lastLeverParameter != -1)
         {
 
             StartTimerCount();
@@ -161,7 +161,7 @@ public class MobAndTVController : MonoBehaviour
                 }
             }
 
-            LevelParameter = -1;
+            lastLeverParameter = -1;
             
 
 

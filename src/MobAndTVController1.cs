@@ -22,7 +22,7 @@ public class MobAndTVController1 : MonoBehaviour
     bool timerSwitchedLever;
     public float timerSwitchLever;
 
-    int LevelParameter = 1;
+    int lastLeverParameter = 1;
 
     void Awake()
     {
@@ -32,7 +32,7 @@ public class MobAndTVController1 : MonoBehaviour
     private void OnEnable()
     {
         timerSwitchLever = 0f;
-        LevelParameter = 1;
+        lastLeverParameter = 1;
 
         movingToTarget = false;
         movingToStartPosition = false;
@@ -86,10 +86,10 @@ public class MobAndTVController1 : MonoBehaviour
 
 
 
-        if (lever.leverParameter == 1f && LevelParameter != 1)
+        if (lever.leverParameter == 1f && lastLeverParameter != 1)
         {
             StopTimerCount();
-            LevelParameter = 1;
+            lastLeverParameter = 1;
 
 
             foreach (NPC_A npc in npcControlled)
@@ -103,8 +103,8 @@ public class MobAndTVController1 : MonoBehaviour
             }
            
         }
-        // Only on the step the lever first reads -1, guarded by LevelParameter.
-        if (lever.leverParameter == -1f && LevelParameter != -1)
+        // Only on the step the lever first reads -1, guarded by lastLeverParameter.
+        if (lever.leverParameter == -1f && lastLeverParameter != -1)
         {
 
             StartTimerCount();
@@ -124,7 +124,7 @@ public class MobAndTVController1 : MonoBehaviour
                 }
             }
 
-            LevelParameter = -1;
+            lastLeverParameter = -1;
             
 
 
