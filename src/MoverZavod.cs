@@ -6,70 +6,70 @@ public class MoverZavod : MonoBehaviour
 	{
 		// Enabling clears all batteries and lights, stops the motor, shows red, and leaves only
 		// the left side active.
-		this.sprenBats[0].enabled = false;
-		this.sprenBats[1].enabled = false;
-		this.sprenBats[2].enabled = false;
-		this.sprenLights[0].enabled = false;
-		this.sprenLights[1].enabled = false;
-		this.sprenLights[2].enabled = false;
-		this.indikatorGreen.enabled = false;
-		this.indikatorRed.enabled = true;
-		this.leftcol.enabled = true;
-		this.rightcol.enabled = false;
-		this.leftLamp.enabled = true;
-		this.rightLamp.enabled = false;
-		this.anim.SetBool("motoron", false);
-		this.sor.Stop();
-		this.speed = 0f;
-		this.canpush = true;
+		sprenBats[0].enabled = false;
+		sprenBats[1].enabled = false;
+		sprenBats[2].enabled = false;
+		sprenLights[0].enabled = false;
+		sprenLights[1].enabled = false;
+		sprenLights[2].enabled = false;
+		indikatorGreen.enabled = false;
+		indikatorRed.enabled = true;
+		leftcol.enabled = true;
+		rightcol.enabled = false;
+		leftLamp.enabled = true;
+		rightLamp.enabled = false;
+		anim.SetBool("motoron", false);
+		sor.Stop();
+		speed = 0f;
+		canpush = true;
 	}
 
 	public void OnnLeft()
 	{
-		this.scrPult1.curPosLight = 0;
-		this.leftcol.enabled = true;
-		this.leftLamp.enabled = true;
-		this.canpush = true;
-		this.sor.PlayOneShot(this.schelk);
+		scrPult1.curPosLight = 0;
+		leftcol.enabled = true;
+		leftLamp.enabled = true;
+		canpush = true;
+		sor.PlayOneShot(schelk);
 	}
 
 	public void StartMove()
 	{
 		// Needs at least one battery and no move already in progress; both side controls go dark
 		// until OnnLeft or OnnRight re-enables one.
-		if (this.speed != 0f && this.canpush)
+		if (speed != 0f && canpush)
 		{
-			this.anim.SetTrigger("go");
-			this.OffBoth();
-			this.canpush = false;
+			anim.SetTrigger("go");
+			OffBoth();
+			canpush = false;
 		}
 	}
 
 	public void OffBoth()
 	{
-		this.leftcol.enabled = false;
-		this.rightcol.enabled = false;
-		this.leftLamp.enabled = false;
-		this.rightLamp.enabled = false;
+		leftcol.enabled = false;
+		rightcol.enabled = false;
+		leftLamp.enabled = false;
+		rightLamp.enabled = false;
 	}
 
 	public void OnnRight()
 	{
-		this.scrPult2.curPosLight = 0;
-		this.rightcol.enabled = true;
-		this.rightLamp.enabled = true;
-		this.canpush = true;
-		this.sor.PlayOneShot(this.schelk);
+		scrPult2.curPosLight = 0;
+		rightcol.enabled = true;
+		rightLamp.enabled = true;
+		canpush = true;
+		sor.PlayOneShot(schelk);
 	}
 
 	public void PlayStartTires()
 	{
-		this.sorTires.PlayOneShot(this.sndTiresStart);
+		sorTires.PlayOneShot(sndTiresStart);
 	}
 
 	public void StopTires()
 	{
-		this.sorTires.PlayOneShot(this.sndTiresStop);
+		sorTires.PlayOneShot(sndTiresStop);
 	}
 
 	/// <summary>
@@ -78,33 +78,33 @@ public class MoverZavod : MonoBehaviour
 	/// </summary>
 	public void SetBettery()
 	{
-		this.speed = 0f;
-		if (this.sprenBats[0].enabled)
+		speed = 0f;
+		if (sprenBats[0].enabled)
 		{
-			this.speed += 1f;
+			speed += 1f;
 		}
-		if (this.sprenBats[1].enabled)
+		if (sprenBats[1].enabled)
 		{
-			this.speed += 0.5f;
+			speed += 0.5f;
 		}
-		if (this.sprenBats[2].enabled)
+		if (sprenBats[2].enabled)
 		{
-			this.speed += 0.5f;
+			speed += 0.5f;
 		}
-		if (this.speed > 0f)
+		if (speed > 0f)
 		{
-			this.sor.Play();
-			this.sor.pitch = 0.5f + this.speed;
-			this.anim.SetBool("motoron", true);
-			this.anim.SetFloat("motorspeed", this.speed);
-			this.indikatorGreen.enabled = true;
-			this.indikatorRed.enabled = false;
+			sor.Play();
+			sor.pitch = 0.5f + speed;
+			anim.SetBool("motoron", true);
+			anim.SetFloat("motorspeed", speed);
+			indikatorGreen.enabled = true;
+			indikatorRed.enabled = false;
 			return;
 		}
-		this.anim.SetBool("motoron", false);
-		this.sor.Stop();
-		this.indikatorGreen.enabled = false;
-		this.indikatorRed.enabled = true;
+		anim.SetBool("motoron", false);
+		sor.Stop();
+		indikatorGreen.enabled = false;
+		indikatorRed.enabled = true;
 	}
 
 	public PultZavodPuzzle scrPult1;

@@ -4,17 +4,17 @@ public class MozgEyesFollow : MonoBehaviour
 {
 	private void Start()
 	{
-		this.tr = base.GetComponent<Transform>();
+		tr = GetComponent<Transform>();
 	}
 
 	private void Update()
 	{
 		// Offset from main eye to target scaled down by 220 and capped at _clamp, e.g. a distance
 		// of 44 gives 0.2.
-		Vector2 v = -this.trMainEye.position + this.trHellic.position;
+		Vector2 v = -trMainEye.position + trHellic.position;
 		v /= 220f;
-		this.tr.localPosition = v;
-		this.tr.localPosition = Vector2.ClampMagnitude(this.tr.localPosition, this._clamp);
+		tr.localPosition = v;
+		tr.localPosition = Vector2.ClampMagnitude(tr.localPosition, _clamp);
 	}
 
 	public float _clamp = 0.3f;
