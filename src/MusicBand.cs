@@ -1,99 +1,98 @@
-using System;
 using UnityEngine;
 
 public class MusicBand : MonoBehaviour
 {
 	private void Start()
 	{
-		this.sor = base.GetComponent<AudioSource>();
+		sor = GetComponent<AudioSource>();
 	}
 
 	private void Update()
 	{
 		// Blink and eye glances run only when a blink object is assigned.
-		if (this.blink != null)
+		if (blink != null)
 		{
-			if (this.timer <= 0f)
+			if (timer <= 0f)
 			{
-				if (!this.mig)
+				if (!mig)
 				{
-					this.blink.SetActive(true);
-					this.mig = true;
-					this.timer = this.shuttime;
+					blink.SetActive(true);
+					mig = true;
+					timer = shuttime;
 				}
 				else
 				{
-					this.blink.SetActive(false);
-					this.mig = false;
+					blink.SetActive(false);
+					mig = false;
 					// Eyes stay open a random whole 1 to 4 seconds, closed for shuttime.
-					this.timer = (float)UnityEngine.Random.Range(1, 5);
+					timer = Random.Range(1, 5);
 				}
 			}
 			else
 			{
-				this.timer -= Time.deltaTime;
+				timer -= Time.deltaTime;
 			}
-			if (this.tmrLook <= 0f)
+			if (tmrLook <= 0f)
 			{
 				// posEye2 must be at least as long as posEye1; the same index moves both eyes
 				// together.
-				int num = UnityEngine.Random.Range(0, this.posEye1.Length);
-				this.eye1.localPosition = this.posEye1[num];
-				this.eye2.localPosition = this.posEye2[num];
-				this.tmrLook = (float)UnityEngine.Random.Range(1, 10);
+				int look = Random.Range(0, posEye1.Length);
+				eye1.localPosition = posEye1[look];
+				eye2.localPosition = posEye2[look];
+				tmrLook = Random.Range(1, 10);
 			}
 			else
 			{
-				this.tmrLook -= Time.deltaTime;
+				tmrLook -= Time.deltaTime;
 			}
 		}
 		// Bass players skip the rhythm loop.
-		if (!this.bass)
+		if (!bass)
 		{
-			if (this.tmrRitm <= 0f)
+			if (tmrRitm <= 0f)
 			{
 				// Picks a rhythm pattern; min and max must be the same length, each pair bounding
 				// the gap before the next note.
-				this.stateRitm = UnityEngine.Random.Range(0, this.min.Length);
-				this.tmrRitm = UnityEngine.Random.Range(this.minRi, this.maxRi);
+				stateRitm = Random.Range(0, min.Length);
+				tmrRitm = Random.Range(minRi, maxRi);
 			}
 			else
 			{
-				this.tmrRitm -= Time.deltaTime;
+				tmrRitm -= Time.deltaTime;
 			}
-			if (this.tmr <= 0f)
+			if (tmr <= 0f)
 			{
-				this.sor.Stop();
-				this.sor.PlayOneShot(this.snd[UnityEngine.Random.Range(0, this.snd.Length)]);
-				this.tmr = UnityEngine.Random.Range(this.min[this.stateRitm], this.max[this.stateRitm]);
-				this.ChangeArms();
+				sor.Stop();
+				sor.PlayOneShot(snd[Random.Range(0, snd.Length)]);
+				tmr = Random.Range(min[stateRitm], max[stateRitm]);
+				ChangeArms();
 				return;
 			}
-			this.tmr -= Time.deltaTime;
+			tmr -= Time.deltaTime;
 		}
 	}
 
 	public void ChangeArms()
 	{
 		// sp2 must not be empty when sp1 has sprites.
-		if (this.sp1.Length != 0)
+		if (sp1.Length != 0)
 		{
-			this.spren1.sprite = this.sp1[UnityEngine.Random.Range(0, this.sp1.Length)];
-			this.spren2.sprite = this.sp2[UnityEngine.Random.Range(0, this.sp2.Length)];
+			spren1.sprite = sp1[Random.Range(0, sp1.Length)];
+			spren2.sprite = sp2[Random.Range(0, sp2.Length)];
 		}
-		if (this.robo_piano && this.anim != null)
+		if (robo_piano && anim != null)
 		{
-			this.anim.SetInteger("state_pianoarms", UnityEngine.Random.Range(0, 8));
+			anim.SetInteger("state_pianoarms", Random.Range(0, 8));
 		}
-		this.ChangePos();
+		ChangePos();
 	}
 
 	public void ChangePos()
 	{
 		// Body pose changes on roughly one note in three.
-		if (UnityEngine.Random.Range(0, 3) == 0 && this.anim != null)
+		if (Random.Range(0, 3) == 0 && anim != null)
 		{
-			this.anim.SetInteger("state", UnityEngine.Random.Range(0, 4));
+			anim.SetInteger("state", Random.Range(0, 4));
 		}
 	}
 

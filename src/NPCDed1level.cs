@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class NPCDed1level : MonoBehaviour
@@ -6,61 +5,61 @@ public class NPCDed1level : MonoBehaviour
 	private void FixedUpdate()
 	{
 		// Same blink cycle as the musicians, counted in physics time.
-		if (this.timer <= 0f)
+		if (timer <= 0f)
 		{
-			if (!this.mig)
+			if (!mig)
 			{
-				this.morg.SetActive(true);
-				this.mig = true;
-				this.timer = this.shuttime;
+				morg.SetActive(true);
+				mig = true;
+				timer = shuttime;
 			}
 			else
 			{
-				this.morg.SetActive(false);
-				this.mig = false;
-				this.timer = (float)UnityEngine.Random.Range(1, 5);
+				morg.SetActive(false);
+				mig = false;
+				timer = Random.Range(1, 5);
 			}
 		}
 		else
 		{
-			this.timer -= Time.fixedDeltaTime;
+			timer -= Time.fixedDeltaTime;
 		}
-		if (this.timerwalk <= 0f)
+		if (timerwalk <= 0f)
 		{
 			// Alternates walking and standing every 3.1 to 8.1 seconds.
-			this.go = !this.go;
-			this.timerwalk = UnityEngine.Random.Range(3.1f, 8.1f);
+			go = !go;
+			timerwalk = Random.Range(3.1f, 8.1f);
 		}
 		else
 		{
-			this.timerwalk -= Time.fixedDeltaTime;
+			timerwalk -= Time.fixedDeltaTime;
 		}
-		if (this.go)
+		if (go)
 		{
-			if (this.isFacingRight)
+			if (isFacingRight)
 			{
-				this.rb.velocity = new Vector2(this.speed, this.rb.velocity.y);
+				rb.velocity = new Vector2(speed, rb.velocity.y);
 				// Turns around at the patrol ends; trStart must lie left of trEnd.
-				if (base.transform.position.x >= this.trEnd.position.x)
+				if (transform.position.x >= trEnd.position.x)
 				{
-					this.Flip();
+					Flip();
 				}
 			}
 			else
 			{
-				this.rb.velocity = new Vector2(-this.speed, this.rb.velocity.y);
-				if (base.transform.position.x <= this.trStart.position.x)
+				rb.velocity = new Vector2(-speed, rb.velocity.y);
+				if (transform.position.x <= trStart.position.x)
 				{
-					this.Flip();
+					Flip();
 				}
 			}
 		}
 		else
 		{
 			// Standing also zeroes vertical velocity.
-			this.rb.velocity = Vector2.zero;
+			rb.velocity = Vector2.zero;
 		}
-		this.anim.SetFloat("speed", Mathf.Abs(this.rb.velocity.x));
+		anim.SetFloat("speed", Mathf.Abs(rb.velocity.x));
 	}
 
 	/// <summary>
@@ -68,10 +67,10 @@ public class NPCDed1level : MonoBehaviour
 	/// </summary>
 	private void Flip()
 	{
-		this.isFacingRight = !this.isFacingRight;
-		Vector3 localScale = base.transform.localScale;
+		isFacingRight = !isFacingRight;
+		Vector3 localScale = transform.localScale;
 		localScale.x *= -1f;
-		base.transform.localScale = localScale;
+		transform.localScale = localScale;
 	}
 
 	public Animator anim;
