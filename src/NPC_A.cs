@@ -174,12 +174,12 @@ public class NPC_A : MonoBehaviour
             head.sprite = spHead[Random.Range(0, spHead.Length)];  // смена головы
         }
         hat.sprite = spHat[Random.Range(0, spHat.Length)];  // смена шляпы
-        int num = Random.Range(0, spBody.Length); // смена туловища вместе с комплектом рук
-        body.sprite = spBody[num];
-        armNear.sprite = spArmNear[num];
-        armNear2.sprite = spArmNear2[num];
-        armFar.sprite = spArmNear[num];
-        armFar2.sprite = spArmNear2[num];
+        int bodyIndex = Random.Range(0, spBody.Length); // смена туловища вместе с комплектом рук
+        body.sprite = spBody[bodyIndex];
+        armNear.sprite = spArmNear[bodyIndex];
+        armNear2.sprite = spArmNear2[bodyIndex];
+        armFar.sprite = spArmNear[bodyIndex];
+        armFar2.sprite = spArmNear2[bodyIndex];
         if (haveNearGear)
         {
             // Each gear slot is filled on a 50/50 chance, otherwise left empty.
@@ -288,19 +288,19 @@ public class NPC_A : MonoBehaviour
             {
                 if (specialTargetPosition)
                 {
-                    timerGoToTarget = Mathf.RoundToInt(Random.Range((int)5, (int)10));
+                    timerGoToTarget = Mathf.RoundToInt(Random.Range(5, 10));
                     gameObject.layer = 15;        //отключить коллизию, исключение из столкновений с с Хироем и Учёным
                     heroCollis = false;
                 }
                 else
                 {
-                    timerGoToTarget = Mathf.RoundToInt(Random.Range((int)15, (int)50));
+                    timerGoToTarget = Mathf.RoundToInt(Random.Range(15, 50));
                 }
             }
             else
             {
                 // Spread of 55 to 114 steps so two NPCs don't reach the same spot at once.
-                timerGoToTarget = Mathf.RoundToInt(Random.Range((int)55, (int)115)); // разброс, чтобы не столкнулось двое сразу в одном месте.
+                timerGoToTarget = Mathf.RoundToInt(Random.Range(55, 115)); // разброс, чтобы не столкнулось двое сразу в одном месте.
             }
             startTargetPosition = transform.position;
         }
@@ -316,7 +316,7 @@ public class NPC_A : MonoBehaviour
     {
         if (timerGoToStartPosition == 0)
         {
-            timerGoToStartPosition = Mathf.RoundToInt(Random.Range((int)10, (int)40));
+            timerGoToStartPosition = Mathf.RoundToInt(Random.Range(10, 40));
         }
         timerGoToTarget = 0;
         startTimerGoToTarget = false;
@@ -328,12 +328,12 @@ public class NPC_A : MonoBehaviour
     public void CoherenceStopMove(NPC_A parentNPC_)
     {
         parentNPC = parentNPC_;
-        timerCohStopMove = Mathf.RoundToInt(Random.Range((int)20, (int)40)); // СТОЙ
+        timerCohStopMove = Mathf.RoundToInt(Random.Range(20, 40)); // СТОЙ
     }
 
     public void CoherenceStartMove()
     {
-        timerCohStartMove = Mathf.RoundToInt(Random.Range((int)20, (int)40)); // И падай
+        timerCohStartMove = Mathf.RoundToInt(Random.Range(20, 40)); // И падай
     }
 
     /// <summary>

@@ -82,8 +82,8 @@ public class Nachalnice : MonoBehaviour
                 {
                     tmrShift -= Time.deltaTime;
                 }
-                Vector3 vector = her.transform.position + shift + curshift;
-                nach.transform.position = Vector3.SmoothDamp(nach.transform.position, vector, ref m_CurrentVelocity, damping);
+                Vector3 target = her.transform.position + shift + curshift;
+                nach.transform.position = Vector3.SmoothDamp(nach.transform.position, target, ref m_CurrentVelocity, damping);
             }
             else
             {
