@@ -10,8 +10,7 @@ public class PressQueueController : MonoBehaviour
     public MovingPlatform[] platformArr;//Массив управляемых платформ.
 
     /// <summary>
-    /// Reset to 1.5 in Start and OnEnable, so the Inspector value only affects nothing after
-    /// enable.
+    /// Reset to 1.5 in Start and OnEnable, so the Inspector value is never used.
     /// </summary>
     public float time = 1.5f;//Время между сигналами.
     /// <summary>
