@@ -177,7 +177,7 @@ public class QueueControllerScript : MonoBehaviour
     {
         // Descending x puts the rightmost NPC, the one nearest slot 0, at index 0, and
         // RemoveFirstNPCinQueue removes that index.
-        IOrderedEnumerable<NPC_A> orderedEnum = npcQueque.Cast<NPC_A>().OrderByDescending(npc => npc.transform.position.x);
+        IOrderedEnumerable<NPC_A> orderedEnum = npcQueque.OrderByDescending(npc => npc.transform.position.x);
         npcQueueList = new List<NPC_A>();
         npcQueueList.AddRange(orderedEnum);
     }
