@@ -85,9 +85,9 @@ public class PuzAddsMain : MonoBehaviour
         trigger.SetActive(false);
         sor.Stop();
         sor2.Stop();
-        foreach (var item in sprenLamps)
+        foreach (var lamp in sprenLamps)
         {
-            item.enabled = false;
+            lamp.enabled = false;
         }
     }
 

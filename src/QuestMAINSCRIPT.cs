@@ -87,11 +87,11 @@ public class QuestMAINSCRIPT : MonoBehaviour
     /// </summary>
     void LevelsVisibles(int lvl)
     {
-        foreach (Button t in btnLevels)
+        foreach (Button button in btnLevels)
         {
-            if (t != null)
+            if (button != null)
             {
-                t.interactable = false;
+                button.interactable = false;
             }
         }
         for (int a = 0; a <= lvl && a < btnLevels.Length; a++)

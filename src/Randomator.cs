@@ -22,9 +22,9 @@ public class Randomator : MonoBehaviour
         {
             g.SetActive(false);
         }
-        int tmp;
+        int index;
         // The int overload excludes the upper bound, so every index 0..Length-1 is possible.
-        tmp = Random.Range(0, objects.Length);
-        objects[tmp].SetActive(true);
+        index = Random.Range(0, objects.Length);
+        objects[index].SetActive(true);
     }
 }

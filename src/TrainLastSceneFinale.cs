@@ -592,13 +592,13 @@ public class TrainLastSceneFinale : MonoBehaviour
                 // their master's rotation.
                 trWLit.Rotate(0f, 0f, -1.5f* speedrot); 
                 trWBig.Rotate(0f, 0f, -speedrot);
-                foreach(var i in statWheels)
+                foreach(var wheel in statWheels)
                 {
-                    i.rotation = trWLit.rotation;
+                    wheel.rotation = trWLit.rotation;
                 }
-                foreach (var i in statWheelsBig)
+                foreach (var wheel in statWheelsBig)
                 {
-                    i.rotation = trWBig.rotation;
+                    wheel.rotation = trWBig.rotation;
                 }
                 state_hor.rotation = Quaternion.identity;
                 break;
