@@ -699,11 +699,11 @@ public class WarTrainMain : MonoBehaviour
 
 
         // The linkage is rebuilt every frame: state_double follows the diagonal point in x only,
-        // and state_diag is turned to face it. 57.29578 converts radians to degrees.
+        // and state_diag is turned to face it.
         state_hor.rotation = Quaternion.identity;
         state_double.transform.position = new Vector3(state_diag_point.position.x, state_double.transform.position.y, state_double.transform.position.z);
         Vector2 dif = state_double.position - state_diag.position;
-        state_diag.rotation = Quaternion.AngleAxis(Mathf.Atan2(dif.y, dif.x) * 57.29578f, Vector3.forward);
+        state_diag.rotation = Quaternion.AngleAxis(Mathf.Atan2(dif.y, dif.x) * Mathf.Rad2Deg, Vector3.forward);
 
         // The nine decorative wheels copy the rotation of the four physics wheels, so statWheels
         // must hold at least nine entries.
