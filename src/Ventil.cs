@@ -10,7 +10,7 @@ public class Ventil : MonoBehaviour
     public GameObject[] steams;
     public AudioSource[] sors;
     public ParticleSystem[] pses;
-    public System.Collections.Generic.List<BlinkSteam> bsList;
+    public List<BlinkSteam> bsList;
     public AudioSource sorThis;
     public BoxCollider2D[] cols;
     public Animator anim;
