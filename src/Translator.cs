@@ -59,7 +59,7 @@ public class Translator : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        spr = transform.gameObject.transform.GetComponentInChildren<SpriteRenderer>();
+        spr = transform.GetComponentInChildren<SpriteRenderer>();
         spr.enabled = false;
         if (_RightDown != null)
         {
