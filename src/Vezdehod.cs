@@ -236,70 +236,70 @@ public class Vezdehod : MonoBehaviour
 		wheel[5].transform.rotation = wheel[2].transform.rotation;
 		// Each wheel casts 5 units down; the shadow only snaps to layers 8 or 11, other hits just
 		// refade it where it already is.
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(trRayStart_1.position, Vector2.down, 5f, layerM);
-		if (raycastHit2D.collider != null)
+		RaycastHit2D hit1 = Physics2D.Raycast(trRayStart_1.position, Vector2.down, 5f, layerM);
+		if (hit1.collider != null)
 		{
-			if (raycastHit2D.collider.gameObject.layer == 8 || raycastHit2D.collider.gameObject.layer == 11)
+			if (hit1.collider.gameObject.layer == 8 || hit1.collider.gameObject.layer == 11)
 			{
-				trShadow_1.position = raycastHit2D.point;
+				trShadow_1.position = hit1.point;
 			}
-			float num = Vector2.Distance(trRayStart_1.position, trShadow_1.position);
-			if (num < 5f)
+			float dist1 = Vector2.Distance(trRayStart_1.position, trShadow_1.position);
+			if (dist1 < 5f)
 			{
 				// Alpha runs from 1.1 at contact to 0.1 at 4.9 units, e.g. 2.5 units gives 0.6; at
 				// 5 or more the previous colour stays.
-				sprenShadow_1.color = new Color(1f, 1f, 1f, 1.1f - num / 5f);
+				sprenShadow_1.color = new Color(1f, 1f, 1f, 1.1f - dist1 / 5f);
 			}
 		}
 		else
 		{
 			sprenShadow_1.color = new Color(1f, 1f, 1f, 0f);
 		}
-		RaycastHit2D raycastHit2D2 = Physics2D.Raycast(trRayStart_2.position, Vector2.down, 5f, layerM);
-		if (raycastHit2D2.collider != null)
+		RaycastHit2D hit2 = Physics2D.Raycast(trRayStart_2.position, Vector2.down, 5f, layerM);
+		if (hit2.collider != null)
 		{
-			if (raycastHit2D2.collider.gameObject.layer == 8 || raycastHit2D2.collider.gameObject.layer == 11)
+			if (hit2.collider.gameObject.layer == 8 || hit2.collider.gameObject.layer == 11)
 			{
-				trShadow_2.position = raycastHit2D2.point;
+				trShadow_2.position = hit2.point;
 			}
-			float num2 = Vector2.Distance(trRayStart_2.position, trShadow_2.position);
-			if (num2 < 5f)
+			float dist2 = Vector2.Distance(trRayStart_2.position, trShadow_2.position);
+			if (dist2 < 5f)
 			{
-				sprenShadow_2.color = new Color(1f, 1f, 1f, 1.1f - num2 / 5f);
+				sprenShadow_2.color = new Color(1f, 1f, 1f, 1.1f - dist2 / 5f);
 			}
 		}
 		else
 		{
 			sprenShadow_2.color = new Color(1f, 1f, 1f, 0f);
 		}
-		RaycastHit2D raycastHit2D3 = Physics2D.Raycast(trRayStart_3.position, Vector2.down, 5f, layerM);
-		if (raycastHit2D3.collider != null)
+		RaycastHit2D hit3 = Physics2D.Raycast(trRayStart_3.position, Vector2.down, 5f, layerM);
+		if (hit3.collider != null)
 		{
-			if (raycastHit2D3.collider.gameObject.layer == 8 || raycastHit2D3.collider.gameObject.layer == 11)
+			if (hit3.collider.gameObject.layer == 8 || hit3.collider.gameObject.layer == 11)
 			{
-				trShadow_3.position = raycastHit2D3.point;
+				trShadow_3.position = hit3.point;
 			}
-			float num3 = Vector2.Distance(trRayStart_3.position, trShadow_3.position);
-			if (num3 < 5f)
+			float dist3 = Vector2.Distance(trRayStart_3.position, trShadow_3.position);
+			if (dist3 < 5f)
 			{
-				sprenShadow_3.color = new Color(1f, 1f, 1f, 1.1f - num3 / 5f);
+				sprenShadow_3.color = new Color(1f, 1f, 1f, 1.1f - dist3 / 5f);
 			}
 		}
 		else
 		{
 			sprenShadow_3.color = new Color(1f, 1f, 1f, 0f);
 		}
-		RaycastHit2D raycastHit2D4 = Physics2D.Raycast(trRayStart_4.position, Vector2.down, 5f, layerM);
-		if (raycastHit2D4.collider != null)
+		RaycastHit2D hit4 = Physics2D.Raycast(trRayStart_4.position, Vector2.down, 5f, layerM);
+		if (hit4.collider != null)
 		{
-			if (raycastHit2D4.collider.gameObject.layer == 8 || raycastHit2D4.collider.gameObject.layer == 11)
+			if (hit4.collider.gameObject.layer == 8 || hit4.collider.gameObject.layer == 11)
 			{
-				trShadow_4.position = raycastHit2D4.point;
+				trShadow_4.position = hit4.point;
 			}
-			float num4 = Vector2.Distance(trRayStart_4.position, trShadow_4.position);
-			if (num4 < 5f)
+			float dist4 = Vector2.Distance(trRayStart_4.position, trShadow_4.position);
+			if (dist4 < 5f)
 			{
-				sprenShadow_4.color = new Color(1f, 1f, 1f, 1.1f - num4 / 5f);
+				sprenShadow_4.color = new Color(1f, 1f, 1f, 1.1f - dist4 / 5f);
 			}
 		}
 		else

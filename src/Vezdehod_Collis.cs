@@ -14,16 +14,16 @@ public class Vezdehod_Collis : MonoBehaviour
 	{
 		if (collision.gameObject.layer == 8 || collision.gameObject.layer == 11 || collision.gameObject.layer == 14)
 		{
-			float num = Mathf.Abs(rb.velocity.magnitude);
-			if (num > 0f)
+			float speed = Mathf.Abs(rb.velocity.magnitude);
+			if (speed > 0f)
 			{
-				if (num > 18f)
+				if (speed > 18f)
 				{
 					sor.volume = 1f;
 				}
 				else
 				{
-					sor.volume = num / 18f;
+					sor.volume = speed / 18f;
 				}
 				sor.Play();
 				Debug.Log(rb.velocity.magnitude.ToString());

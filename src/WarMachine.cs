@@ -69,80 +69,80 @@ public class WarMachine : MonoBehaviour
 	/// </summary>
 	public void SetWar_0(int act)
 	{
-		int num = 0;
+		int soldier = 0;
 		switch (act)
 		{
 		case 0:
-			animWar[num].SetTrigger("jump");
+			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[num].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", value: true);
 			break;
 		case 2:
-			animWar[num].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", value: false);
 			break;
 		case 3:
-			animWar[num].SetTrigger("gun_check");
+			animWar[soldier].SetTrigger("gun_check");
 			break;
 		}
 	}
 
 	public void SetWar_1(int act)
 	{
-		int num = 1;
+		int soldier = 1;
 		switch (act)
 		{
 		case 0:
-			animWar[num].SetTrigger("jump");
+			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[num].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", value: true);
 			break;
 		case 2:
-			animWar[num].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", value: false);
 			break;
 		case 3:
-			animWar[num].SetTrigger("gun_check");
+			animWar[soldier].SetTrigger("gun_check");
 			break;
 		}
 	}
 
 	public void SetWar_2(int act)
 	{
-		int num = 2;
+		int soldier = 2;
 		switch (act)
 		{
 		case 0:
-			animWar[num].SetTrigger("jump");
+			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[num].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", value: true);
 			break;
 		case 2:
-			animWar[num].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", value: false);
 			break;
 		case 3:
-			animWar[num].SetTrigger("gun_check");
+			animWar[soldier].SetTrigger("gun_check");
 			break;
 		}
 	}
 
 	public void SetWar_3(int act)
 	{
-		int num = 3;
+		int soldier = 3;
 		switch (act)
 		{
 		case 0:
-			animWar[num].SetTrigger("jump");
+			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[num].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", value: true);
 			break;
 		case 2:
-			animWar[num].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", value: false);
 			break;
 		case 3:
-			animWar[num].SetTrigger("gun_check");
+			animWar[soldier].SetTrigger("gun_check");
 			break;
 		}
 	}

@@ -9,10 +9,9 @@ public class ZavodLiftBack : MonoBehaviour
 	
 	public void OnEnable () {
 		startpos = npc.transform.localPosition;
-		// Random.Range with ints excludes 2, so a is 0 or 1 and the lift starts up or down with
+		// Random.Range with ints excludes 2, so it gives 0 or 1 and the lift starts up or down with
 		// even odds.
-		int a = Random.Range(0,2);
-        anim.SetBool("up", a < 1);
+        anim.SetBool("up", Random.Range(0,2) < 1);
 	}
 	public void NPC_ON()
 	{
