@@ -64,8 +64,8 @@ public class Translator : MonoBehaviour
         if (_RightDown != null)
         {
             r_Down_FAR = _RightDown.position.y;
-            // The near limit moves inward by the near/far gap times 0.575, e.g. r_FAR -50 and
-            // r_NEAR -30 put r_Down_NEAR 11.5 above the marker.
+            // The near limit moves outward by the near/far gap times 0.575, e.g. r_FAR -50 and
+            // r_NEAR -30 put r_Down_NEAR 11.5 below the marker.
             r_Down_NEAR =  _RightDown.position.y - (-r_FAR + r_NEAR) * 0.575f;
         }
         if (_LeftDown != null)

@@ -246,7 +246,7 @@ public class Vezdehod : MonoBehaviour
 			float dist1 = Vector2.Distance(trRayStart_1.position, trShadow_1.position);
 			if (dist1 < 5f)
 			{
-				// Alpha runs from 1.1 at contact to 0.1 at 4.9 units, e.g. 2.5 units gives 0.6; at
+				// Alpha runs from 1.1 at contact toward 0.1 at 5 units, e.g. 2.5 units gives 0.6; at
 				// 5 or more the previous colour stays.
 				sprenShadow_1.color = new Color(1f, 1f, 1f, 1.1f - dist1 / 5f);
 			}

@@ -24,7 +24,7 @@ public class WheelBurning : MonoBehaviour {
         }
     }
     /// <summary>
-    /// StartSoundPS, SoundJump and StopSoundPS have no callers in these classes.
+    /// StartSoundPS, SoundJump and StopSoundPS are animation events; OnEnable also calls StopSoundPS.
     /// </summary>
     public void StartSoundPS()
     {
