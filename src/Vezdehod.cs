@@ -453,8 +453,8 @@ public class Vezdehod : MonoBehaviour
 	{
 		on = false;
 		goHero.transform.position = outPos.position;
-		goHero.SetActive(value: true);
-		goHeroIn.SetActive(value: false);
+		goHero.SetActive(true);
+		goHeroIn.SetActive(false);
 		psSmoke.Stop();
 		scrCam.SetParametresTraktorHelicFarNear(outNear, outFar);
 		scrCam.damping = 0.7f;
@@ -470,8 +470,8 @@ public class Vezdehod : MonoBehaviour
 		scrCam.target = camTarget;
 		scrCam.SetParametresTraktorHelicFarNear(inNear, inFar);
 		scrCam.damping = 0.35f;
-		goHero.SetActive(value: false);
-		goHeroIn.SetActive(value: true);
+		goHero.SetActive(false);
+		goHeroIn.SetActive(true);
 		psSmoke.Play();
 		sorMotor.Play();
 		sor.PlayOneShot(sndMotStart);

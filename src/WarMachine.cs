@@ -29,7 +29,7 @@ public class WarMachine : MonoBehaviour
 	public void OnEnable()
 	{
 		done = false;
-		animMinigun.SetBool("go", value: false);
+		animMinigun.SetBool("go", false);
 		animWar[0].SetFloat("stategun", 0f);
 		animWar[0].SetFloat("IdleMult", Random.Range(0.871f, 1.11f));
 		animWar[1].SetFloat("stategun", 1f);
@@ -47,7 +47,7 @@ public class WarMachine : MonoBehaviour
 	{
 		if (!done && col.CompareTag("Player"))
 		{
-			animWarMachine.SetBool("go", value: true);
+			animWarMachine.SetBool("go", true);
 			sorMachine.Play();
 			done = true;
 		}
@@ -76,10 +76,10 @@ public class WarMachine : MonoBehaviour
 			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[soldier].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", true);
 			break;
 		case 2:
-			animWar[soldier].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", false);
 			break;
 		case 3:
 			animWar[soldier].SetTrigger("gun_check");
@@ -96,10 +96,10 @@ public class WarMachine : MonoBehaviour
 			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[soldier].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", true);
 			break;
 		case 2:
-			animWar[soldier].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", false);
 			break;
 		case 3:
 			animWar[soldier].SetTrigger("gun_check");
@@ -116,10 +116,10 @@ public class WarMachine : MonoBehaviour
 			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[soldier].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", true);
 			break;
 		case 2:
-			animWar[soldier].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", false);
 			break;
 		case 3:
 			animWar[soldier].SetTrigger("gun_check");
@@ -136,10 +136,10 @@ public class WarMachine : MonoBehaviour
 			animWar[soldier].SetTrigger("jump");
 			break;
 		case 1:
-			animWar[soldier].SetBool("run", value: true);
+			animWar[soldier].SetBool("run", true);
 			break;
 		case 2:
-			animWar[soldier].SetBool("run", value: false);
+			animWar[soldier].SetBool("run", false);
 			break;
 		case 3:
 			animWar[soldier].SetTrigger("gun_check");
@@ -154,10 +154,10 @@ public class WarMachine : MonoBehaviour
 	{
 		if (gunrot == 0)
 		{
-			animMinigun.SetBool("go", value: false);
+			animMinigun.SetBool("go", false);
 			return;
 		}
-		animMinigun.SetBool("go", value: true);
+		animMinigun.SetBool("go", true);
 		sorMinigun.Play();
 	}
 }

@@ -259,24 +259,24 @@ public class WarTrainAdds : MonoBehaviour
 	public void ActivatorCoverTender()
 	{
 		scrComp_1.FinaleOutHero();
-		goToAct_0.SetActive(value: true);
-		goToDeAct_0.SetActive(value: false);
+		goToAct_0.SetActive(true);
+		goToDeAct_0.SetActive(false);
 		scrTrain.SetStateRepair(1);
 	}
 
 	public void ActivatorCoverGun()
 	{
 		scrComp_2.FinaleOutHero();
-		goToAct_1.SetActive(value: true);
-		goToDeAct_1.SetActive(value: false);
+		goToAct_1.SetActive(true);
+		goToDeAct_1.SetActive(false);
 		scrTrain.SetStateRepair(4);
 	}
 
 	public void ActivatorCoverBoiler()
 	{
 		scrComp_3.FinaleOutHero();
-		goToAct_2.SetActive(value: true);
-		goToDeAct_2.SetActive(value: false);
+		goToAct_2.SetActive(true);
+		goToDeAct_2.SetActive(false);
 		scrTrain.SetStateRepair(6);
 	}
 }

@@ -52,11 +52,11 @@ public class WarTrainAdds_B : MonoBehaviour
 				}
 				if (goToAct != null)
 				{
-					goToAct.SetActive(value: true);
+					goToAct.SetActive(true);
 				}
 				if (goToDeact != null)
 				{
-					goToDeact.SetActive(value: false);
+					goToDeact.SetActive(false);
 				}
 				done = true;
 			}
