@@ -176,7 +176,7 @@ public class Vezdehod : MonoBehaviour
 	/// </summary>
 	public void ForceCollis()
 	{
-		rb.AddForce(new Vector2(0f - rbspeedX * 10000f, 0f));
+		rb.AddForce(new Vector2(-rbspeedX * 10000f, 0f));
 	}
 
 	/// <summary>
@@ -403,7 +403,7 @@ public class Vezdehod : MonoBehaviour
 			{
 				if (mult < 0f)
 				{
-					rb.AddRelativeForce(new Vector2((0f - nitroForce) * 10000f, nitroForce * 700f));
+					rb.AddRelativeForce(new Vector2(-nitroForce * 10000f, nitroForce * 700f));
 				}
 				else
 				{
@@ -418,9 +418,9 @@ public class Vezdehod : MonoBehaviour
 		// Self-righting runs even with nobody inside: beyond plus or minus critAngle, torque is
 		// applied against the tilt in proportion to it.
 		rbRotation = rb.rotation;
-		if (rbRotation > critAngle || rbRotation < 0f - critAngle)
+		if (rbRotation > critAngle || rbRotation < -critAngle)
 		{
-			rb.AddTorque((0f - rbRotation) * 1000f * torgMult);
+			rb.AddTorque(-rbRotation * 1000f * torgMult);
 		}
 		rbspeedX = rb.velocity.magnitude;
 	}
@@ -432,16 +432,16 @@ public class Vezdehod : MonoBehaviour
 	public void VezdehodMoving(float mult)
 	{
 		JointMotor2D motor = wj1.motor;
-		motor.motorSpeed = (0f - wheelForce) * mult;
+		motor.motorSpeed = -wheelForce * mult;
 		wj1.motor = motor;
 		JointMotor2D motor2 = wj2.motor;
-		motor2.motorSpeed = (0f - wheelForce) * mult;
+		motor2.motorSpeed = -wheelForce * mult;
 		wj2.motor = motor2;
 		JointMotor2D motor3 = wj3.motor;
-		motor3.motorSpeed = (0f - wheelForce) * mult;
+		motor3.motorSpeed = -wheelForce * mult;
 		wj3.motor = motor3;
 		JointMotor2D motor4 = wj4.motor;
-		motor4.motorSpeed = (0f - wheelForce) * mult;
+		motor4.motorSpeed = -wheelForce * mult;
 		wj4.motor = motor4;
 	}
 
