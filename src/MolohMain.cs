@@ -87,10 +87,9 @@ public class MolohMain : MonoBehaviour
 		// do not move in unison.
 		if (tmr <= 0f)
 		{
-			MolohWorker[] workers = scrWorkers;
-			for (int i = 0; i < workers.Length; i++)
+			for (int i = 0; i < scrWorkers.Length; i++)
 			{
-				workers[i].StartTimer();
+				scrWorkers[i].StartTimer();
 			}
 			tmr = tmrval;
 		}
