@@ -679,7 +679,7 @@ public class HelicopterUnderground : MonoBehaviour
 			// thrust. Sideways force is in world space.
 			rb.AddRelativeForce(new Vector2(0f, curUpForce * 10000f));
 			prop_big.Rotate(0f, 0f, curPropspeed);
-			prop_lit.Rotate(0f, 0f, 0f - curPropspeed);
+			prop_lit.Rotate(0f, 0f, -curPropspeed);
 			evrfrm2++;
 			if (evrfrm2 == everyframe2)
 			{
@@ -696,7 +696,7 @@ public class HelicopterUnderground : MonoBehaviour
 			rb.AddRelativeForce(new Vector2(0f, curUpForce * 10000f));
 			curPropspeed = Mathf.Lerp(curPropspeed, 0f, speedchanges);
 			prop_big.Rotate(0f, 0f, curPropspeed);
-			prop_lit.Rotate(0f, 0f, 0f - curPropspeed);
+			prop_lit.Rotate(0f, 0f, -curPropspeed);
 			if (curAlfa > 0.04f)
 			{
 				curAlfa = Mathf.Lerp(curAlfa, 0f, speedchanges);
