@@ -11,9 +11,9 @@ public class ActivatorOfShapes : MonoBehaviour
 		// FindObjectsOfType returns only active objects, so renderers on inactive objects are not
 		// enabled. The array is replaced on each run.
 		_listshape = FindObjectsOfType<SpriteShapeRenderer>();
-		foreach (SpriteShapeRenderer v in _listshape)
+		foreach (SpriteShapeRenderer shape in _listshape)
 		{
-			v.enabled = true;
+			shape.enabled = true;
 		}
 	}
 }

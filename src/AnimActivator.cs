@@ -10,9 +10,9 @@ public class AnimActivator : MonoBehaviour
         // exit.
         if (col.CompareTag("Player") || col.CompareTag("helic"))
         {
-            foreach (Animator g in anims)
+            foreach (Animator animator in anims)
             {
-                g.enabled = true;
+                animator.enabled = true;
             }
         }
     }
@@ -22,13 +22,13 @@ public class AnimActivator : MonoBehaviour
         // inside.
         if (col.CompareTag("Player") || col.CompareTag("helic"))
         {
-            foreach (Animator g in anims)
+            foreach (Animator animator in anims)
             {
-                g.enabled = false;
+                animator.enabled = false;
             }
-            foreach (Light L in lights)
+            foreach (Light light in lights)
             {
-                L.enabled = false;
+                light.enabled = false;
             }
         }
     }

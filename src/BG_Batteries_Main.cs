@@ -136,11 +136,11 @@ public class BG_Batteries_Main : MonoBehaviour
     //
     public void ResetBatters()
     {
-        foreach (BG_Batteries BG in allBatters)
+        foreach (BG_Batteries battery in allBatters)
         {
             // OnEnable is called directly so each battery runs its own reset without the object
             // being toggled.
-            BG.OnEnable();
+            battery.OnEnable();
         }
     }
     //

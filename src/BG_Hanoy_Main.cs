@@ -196,9 +196,9 @@ public class BG_Hanoy_Main : MonoBehaviour
         {
             wh.moving = false;
         }
-        foreach (ZavodVal wh in vals)
+        foreach (ZavodVal shaft in vals)
         {
-            wh.moving = false;
+            shaft.moving = false;
         }
         //
         ResetWheels();
@@ -811,15 +811,15 @@ public class BG_Hanoy_Main : MonoBehaviour
         {
             wh.moving = true;
         }
-        foreach (ZavodVal wh in vals)
+        foreach (ZavodVal shaft in vals)
         {
-            wh.moving = true;
+            shaft.moving = true;
         }
-        foreach (RotatorSimple wh in rots)
+        foreach (RotatorSimple rotator in rots)
         {
             // Int Range with bounds -10 and -15 gives a value in -14..-10; the upper bound is
             // excluded.
-            wh.angleperrate = Random.Range(-10, -15);
+            rotator.angleperrate = Random.Range(-10, -15);
         }
         //
     }
