@@ -199,7 +199,7 @@ public class Box : MonoBehaviour
     {
        
     }
-    private void OnCollisionEnter2D(Collision2D col)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
         // Landing sounds play only for falling boxes, and only once per enable. Hitting the player
         // first does not end this, but touching ground (layer 14 or 8) does.
@@ -207,7 +207,7 @@ public class Box : MonoBehaviour
         {
             if (!hitHer)
             {
-                if (col.gameObject.CompareTag("Player"))
+                if (collision.gameObject.CompareTag("Player"))
                 {
                     sor.Stop();
                     sor.PlayOneShot(hitHero);
@@ -215,7 +215,7 @@ public class Box : MonoBehaviour
                 }
             }
                 
-            if (col.gameObject.layer == 14 || col.gameObject.layer == 8)
+            if (collision.gameObject.layer == 14 || collision.gameObject.layer == 8)
             {
                 sor.Stop();
                 sor.PlayOneShot(hitGround);
