@@ -272,7 +272,7 @@ public class AccountController : MonoBehaviour
         email = email.Trim();
 
         //build our update account data
-        var newAccount = new UpdateAccountWebData
+        var updatedAccount = new UpdateAccountWebData
         {
             accountName = accountName,
             password = password,
@@ -280,7 +280,7 @@ public class AccountController : MonoBehaviour
         };
 
         //serialize object into json format for web data passing...
-        var dataAsJson = JsonUtility.ToJson(newAccount);
+        var dataAsJson = JsonUtility.ToJson(updatedAccount);
 
         Debug.Log("$$$ UpdateAccountOnServer - acc " + accountName + ", at " + AccountsWebEndpoint);
 
