@@ -367,8 +367,8 @@ public class BG_Litres_MAIN : MonoBehaviour
 	public void Counting ()
 	{
 		countcolor++;
-		// The check uses >= so that any presses after the twelfth, while SET_STATE(2) is running,
-		// do nothing new.
+		// The twelfth press moves on to state 2; PushTheButton counts colour presses only in state
+		// 1, so later presses are not counted.
 		if (countcolor >= 12)
 		{
 			SET_STATE(2);

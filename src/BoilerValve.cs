@@ -44,8 +44,8 @@ public class BoilerValve : MonoBehaviour
     {
         if (!fixxxed)
         {
-            // The hand step runs before the Player check below, so the hint cloud is not shown
-            // once the part is placed.
+            // Once the hand has placed the part, the Player check below no longer shows the hint
+            // cloud.
             if (coll.CompareTag("hand") && scrHero.keys[numKey] && !haveValve)
             {
                 spRen.sprite = spKey;

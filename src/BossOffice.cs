@@ -8,7 +8,7 @@ using UnityEngine.Rendering;
 public class BossOffice : MonoBehaviour
 {
     /// <summary>
-    /// Last enabled instance wins, since Awake overwrites it every time.
+    /// The last instance to wake wins, since each Awake overwrites it.
     /// </summary>
     public static BossOffice scrBossInnst;
     public MainOffice scrMainOffice;
