@@ -951,8 +951,8 @@ public class ElevatorScript : MonoBehaviour {
         {
             if (button.isPushed)
             {
-                // Door closing and its sounds start once per press. The isPlayCloseDoor flags keep
-                // each close sound from repeating until OnEnable clears them.
+                // Door closing and its sounds start only on the first press after OnEnable, which
+                // also clears the isPlayCloseDoor flags that keep each close sound from repeating.
                 if (!isStartMove)
                 {
                     isStartMove = true;
@@ -1151,16 +1151,16 @@ public class ElevatorScript : MonoBehaviour {
                         {
                             // Within 5 units of the top limit, speed is capped in proportion to
                             // the distance left. For example, with speedVertical 8 and 2.5 units
-                            // left, a = 4. The floor of 1 stops the platform stalling just short
-                            // of the limit.
-                            float a = (upLimit - t.position.y) / 5.0f * speedVertical;
-                            if (a < 1.0f)
+                            // left, speedCap = 4. The floor of 1 stops the platform stalling just
+                            // short of the limit.
+                            float speedCap = (upLimit - t.position.y) / 5.0f * speedVertical;
+                            if (speedCap < 1.0f)
                             {
-                                a = 1.0f;
+                                speedCap = 1.0f;
                             }
-                            if (vVelocity > a)
+                            if (vVelocity > speedCap)
                             {
-                                vVelocity = a;
+                                vVelocity = speedCap;
                             }
                             if (rb.bodyType != RigidbodyType2D.Dynamic)
                             {
@@ -1211,16 +1211,16 @@ public class ElevatorScript : MonoBehaviour {
                         else
                         {
                             // Mirror of the top slowdown. With speedVertical 6 and 1 unit above
-                            // downLimit, a = 1.2. It never drops under 1, so the platform still
-                            // reaches the limit.
-                            float a = ((t.position.y - downLimit) / 5.0f) * speedVertical;
-                            if (a < 1.0f)
+                            // downLimit, speedCap = 1.2. It never drops under 1, so the platform
+                            // still reaches the limit.
+                            float speedCap = ((t.position.y - downLimit) / 5.0f) * speedVertical;
+                            if (speedCap < 1.0f)
                             {
-                                a = 1.0f;
+                                speedCap = 1.0f;
                             }
-                            if (vVelocity > a)
+                            if (vVelocity > speedCap)
                             {
-                                vVelocity = a;
+                                vVelocity = speedCap;
                             }
                             if (rb.bodyType != RigidbodyType2D.Dynamic)
                             {
