@@ -82,8 +82,8 @@ public class CAR_Big_Zavod : MonoBehaviour
         tr.position = Vector3.MoveTowards(tr.position, curpos.position, (speed) * Time.fixedDeltaTime);
         // The direction is taken after the move. On the frame the car reaches curpos it is zero,
         // and Atan2(0,0) gives an angle of 0.
-        Vector2 dt = (curpos.position - tr.position).normalized;
-        float angle = Mathf.Atan2(dt.y, dt.x) * Mathf.Rad2Deg;
+        Vector2 dir = (curpos.position - tr.position).normalized;
+        float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
         // Angles below -90 or above 90 are turned by 180 so the sprite does not end up upside
         // down. For example, -135 becomes 45 and 135 becomes -45.
         if (angle < -90)
@@ -159,15 +159,15 @@ public class CAR_Big_Zavod : MonoBehaviour
                 curcolors = scrMain.colors_10;
                 break;
         }
-        for (int fo = 0; fo < sprenColorsParts.Length; fo++)
+        for (int i = 0; i < sprenColorsParts.Length; i++)
         {
-            sprenColorsParts[fo].color = curcolors[Random.Range(0, curcolors.Length)];
+            sprenColorsParts[i].color = curcolors[Random.Range(0, curcolors.Length)];
         }
-        foreach (GameObject po in cargo)
+        foreach (GameObject piece in cargo)
         {
-            if (po.activeInHierarchy)
+            if (piece.activeInHierarchy)
             {
-                po.SetActive(false);
+                piece.SetActive(false);
             }
         }
         // When covers exist, a random cover is always shown. Cargo is added only when the chosen
@@ -175,11 +175,11 @@ public class CAR_Big_Zavod : MonoBehaviour
         // also show cargo.
         if (covers.Length != 0)
         {
-            foreach (GameObject po in covers)
+            foreach (GameObject cover in covers)
             {
-                if (po.activeInHierarchy)
+                if (cover.activeInHierarchy)
                 {
-                    po.SetActive(false);
+                    cover.SetActive(false);
                 }
             }
             int curnum = Random.Range(0, covers.Length);
