@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A prop that starts at startPos and follows the hero while in range. Once the hero leaves it to
-/// the right, it glides to endPos for good.
+/// the right, it glides to endPos and stays there until the hero enters again.
 /// </summary>
 public class CameraHeroFollow : MonoBehaviour
 {

@@ -126,13 +126,13 @@ public class CameraNovem : MonoBehaviour
 
     void Start()
     {
-        // Overwritten straight away, because the check below always passes after farAway is
-        // cleared.
+        // Unless free, overwritten straight away, because the check below always passes after
+        // farAway is cleared.
         _OffsetZ = _near;
         farAway = false;
         if (animUICamDist != null)
             animUICamDist.SetBool("far", farAway);
-        // farAway was just set false, so this always flips the camera to the far setting on start.
+        // farAway was just set false, so this always runs; unless free, the camera starts far.
         if (!farAway)
             ChangeCamDist();
     }

@@ -164,9 +164,9 @@ public class CheckPointFactoryControllerScript : MonoBehaviour
                         { repairCheckPoint = true; }
 
                         // The count is taken after removal. With more than 4 still waiting, the
-                        // third counted pass breaks the checkpoint only if the hero stands on
-                        // queue place 2, 3 or 4. With 4 or fewer, it breaks at once, without
-                        // Queue_Breaking.
+                        // third and later counted passes break the checkpoint only if the hero
+                        // stands on queue place 2, 3 or 4. With 4 or fewer, it breaks at once,
+                        // without Queue_Breaking.
                         if (queueController.npcQueueList.Count > 4)
                         {
                             NPCintoFactoryCount++;

@@ -174,7 +174,7 @@ public class CoverHouseTransition : MonoBehaviour
             if (her.position.x > gameObject.transform.position.x && her.position.x < rightTransform.position.x)
             {
                 // A side change is ignored while a transition runs. Once it ends, double-sided
-                // mode starts a new 2-second transition every frame toward the current side.
+                // mode at once starts a new 2-second transition toward the current side.
                 if (!transition)
                 {
                     timer = 2f;
