@@ -404,7 +404,7 @@ public class HelicopterUnderground : MonoBehaviour
 		hero.SetActive(true);
 		HeroSound.instHeroSound.SoundJump();
 		heroIn.SetActive(false);
-		// Drops the hero at heroPosOut; the right camera bound is limited to 3142.5 on foot.
+		// Drops the hero at heroPosOut; the upper camera bound is limited to 3142.5 on foot.
 		hero.transform.position = heroPosOut.position;
 		CameraNovem.init.target = heroCamTarget.transform;
 		CameraNovem.init.SetCameraParameters(outNear, outFar, -10000f, -10000f, 3142.5f, 3142.5f, -10000f, 100000f);

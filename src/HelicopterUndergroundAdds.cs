@@ -75,7 +75,7 @@ public class HelicopterUndergroundAdds : MonoBehaviour
 		{
 			sor.Play();
 		}
-		// The push is not normalized, so deeper or farther contacts push harder.
+		// The push is not normalized, so contacts farther from the body's position push harder.
 		rb.AddForce(forceMult * 1000f * (rb.position - colpos));
 	}
 }

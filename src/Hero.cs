@@ -541,8 +541,8 @@ public class Hero : MonoBehaviour
     /// <summary>
     /// Death from falling is checked on landing. It applies only if the fall timer ran out and the
     /// drop from the first downward-moving point is more than 20 units. For example, starting at y
-    /// = 30 and landing at y = 5 is 25 units, which kills. Otherwise the timer is refilled. The
-    /// falling flag is always cleared.
+    /// = 30 and landing at y = 5 is 25 units, which kills. A timer that has not run out is refilled.
+    /// The falling flag is always cleared.
     /// </summary>
     public void FallingDeathCheck()
     {
