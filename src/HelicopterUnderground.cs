@@ -557,10 +557,7 @@ public class HelicopterUnderground : MonoBehaviour
 		{
 			if (working && Input.GetButton("Action"))
 			{
-				if (Input.GetButton("Action"))
-				{
-					StopWorking();
-				}
+				StopWorking();
 			}
 			else if (heroIn.activeInHierarchy && jetready && Input.GetButton("Action"))
 			{
