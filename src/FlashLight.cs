@@ -7,7 +7,6 @@ public class FlashLight : MonoBehaviour
     private void OnEnable()
     {
         // A random animation speed keeps several flashlights out of step with each other.
-        float spe = Random.Range(0.4f, 1.05f);
-        anim.SetFloat("speed", spe);
+        anim.SetFloat("speed", Random.Range(0.4f, 1.05f));
     }
 }

@@ -19,10 +19,8 @@ public class HeadInTrain : MonoBehaviour
 	private void OnEnable()
 	{
 		
-		int numHat = Random.Range(0, hat.Length);
-		sprHat.sprite = hat[numHat];
-		int numFace = Random.Range(0, face.Length);
-		sprFace.sprite = face[numFace];
+		sprHat.sprite = hat[Random.Range(0, hat.Length)];
+		sprFace.sprite = face[Random.Range(0, face.Length)];
 	}
 
 	void Update()
@@ -31,8 +29,7 @@ public class HeadInTrain : MonoBehaviour
 		if(looktimer <= 0)
 		{
 			// Look values are 0 to 4, since the integer upper bound of Random.Range is exclusive.
-			int forlook = Random.Range(0,5);
-			anim.SetInteger("Look",forlook);
+			anim.SetInteger("Look",Random.Range(0,5));
 			looktimer = Random.Range(2f,5.1f);
 		}
 		else
