@@ -64,9 +64,9 @@ public class Generator : MonoBehaviour
 		sorLab.Stop();
 		_on = false;
 
-		for (int a = 0;a<keyzzz.Length;a++)
+		for (int slot = 0;slot<keyzzz.Length;slot++)
 		{
-			keyzzz[a] = false;
+			keyzzz[slot] = false;
 		}
 		shadow.SetActive(true);
 		foreach (SpriteRenderer s in spRenLights)
@@ -174,13 +174,13 @@ public class Generator : MonoBehaviour
 	{
 		// Only one part is delivered per touch; the break leaves any other held parts for later
 		// touches.
-		for (int a = 0;a<keyzzz.Length;a++)
+		for (int slot = 0;slot<keyzzz.Length;slot++)
 		{
-			if (scrHero.keys[a] && !keyzzz[a])
+			if (scrHero.keys[slot] && !keyzzz[slot])
 			{
-				keyzzz[a] = true;
+				keyzzz[slot] = true;
 				sor.PlayOneShot(bell);
-				scrHero.GetOFFInterObj(a);
+				scrHero.GetOFFInterObj(slot);
 				CheckStatus();
 				break;
 			}
@@ -190,7 +190,7 @@ public class Generator : MonoBehaviour
 
 	public void CheckStatus()
 	{
-		int coll = 0;
+		int filledSlots = 0;
 		if (keyzzz[0])
 		{
 			chainBroken.SetActive(false);
@@ -198,21 +198,21 @@ public class Generator : MonoBehaviour
 			chain2.SetActive(true);
 			wheel.SetActive(true);
 			cloudWheel.SetActive(false);
-			coll++;
+			filledSlots++;
 		}
 
 		if (keyzzz[1])
 		{
 			kanistr.SetActive(true);
 			cloudKanistra.SetActive(false);
-			coll++;
+			filledSlots++;
 		}
 		int numpred = 0;
 		// Slots 2 to 4 are interchangeable parts; only their count matters, so spPred needs at
 		// least three sprites.
-		for (int a = 2; a < 5;a++)
+		for (int slot = 2; slot < 5;slot++)
 		{
-			if (keyzzz[a])
+			if (keyzzz[slot])
 			{
 				numpred++;
 			}
@@ -220,7 +220,7 @@ public class Generator : MonoBehaviour
 		if(numpred != 0)
 		{
 			spRenPREDS.sprite = spPred[numpred - 1];
-			coll += numpred;
+			filledSlots += numpred;
 			if(numpred == 3)
 			{
 				cloudPreds.SetActive(false);
@@ -228,7 +228,7 @@ public class Generator : MonoBehaviour
 		}
 		
 		// Five means every slot is filled: one chain/wheel, one canister, three parts.
-		if(coll == 5)
+		if(filledSlots == 5)
 		{
 			collected = true;
 			cloudKey.SetActive(true);
