@@ -287,8 +287,8 @@ public class IronDoorScript : MonoBehaviour
                     currentFloor = targetFloor;
                     controlPult.buttonReset();
 
-                    // The upper limit is reported only after buttonReset, so the reset does not
-                    // undo the limit state.
+                    // buttonReset leaves the limit state alone; this marks the upper limit as
+                    // reached.
                     controlPult.haveUpLimited();
                     Debug.Log("Get the Floor Up LIMIT");
                 }

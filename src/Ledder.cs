@@ -23,8 +23,8 @@ public class Ledder : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Ignored while the hero is working a lever, so lever use does not grab or release the
-        // ladder.
+        // Ignored while the hero is working a panel or lever, so using one does not grab or
+        // release the ladder.
         if (collision.tag == "Player" && !scrHero.onPulting)
         {
             onTriggerEnterFunction();

@@ -67,7 +67,7 @@ public class LetterUIbox : MonoBehaviour
             }
             else
             {
-                // All images of this page are shown, so the next call moves to the next page.
+                // All images of this page are shown, so this call moves to the next page.
                 ChangePage();
             }
         }

@@ -161,7 +161,7 @@ public class Lever : MonoBehaviour
         }
     }
     /// <summary>
-    /// Leaving clears move, so driven lifts and carts stop.
+    /// Leaving clears move, so the lifts it drives stop.
     /// </summary>
     void OnTriggerExit2D(Collider2D collision)
     {

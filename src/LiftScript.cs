@@ -399,8 +399,8 @@ public class LiftScript : MonoBehaviour
                         moving = true;
 
                         controlPult.OutOfLimited();
-                        // The body must be Dynamic for the velocity to move it. It goes back to
-                        // Kinematic on arrival, which freezes it at the snapped spot.
+                        // The body is Dynamic while it travels. It goes back to Kinematic on
+                        // arrival, which freezes it at the snapped spot.
                         rb.bodyType = RigidbodyType2D.Dynamic;
                         rb.velocity = new Vector2(0, speedVertical);
 
