@@ -66,13 +66,13 @@ public class Katalka : MonoBehaviour
     /// </summary>
     public void KatalkaMoving(float mult)
     {
-        JointMotor2D temp = wj1.motor;
-        temp.motorSpeed = -wheelForce * mult;
-        wj1.motor = temp;
+        JointMotor2D motor = wj1.motor;
+        motor.motorSpeed = -wheelForce * mult;
+        wj1.motor = motor;
 
-        temp = wj2.motor;
-        temp.motorSpeed = -wheelForce * mult;
-        wj2.motor = temp;
+        motor = wj2.motor;
+        motor.motorSpeed = -wheelForce * mult;
+        wj2.motor = motor;
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {

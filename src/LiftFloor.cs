@@ -22,10 +22,10 @@ public class LiftFloor : MonoBehaviour
 
     void FixedUpdate()
     {
-        JointMotor2D temp = sj.motor;
+        JointMotor2D motor = sj.motor;
         // Speed is minus lever move, so move 1 with speed 5 gives -5.
-        temp.motorSpeed = -lev.move * speed;
-        sj.motor = temp;
+        motor.motorSpeed = -lev.move * speed;
+        sj.motor = motor;
 
     }
 }

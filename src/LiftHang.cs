@@ -33,13 +33,13 @@ public class LiftHang : MonoBehaviour
         anim.SetFloat("hor", levHor.move);
         anim.SetFloat("ver", levVer.move);
 
-        JointMotor2D temp = slj1.motor;
+        JointMotor2D motor = slj1.motor;
         // Sign flipped like the vertical axis; "=-" here is assignment of a negated value.
-        temp.motorSpeed =- levHor.move * speedHor;
-        slj1.motor = temp;
+        motor.motorSpeed =- levHor.move * speedHor;
+        slj1.motor = motor;
 
-        temp = slj2.motor;
-        temp.motorSpeed = -levVer.move * speedVer;
-        slj2.motor = temp;
+        motor = slj2.motor;
+        motor.motorSpeed = -levVer.move * speedVer;
+        slj2.motor = motor;
     }
 }
