@@ -67,11 +67,11 @@ public class IronDoorScript : MonoBehaviour
             {
                 downLimit = arrFloors[0];
                 upLimit = downLimit;
-                foreach (float tmpF in arrFloors)
+                foreach (float floor in arrFloors)
                 {
-                    if (upLimit < tmpF)
+                    if (upLimit < floor)
                     {
-                        upLimit = tmpF;
+                        upLimit = floor;
                     }
                 }
                 if (upLimit == downLimit)

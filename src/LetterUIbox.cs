@@ -39,9 +39,9 @@ public class LetterUIbox : MonoBehaviour
     }
     public void OnEnable()
     {
-        foreach (GameObject gon in imgsALL)
+        foreach (GameObject img in imgsALL)
         {
-            gon.SetActive(false);
+            img.SetActive(false);
         }
         numpage = 0;
         numimg = 0;
@@ -82,9 +82,9 @@ public class LetterUIbox : MonoBehaviour
     public void ChangePage()
     {
         // Hides the previous page's images before switching.
-        foreach (GameObject gon in temppage)
+        foreach (GameObject img in temppage)
         {
-            gon.SetActive(false);
+            img.SetActive(false);
         }
         numpage++;
         switch (numpage)

@@ -129,10 +129,10 @@ public class LiftScript : MonoBehaviour
                 downLimit = arrFloors[0];
                 upLimit = downLimit;
 
-                foreach (float f in arrFloors)
+                foreach (float floor in arrFloors)
                 {
-                    if (upLimit < f)
-                        upLimit = f;
+                    if (upLimit < floor)
+                        upLimit = floor;
                 }
 
                 // If all floors are equal, the range is widened by 10 so the limits never
@@ -156,10 +156,10 @@ public class LiftScript : MonoBehaviour
                 downLimit = arrFloors[0];
                 upLimit = downLimit;
 
-                foreach (float f in arrFloors)
+                foreach (float floor in arrFloors)
                 {
-                    if (upLimit < f)
-                        upLimit = f;
+                    if (upLimit < floor)
+                        upLimit = floor;
                 }
 
                 if (upLimit == downLimit)
