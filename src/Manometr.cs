@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -22,9 +21,9 @@ public class Manometr : MonoBehaviour
         // everyframe 0 or below, the counter never matches, so nothing changes.
         evrfrm++;
         if(evrfrm==everyframe){
-            spRen.color =  new Color(1,1,1,UnityEngine.Random.Range(0.5f,1f));
+            spRen.color =  new Color(1,1,1,Random.Range(0.5f,1f));
             evrfrm=0;
-            if(!around)arrow.rotation=Quaternion.Euler(0,0, UnityEngine.Random.Range(angMin,angMax) );
+            if(!around)arrow.rotation=Quaternion.Euler(0,0, Random.Range(angMin,angMax) );
         }
         if(around){
             // In spin mode aroundspeed is degrees per physics step, so the spin rate depends on

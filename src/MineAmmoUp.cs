@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MineAmmoUp : MonoBehaviour
@@ -9,7 +8,7 @@ public class MineAmmoUp : MonoBehaviour
 		startpos = transform.position;
 		// Starts at a random height between the rest position and the upper limit, so several
 		// platforms sharing one prefab fall out of step.
-		transform.position = new Vector3(transform.position.x, UnityEngine.Random.Range(startpos.y, upLim.y), transform.position.z);
+		transform.position = new Vector3(transform.position.x, Random.Range(startpos.y, upLim.y), transform.position.z);
 		up = true;
 		sor.pitch = 0.8f;
 	}

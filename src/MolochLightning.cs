@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MolochLightning : MonoBehaviour
@@ -41,7 +40,7 @@ public class MolochLightning : MonoBehaviour
 				{
 					// All renderers get independently chosen sprites from the same pool, giving a
 					// flicker.
-					spriteRenderer.sprite = sp[UnityEngine.Random.Range(0, sp.Length)];
+					spriteRenderer.sprite = sp[Random.Range(0, sp.Length)];
 				}
 				evrfrm = 0;
 			}

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MolochPorshen : MonoBehaviour
@@ -22,7 +21,7 @@ public class MolochPorshen : MonoBehaviour
 		{
 			boxcol.enabled = false;
 			sorit.PlayOneShot(sndPull);
-			sor.PlayOneShot(sndFall[UnityEngine.Random.Range(0, sndFall.Length)]);
+			sor.PlayOneShot(sndFall[Random.Range(0, sndFall.Length)]);
 		}
 	}
 
@@ -40,7 +39,7 @@ public class MolochPorshen : MonoBehaviour
 				thisCollider.isTrigger = true;
 				boxcol.enabled = false;
 				sorit.PlayOneShot(sndPull);
-				sor.PlayOneShot(sndFall[UnityEngine.Random.Range(0, sndFall.Length)]);
+				sor.PlayOneShot(sndFall[Random.Range(0, sndFall.Length)]);
 			}
 		}
 	}

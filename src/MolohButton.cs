@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MolohButton : MonoBehaviour
@@ -49,7 +48,7 @@ public class MolohButton : MonoBehaviour
 				sorLeft.PlayOneShot(sndgudok);
 				return;
 			}
-			sorLeft.PlayOneShot(snds[UnityEngine.Random.Range(0, snds.Length)]);
+			sorLeft.PlayOneShot(snds[Random.Range(0, snds.Length)]);
 			return;
 		}
 		else
@@ -60,7 +59,7 @@ public class MolohButton : MonoBehaviour
 				sorRight.PlayOneShot(sndgudok);
 				return;
 			}
-			sorRight.PlayOneShot(snds[UnityEngine.Random.Range(0, snds.Length)]);
+			sorRight.PlayOneShot(snds[Random.Range(0, snds.Length)]);
 			return;
 		}
 	}

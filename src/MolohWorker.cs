@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class MolohWorker : MonoBehaviour
@@ -12,7 +11,7 @@ public class MolohWorker : MonoBehaviour
 	public void StartTimer()
 	{
 		// Random delay of 0 to 0.23 seconds staggers workers started on the same tick.
-		tmr = UnityEngine.Random.Range(0f, 0.23f);
+		tmr = Random.Range(0f, 0.23f);
 		tmrOn = true;
 	}
 
@@ -23,10 +22,10 @@ public class MolohWorker : MonoBehaviour
 		{
 			return;
 		}
-		anim.SetFloat("Blend", UnityEngine.Random.Range(0, 6));
+		anim.SetFloat("Blend", Random.Range(0, 6));
 		// Steps state forward or backward around the cycle 0, 1, 2 with equal chance, so the pose
 		// always changes.
-		if (UnityEngine.Random.Range(0, 2) < 1)
+		if (Random.Range(0, 2) < 1)
 		{
 			switch (state)
 			{
