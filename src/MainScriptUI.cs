@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -136,9 +135,9 @@ public class MainScriptUI : MonoBehaviour
         // Start point objects stay visible only when notHideNumStage is set; they are still read
         // for their positions after being hidden.
         if(!notHideNumStage){
-            foreach (var item in startPoints)
+            foreach (var startPoint in startPoints)
             {
-                item.SetActive(false);
+                startPoint.SetActive(false);
             }
         }
 
@@ -232,8 +231,7 @@ public class MainScriptUI : MonoBehaviour
         }
         else{
             scrLettUIbox[letnum].StoryGoOn();
-            int ran=UnityEngine.Random.Range(0,sndPencil.Length);
-            sor.PlayOneShot(sndPencil[ran],1f);
+            sor.PlayOneShot(sndPencil[Random.Range(0,sndPencil.Length)],1f);
         }
     }
 
@@ -266,9 +264,9 @@ public class MainScriptUI : MonoBehaviour
 	public void StartStage() {
 		TractorStart();
         HelicStartRestart();
-        foreach (var item in levelStages)
+        foreach (var levelStage in levelStages)
         {
-            item.SetActive(false);
+            levelStage.SetActive(false);
         }
         hintObject.SetActive(false);
         hero.transform.position = startPoints[stage].transform.position;
