@@ -140,9 +140,9 @@ public class MobAndTVController : MonoBehaviour
                 npc.StartMoveToStartPosition();
             }
 
-            foreach (GameObject gm in tvArr)
+            foreach (GameObject tv in tvArr)
             {
-                gm.SetActive(true);
+                tv.SetActive(true);
             }
            
         }
@@ -171,9 +171,9 @@ public class MobAndTVController : MonoBehaviour
             {
                 npc.StartMoveToTarget();
             }
-            foreach (GameObject gm in tvArr)
+            foreach (GameObject tv in tvArr)
             {
-                gm.SetActive(false);
+                tv.SetActive(false);
             }
 
            // Cleared so only the first pull after a timeout gets the 10 reset.

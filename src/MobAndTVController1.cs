@@ -66,7 +66,7 @@ public class MobAndTVController1 : MonoBehaviour
 
 
 
-            // Timeout forces the lever back to 1, which the block below handles next step.
+            // Timeout forces the lever back to 1, which the block below handles in the same step.
             if (timerSwitchLever <= 0f)
             {
 
@@ -97,9 +97,9 @@ public class MobAndTVController1 : MonoBehaviour
                 npc.StartMoveToStartPosition();
             }
 
-            foreach (GameObject gm in tvArr)
+            foreach (GameObject tv in tvArr)
             {
-                gm.SetActive(true);
+                tv.SetActive(true);
             }
            
         }
@@ -134,9 +134,9 @@ public class MobAndTVController1 : MonoBehaviour
             {
                 npc.StartMoveToTarget();
             }
-            foreach (GameObject gm in tvArr)
+            foreach (GameObject tv in tvArr)
             {
-                gm.SetActive(false);
+                tv.SetActive(false);
             }
 
            timerSwitchedLever = false;
