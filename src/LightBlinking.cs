@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Toggles between two sprites at random intervals in [minT, maxT); sparks and sound play only when
+/// Toggles between two sprites at random intervals in [minT, maxT]; sparks and sound play only when
 /// switching to spr2.
 /// </summary>
 public class LightBlinking : MonoBehaviour

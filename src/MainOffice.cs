@@ -112,8 +112,8 @@ public class MainOffice : MonoBehaviour {
 		switch (_state){
 		case 0:
 			// Every element of arms_pc1 is switched off before the pose's arm objects are turned
-			// on, so one state never leaves another's arms showing. States 0 and 1 need at least 2
-			// elements, state 2 needs at least 4.
+			// on, so one state never leaves another's arms showing. State 0 needs at least 1 element,
+			// state 1 at least 2 and state 2 at least 4.
 			foreach(GameObject g in arms_pc1) g.SetActive(false);
 			arms_pc1[0].SetActive(true);
 
@@ -187,8 +187,8 @@ public class MainOffice : MonoBehaviour {
             monitor.SetActive(true);
 			bsod_PC3.SetActive(true);
 			sorPC4.clip = sndTaping;
-			// The clip is assigned while the source is stopped, so a later PC4_StartTape plays
-			// typing instead of snoring.
+			// The clip is swapped and the source stopped, so a later PC4_StartTape plays typing
+			// instead of snoring.
 			sorPC4.Stop ();
 
 			dnldng.SetActive(true);

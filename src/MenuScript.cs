@@ -1210,8 +1210,8 @@ public class MenuScript : MonoBehaviour
         {
             elapsed += Time.deltaTime;
             // Amplitude fades linearly to 0: with power 1 at 0.25 s of a 0.5 s shake, the offset
-            // radius is 0.5. It ends with percentComplete at 1 and the last random offset still
-            // applied.
+            // radius is 0.5. It ends with percentComplete at 1 and a zero offset, so tr is back at
+            // originalPos.
             percentComplete = elapsed / i_Duration;
             percentComplete = Mathf.Clamp01(percentComplete);
             Vector3 randomPoint = Random.insideUnitSphere * (i_Power * (1f - percentComplete));
@@ -1426,8 +1426,8 @@ public class MenuScript : MonoBehaviour
         }
 
 
-        // Uses the same ranges as LoadingLevel, so backpack k matches the k-th scene group. Keep
-        // both ladders in step when ranges change. Case -4 is included because it sets animNum
+        // Uses the same ranges as LoadingLevel, except that 93 and 94 share the last backpack.
+        // Keep both ladders in step when ranges change. Case -4 is included because it sets animNum
         // from the save and starts a level, like a direct level button.
         if (num >= 0 || num == -4) //Отключаем рюкзакиии игрушек, если загружается новый сценарий
         {
