@@ -6,8 +6,7 @@ public class Moving_A_to_B_and_Restart : MonoBehaviour
 	{
 		for (int i = 0; i < objs.Length; i++)
 		{
-			// Within 0.03 units of the end, an object jumps back to the start, so the belt loops;
-			// speed times step must exceed 0.03 to avoid skipping past.
+			// Within 0.03 units of the end, an object jumps back to the start, so the belt loops.
 			if (Vector3.Distance(objs[i].position, endPos.position) <= 0.03f)
 			{
 				objs[i].position = strtPos.position;

@@ -83,7 +83,7 @@ public class PressQueueController : MonoBehaviour
     }
     
     /// <summary>
-    /// Called on each timer expiry. On the up tick the first press is released alone after 0.4 s;
+    /// Called on each timer expiry. On the up tick the first press is released alone, for 0.4 s;
     /// any other index releases it together with its neighbours, for 1.25 s.
     /// </summary>
     private void UpdatePhaseList()
@@ -92,7 +92,7 @@ public class PressQueueController : MonoBehaviour
         {
             if (platformCount == 0)
             {
-                // Only the last of these assignments takes effect, so the first press waits 0.4 s.
+                // Only the last of these assignments takes effect, so the next tick is 0.4 s away.
                 timer = 0.2f;
                 timer = 0.3f;
                 timer = 0.4f;
