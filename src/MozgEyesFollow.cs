@@ -11,9 +11,9 @@ public class MozgEyesFollow : MonoBehaviour
 	{
 		// Offset from main eye to target scaled down by 220 and capped at _clamp, e.g. a distance
 		// of 44 gives 0.2.
-		Vector2 v = -trMainEye.position + trHellic.position;
-		v /= 220f;
-		tr.localPosition = v;
+		Vector2 offset = -trMainEye.position + trHellic.position;
+		offset /= 220f;
+		tr.localPosition = offset;
 		tr.localPosition = Vector2.ClampMagnitude(tr.localPosition, _clamp);
 	}
 

@@ -229,12 +229,12 @@ public class NPC_A : MonoBehaviour
         {
             if (timerwalk <= 0) //таймер смены движения и стояния
             {
-                float rnd = Random.Range(twMin, twMax);
+                float phaseTime = Random.Range(twMin, twMax);
                 // The timer is read before go toggles, so the walk phase lasts the full random
                 // time and the stand phase a third of it, for example 9 s walking then 3 s
                 // standing.
-                if (go) timerwalk = rnd / 3;
-                else timerwalk = rnd;
+                if (go) timerwalk = phaseTime / 3;
+                else timerwalk = phaseTime;
                 go = !go;
 
             }

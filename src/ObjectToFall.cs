@@ -43,8 +43,8 @@ public class ObjectToFall : MonoBehaviour
         if (collision.CompareTag("Player") && !getted && !notrig)
         {
             // The direction is mirrored from the side the player hit it on, for this hit only.
-            float t = torg;
-            Vector2 f = force;
+            float savedTorg = torg;
+            Vector2 savedForce = force;
             if (collision.transform.position.x < transform.position.x)
             {
                 torg *= -1;
@@ -52,8 +52,8 @@ public class ObjectToFall : MonoBehaviour
             else force = new Vector2(-force.x, force.y);
 
             Boom();
-            torg = t;
-            force = f;
+            torg = savedTorg;
+            force = savedForce;
         }
         if (collision.CompareTag("deathcol"))
         {
