@@ -111,34 +111,34 @@ public class PultZavodPuzzle : MonoBehaviour
 
     /// <summary>
     /// Adds up the charge in slots 0 to 3. Slots 0 and 2 give 1 each and slots 1 and 3 give 0.5
-    /// each, so a full set is 3. For example, with slots 0 and 1 filled, f = 1.5, the fill is 0.5
-    /// and the pitch is 0.75.
+    /// each, so a full set is 3. For example, with slots 0 and 1 filled, charge = 1.5, the fill
+    /// is 0.5 and the pitch is 0.75.
     /// </summary>
     public void VisualBats()
     {
-        float f = 0;
+        float charge = 0;
         if (sprenBats[0].enabled)
         {
-            f += 1;
+            charge += 1;
         }
         if (sprenBats[1].enabled)
         {
-            f += 0.5f;
+            charge += 0.5f;
         }
         if (sprenBats[2].enabled)
         {
-            f += 1;
+            charge += 1;
         }
         if (sprenBats[3].enabled)
         {
-            f += 0.5f;
+            charge += 0.5f;
         }
-        imgBattery.fillAmount = f/3;
-        sorGul.pitch = f/2;
+        imgBattery.fillAmount = charge/3;
+        sorGul.pitch = charge/2;
 
         // This plays on every call that finds all four slots empty, not only when the total first
         // drops to empty.
-        if (f == 0)
+        if (charge == 0)
         {
             sorBlock.PlayOneShot(shutdown);
         }
@@ -146,7 +146,7 @@ public class PultZavodPuzzle : MonoBehaviour
         {
             // The solved flag makes sure the solve sound, the cabin state, the achievement and the
             // lightning fire only once until the next OnEnable.
-            if (!solved && f == 3)
+            if (!solved && charge == 3)
             {
                 solved = true;
                 scrPuzAdds.SetState(1);
