@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -169,7 +168,7 @@ public class PultZavodPuzzle : MonoBehaviour
     }
     public void PlaySoundMech()
     {
-        if (UnityEngine.Random.Range(0, 2) == 0)
+        if (Random.Range(0, 2) == 0)
         {
             sor.PlayOneShot(mech1);
         }
@@ -191,24 +190,24 @@ public class PultZavodPuzzle : MonoBehaviour
         {
             if (imgBattery.fillAmount != 0)
             {
-                imgBattery.color = new Color(1, 1, 1, UnityEngine.Random.Range(0.51f, 1));
+                imgBattery.color = new Color(1, 1, 1, Random.Range(0.51f, 1));
             }
             if (cursprenlight != null)
             {
                 if (cursprenlight.enabled)
                 {
-                    cursprenlight.color = new Color(1, 1, 1, UnityEngine.Random.Range(0.51f, 1));
+                    cursprenlight.color = new Color(1, 1, 1, Random.Range(0.51f, 1));
                 }
             }
             if (lamp.enabled)
             {
-                lamp.color = new Color(1, 1, 1, UnityEngine.Random.Range(0.51f, 1));
+                lamp.color = new Color(1, 1, 1, Random.Range(0.51f, 1));
             }
             if (curgrenred != null)
             {
                 if (curgrenred.enabled)
                 {
-                    curgrenred.color = new Color(1, 1, 1, UnityEngine.Random.Range(0.51f, 1));
+                    curgrenred.color = new Color(1, 1, 1, Random.Range(0.51f, 1));
                 }
             }
             evrfrm = 0;
