@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the explosion and shakes the camera at random intervals in [minTmr, maxTmr). A tmr
+/// Plays the explosion and shakes the camera at random intervals in [minTmr, maxTmr]. A tmr
 /// starting at 0 fires on the first frame.
 /// </summary>
 public class RandomExplosionLastLev : MonoBehaviour

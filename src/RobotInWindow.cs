@@ -54,7 +54,7 @@ public class RobotInWindow : MonoBehaviour
 
         if (angry)
         {
-            // Re-rolls the pitch in [0.7, 1.2) and then waits 0.2–4 s before the next change.
+            // Re-rolls the pitch in [0.7, 1.2] and then waits 0.2–4 s before the next change.
             if (tmr <= 0)
             {
                 sor.pitch = Random.Range(0.7f, 1.2f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fires trigger_name, then waits a random time in [minFl, maxFl) before firing again; tmr starting
+/// Fires trigger_name, then waits a random time in [minFl, maxFl] before firing again; tmr starting
 /// at 0 fires on the first frame.
 /// </summary>
 public class Timer : MonoBehaviour
