@@ -215,7 +215,7 @@ public class PuzAddsMain : MonoBehaviour
 
     /// <summary>
     /// Cycles through the warning lamps. With 4 lamps, cnt goes 0, 1, 2, 3, 0, and each lamp stays
-    /// on for 0.05 seconds.
+    /// on for at least 0.05 seconds.
     /// </summary>
     public void SprenLampChange()
     {

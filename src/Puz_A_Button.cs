@@ -13,8 +13,8 @@ public class Puz_A_Button : MonoBehaviour
 
     public void OnTriggerEnter2D(Collider2D collision)
     {
-        // Presses are ignored once the puzzle is solved. The button animation and sound still play
-        // for the reset button.
+        // Presses are ignored once the puzzle is solved. The reset button plays the button
+        // animation and sound too.
         if (collision.CompareTag("hand") && !scrPuzMain.solved)
         {
             sor.Play();

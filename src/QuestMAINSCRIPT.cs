@@ -133,7 +133,7 @@ public class QuestMAINSCRIPT : MonoBehaviour
     public void StartLevel(int numOfLevel)
     {
         animMenuCamera.enabled = false;
-        // Indices 20 and up are shown without play controls, and MainMenu is entered immediately.
+        // Indices 20 and up get no play controls: the level is enabled and MainMenu hides it again.
         if (numOfLevel < 20)
         {
             curlevel = numOfLevel;

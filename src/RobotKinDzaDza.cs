@@ -26,8 +26,8 @@ public class RobotKinDzaDza : MonoBehaviour
         if (up)
         {
             // Lerp with a per-step fraction only approaches the target, so the 0.1 threshold is
-            // needed for the flip ever to happen. The fraction must stay below 1 or the lever
-            // overshoots.
+            // needed for the flip ever to happen. Lerp clamps the fraction, so one of 1 or more
+            // puts the lever on the limit in one step.
             if (Vector2.Distance(trLever.position, upLimLever.position) > 0.1f)
             {
                 trLever.position =

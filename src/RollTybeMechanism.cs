@@ -41,8 +41,8 @@ public class RollTybeMechanism : MonoBehaviour
     private void Update()
     {
         ang = roll.rotation.eulerAngles.z;
-        // Euler z wraps to 0–360, so with a multiplier other than 1 a gear jumps when the roll
-        // crosses 0°.
+        // Euler z wraps to 0–360, so with a multiplier that is not a whole number a gear jumps
+        // when the roll crosses 0°.
         gear1.rotation=Quaternion.AngleAxis(ang*multiplier, Vector3.forward);
         gear2.rotation = Quaternion.AngleAxis(ang * multiplier, Vector3.forward);
         gear3.rotation = Quaternion.AngleAxis(ang * multiplier, Vector3.forward);

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Moves to scene index levelTo when the player or a "helic" object enters, or when called
-/// directly; demo mode also sets the saved level counter.
+/// directly. The saved level counter is set to 0, or to nextCur in demo mode.
 /// </summary>
 public class SceneTranslator : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shows the hint while the hero is inside a 10 by 10 box centred 7 units below this object, and
-/// hides it 30 physics steps after the hero leaves.
+/// hides it 29 physics steps after the hero leaves.
 /// </summary>
 public class SpannerHint : MonoBehaviour
 {

@@ -133,8 +133,8 @@ public class SteamBox : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // Touching the key stops the idle animation and shows the charge UI until the box is
-        // ready.
+        // Touching the key stops the idle animation and shows the charge UI if the box is not
+        // ready yet.
         if (collision.gameObject.tag == "key")
         {
             fixing = true;
@@ -151,8 +151,8 @@ public class SteamBox : MonoBehaviour
         {
             if (_timerReady < timerReady)
             {
-                // Charging uses frame time although stay callbacks run on physics steps, so charge
-                // speed can depend on frame rate.
+                // In a stay callback Time.deltaTime is the fixed step, so charging follows physics
+                // time, not the frame rate.
                 _timerReady += Time.deltaTime;
                 spBar.size = new Vector2(_timerReady / timerReady, 0.2f);
             }
