@@ -146,7 +146,7 @@ public class TriggerButtonScript : MonoBehaviour
             }
             else
             {
-                // Unpowered presses keep the countdown alive, but isPushed stays false.
+                // Unpowered presses keep the countdown alive but do not set isPushed.
                 countPoped = 3;
             }
         }

@@ -356,8 +356,8 @@ public class Vezdehod : MonoBehaviour
 					sorBrake.Play();
 				}
 			}
-			// With "Run" held the motors get double mult, and the pitch rises by 0.45 per unit of
-			// mult instead of 0.35; at full mult pitch is 1.45 against 1.35.
+			// With "Run" held and the stick pushed the motors get double mult, and the pitch rises by
+			// 0.45 per unit of mult instead of 0.35; at full mult pitch is 1.45 against 1.35.
 			if (Input.GetButton("Run"))
 			{
 				if (Input.GetAxis("Horizontal") > 0f)

@@ -240,8 +240,9 @@ public class WarTrainMain : MonoBehaviour
                 }
                     else stateMove += act;
                 
-                // Moving one way and pressing the same way again would give 2 or -2, so stateMove
-                // is reset to act with no extra animation trigger or sound.
+                // Pressing the way it already moves never gets here (act equals stateMove), so only
+                // an act or stateMove outside -1..1 can leave that range; stateMove is then set to
+                // act with no extra animation trigger or sound.
                 if (stateMove < -1 || stateMove > 1) stateMove = act;
                     else
                     {
