@@ -35,7 +35,7 @@ public class TV1scene : MonoBehaviour
     public ParticleSystem psFlareSmoke;
     float timer;
     float timerFix;
-    int live;
+    int hammerHits;
     public GameObject[] green;
     public Image imgRoundKey;
     public Image imgRoundHam;
@@ -55,7 +55,7 @@ public class TV1scene : MonoBehaviour
         go3.SetActive(false);
         imgRoundKey.fillAmount = 0;
         imgRoundHam.fillAmount = 0;
-        live = 0;
+        hammerHits = 0;
         timerFix = 0;
         // Smoke marks the unfixed state and stops only once the key repair completes.
         psFlareSmoke.Play();
@@ -229,8 +229,8 @@ public class TV1scene : MonoBehaviour
         if (collision.tag == "ham" && !restored && fixxxed)
         {
             canvazHam.SetActive(true);
-            live += 1;
-            if (live >= countStrikeHam)
+            hammerHits += 1;
+            if (hammerHits >= countStrikeHam)
             {
                 imgRoundHam.fillAmount = 1;
                 broken.SetActive(false);
@@ -251,7 +251,7 @@ public class TV1scene : MonoBehaviour
             else
             {
                 // Cast to float to avoid integer division; e.g. 2 of 5 hits fills 0.4.
-                imgRoundHam.fillAmount = (float)live / (float)countStrikeHam;
+                imgRoundHam.fillAmount = (float)hammerHits / (float)countStrikeHam;
             }
         }
     }

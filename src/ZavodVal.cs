@@ -9,11 +9,11 @@ public class ZavodVal : MonoBehaviour
     int evrfrm;
     public bool isSpriteArray;
     public Sprite[] sprts;
-    int i;
+    int spriteIndex;
 
     void OnEnable()
     {
-        i = 0;
+        spriteIndex = 0;
         if (isSpriteArray) { spren.sprite = sprts[0]; }
         else
         {
@@ -39,9 +39,9 @@ public class ZavodVal : MonoBehaviour
         if (isSpriteArray)
         {
             // Index 0 is the still frame; the cycle wraps to 1, not 0.
-            if (i == sprts.Length - 1) { i = 1; }
-            else { i += 1; }
-            spren.sprite = sprts[i];
+            if (spriteIndex == sprts.Length - 1) { spriteIndex = 1; }
+            else { spriteIndex += 1; }
+            spren.sprite = sprts[spriteIndex];
         }
         else
         {
