@@ -92,16 +92,14 @@ public class WashMKF : MonoBehaviour
             sorUp.PlayOneShot(sndVjuhKey);
             flying = true;
         }
-        int rnd = Random.Range(0, sndUp.Length);
-        sorUp.PlayOneShot(sndUp[rnd]);
+        sorUp.PlayOneShot(sndUp[Random.Range(0, sndUp.Length)]);
     }
     public void VoiceDown()
     {
         // The reply cuts off sorUp, stopped rather than paused so that VoiceUp's sounds on it are
         // heard; Play starts it again when the dialogue ends.
         sorUp.Stop();
-        int rnd = Random.Range(0, sndDown.Length);
-        sorDown.PlayOneShot(sndDown[rnd]);
+        sorDown.PlayOneShot(sndDown[Random.Range(0, sndDown.Length)]);
     }
     public void SetStates()
     {
